@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+// Plays the engine's part: builds each scene in code, runs its frames and taps, prints what it shows.
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Run("basics", BasicsScene.Run);
+	}
+
+	static void Run(string name, Action scene)
+	{
+		Console.WriteLine("== " + name);
+		EngineHost.Reset();
+		scene();
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a daily goal is shown in the goals UI.
+/// </summary>
+public enum GoalUIType
+{
+	Text
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A manager that FD can register; IsAvailable says whether its feature is on for this player.
+/// </summary>
+public interface IFeature
+{
+	bool IsAvailable { get; }
+}

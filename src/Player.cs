@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// The local player: credits, level, experience, VIP points, ids and profile properties, kept in
+/// PlayerPrefs (SaveState writes them; App loads them on first use). A new player starts at level 1
+/// with the configured starting credits.
+/// </summary>
+public class Player
+{
+	private const string PREFIX = "player_";
+	private const int TRACED_GAINS = 20;
+
+	private string playerId;
+	private string deviceId;
+	private decimal playerCredits;
+	private decimal playerExperience;
+	private PlayerProperties properties = new PlayerProperties();
+	private List<string> tracedCreditGains = new List<string>();
+
+	public int level { get; set; }
+	public int VipPonts { get; set; }
+	public DateTime lastLoad { get; set; }
+
+	public string id
+	{
+		get { return playerId; }
+	}
+
+	public string uuid
+	{
+		get { return deviceId; }
+	}
+
+	public decimal credits
+	{
+		get { return playerCredits; }
+	}
+
+	public decimal experience
+	{
+		get { return playerExperience; }
+	}
+
+	public PlayerProperties Properties
+	{
+		get { return properties; }
+	}
+
+	/// <summary>
+	/// The last credit gains, newest last, for the debug panel's credit trace.
+	/// </summary>
+	public List<string> DebugTracedCreditGains
+	{
+		get { return tracedCreditGains; }
+	}
+
+	public void AddCredits(decimal amount)
+	{
+		playerCredits += amount;
+		if (playerCredits > properties.best_balance)
+		{
+			properties.best_balance = playerCredits;
+		}
+		tracedCreditGains.Add(DateTime.Now.ToString("HH:mm:ss") + " " + (amount >= 0 ? "+" : "") + amount + " = " + playerCredits);
+		if (tracedCreditGains.Count > TRACED_GAINS)
+		{
+			tracedCreditGains.RemoveAt(0);
+		}
+	}
+
+	public void SaveState()
+	{
+		PlayerPrefs.SetString(PREFIX + "id", playerId);
+		PlayerPrefs.SetString(PREFIX + "uuid", deviceId);
+		PlayerPrefs.SetString(PREFIX + "credits", playerCredits.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(PREFIX + "experience", playerExperience.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetInt(PREFIX + "level", level);
+		PlayerPrefs.SetInt(PREFIX + "vip_points", VipPonts);
+		properties.Save();
+		PlayerPrefs.Save();
+	}
+
+	internal void LoadState()
+	{
+		bool isNew = !PlayerPrefs.HasKey(PREFIX + "id");
+		playerId = isNew ? Guid.NewGuid().ToString("N") : PlayerPrefs.GetString(PREFIX + "id");
+		deviceId = PlayerPrefs.GetString(PREFIX + "uuid", string.Empty);
+		if (deviceId.Length == 0)
+		{
+			deviceId = Guid.NewGuid().ToString();
+		}
+		playerCredits = isNew ? App.Configuration.gameConfig.startingCredits : GetDecimal(PREFIX + "credits", 0);
+		playerExperience = GetDecimal(PREFIX + "experience", 0);
+		level = PlayerPrefs.GetInt(PREFIX + "level", 1);
+		VipPonts = PlayerPrefs.GetInt(PREFIX + "vip_points", 0);
+		properties.Load();
+		if (playerCredits > properties.best_balance)
+		{
+			properties.best_balance = playerCredits;
+		}
+		// The load time is also stored under the key the debug panel's "returning user" cheat sets.
+		lastLoad = DateTime.UtcNow;
+		PlayerPrefs.SetString("player_last_login", lastLoad.ToString());
+		if (isNew)
+		{
+			SaveState();
+		}
+	}
+
+	internal static decimal GetDecimal(string key, decimal defaultValue)
+	{
+		decimal value;
+		return decimal.TryParse(PlayerPrefs.GetString(key, string.Empty), NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+	}
+}

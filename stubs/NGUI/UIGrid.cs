@@ -1,0 +1,112 @@
+// Stands in for NGUI's UIGrid with the game's additions (Reposition(bool), customSortingFunction,
+// Center): lays out its children in cells of cellWidth x cellHeight, maxPerLine to a line.
+using System.Collections.Generic;
+using UnityEngine;
+
+public delegate int CustomUIGridSortingFunction(Transform a, Transform b);
+
+public class UIGrid : MonoBehaviour
+{
+	public enum Arrangement
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	// Where the block of cells sits vertically against the grid's origin.
+	public enum Center
+	{
+		Up,
+		Middle,
+		Down,
+	}
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+	public Center center = Center.Up;
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public bool repositionNow = false;
+	public bool sorted = false;
+	public bool hideInactive = true;
+	public float animationDuration = 0.2f;
+
+	CustomUIGridSortingFunction mSorting;
+
+	// Orders the children before layout; takes the place of 'sorted' (by name) when set.
+	public CustomUIGridSortingFunction customSortingFunction
+	{
+		get { return mSorting; }
+		set { mSorting = value; }
+	}
+
+	void Start()
+	{
+		Reposition(false);
+	}
+
+	void Update()
+	{
+		if (repositionNow)
+		{
+			repositionNow = false;
+			Reposition(false);
+		}
+	}
+
+	public void Reposition()
+	{
+		Reposition(false);
+	}
+
+	// With animate, the children glide to their cells (TweenPosition) instead of jumping.
+	public void Reposition(bool animate)
+	{
+		List<Transform> list = new List<Transform>();
+		foreach (Transform child in transform)
+		{
+			if (!hideInactive || child.gameObject.activeSelf)
+			{
+				list.Add(child);
+			}
+		}
+		if (mSorting != null)
+		{
+			list.Sort((a, b) => mSorting(a, b));
+		}
+		else if (sorted)
+		{
+			list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+		}
+
+		int perLine = maxPerLine > 0 ? maxPerLine : Mathf.Max(1, list.Count);
+		int rows = arrangement == Arrangement.Horizontal ? (list.Count + perLine - 1) / perLine : Mathf.Min(list.Count, perLine);
+		float shiftY = 0f;
+		if (rows > 1 && center == Center.Middle)
+		{
+			shiftY = cellHeight * (rows - 1) * 0.5f;
+		}
+		else if (rows > 1 && center == Center.Down)
+		{
+			shiftY = cellHeight * (rows - 1);
+		}
+
+		for (int i = 0; i < list.Count; ++i)
+		{
+			Transform t = list[i];
+			int along = i % perLine;
+			int across = i / perLine;
+			int col = arrangement == Arrangement.Horizontal ? along : across;
+			int row = arrangement == Arrangement.Horizontal ? across : along;
+			Vector3 pos = new Vector3(cellWidth * col, shiftY - cellHeight * row, t.localPosition.z);
+			if (animate)
+			{
+				TweenPosition.Begin(t.gameObject, animationDuration, pos);
+			}
+			else
+			{
+				t.localPosition = pos;
+			}
+		}
+	}
+}

@@ -1,0 +1,153 @@
+// Stand-in for the Unity engine (no rendering): an orthographic Camera (position, rotation, orthographic
+// size, pixel rect) whose projections and frustum planes agree with each other; Screen; GeometryUtility.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public bool orthographic = true;
+		public float orthographicSize = 5f;
+		public float nearClipPlane = 0.3f;
+		public float farClipPlane = 1000f;
+		public int cullingMask = -1;
+		public Rect rect = new Rect(0f, 0f, 1f, 1f);
+
+		public Rect pixelRect
+		{
+			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
+			set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
+		}
+
+		public float aspect
+		{
+			get
+			{
+				Rect r = pixelRect;
+				return r.height > 0f ? r.width / r.height : 1f;
+			}
+		}
+
+		public static Camera main
+		{
+			get
+			{
+				Camera[] all = allCameras;
+				foreach (Camera c in all)
+				{
+					if (c.tag == "MainCamera")
+					{
+						return c;
+					}
+				}
+				return all.Length > 0 ? all[0] : null;
+			}
+		}
+
+		public static Camera[] allCameras
+		{
+			get
+			{
+				List<Camera> result = new List<Camera>();
+				foreach (Camera c in Object.FindObjectsOfType<Camera>())
+				{
+					if (c.enabled)
+					{
+						result.Add(c);
+					}
+				}
+				return result.ToArray();
+			}
+		}
+
+		// Camera space: x right, y up, z forward from the camera, unscaled.
+		Vector3 ToCamera(Vector3 world)
+		{
+			return Quaternion.Inverse(transform.rotation) * (world - transform.position);
+		}
+
+		Vector3 FromCamera(Vector3 local)
+		{
+			return transform.position + transform.rotation * local;
+		}
+
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 c = ToCamera(position);
+			float h = orthographicSize;
+			return new Vector3((c.x / (h * aspect) + 1f) * 0.5f, (c.y / h + 1f) * 0.5f, c.z);
+		}
+
+		public Vector3 ViewportToWorldPoint(Vector3 position)
+		{
+			float h = orthographicSize;
+			return FromCamera(new Vector3((position.x * 2f - 1f) * h * aspect, (position.y * 2f - 1f) * h, position.z));
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 v = WorldToViewportPoint(position);
+			Rect r = pixelRect;
+			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
+		}
+
+		public Vector3 ScreenToViewportPoint(Vector3 position)
+		{
+			Rect r = pixelRect;
+			return new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z);
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			return ViewportToWorldPoint(ScreenToViewportPoint(position));
+		}
+
+		internal Plane[] FrustumPlanes()
+		{
+			Vector3 pos = transform.position;
+			Vector3 right = transform.right;
+			Vector3 up = transform.up;
+			Vector3 fwd = transform.forward;
+			float h = orthographicSize;
+			float w = h * aspect;
+			return new Plane[]
+			{
+				new Plane(right, pos - right * w),
+				new Plane(-right, pos + right * w),
+				new Plane(up, pos - up * h),
+				new Plane(-up, pos + up * h),
+				new Plane(fwd, pos + fwd * nearClipPlane),
+				new Plane(-fwd, pos + fwd * farClipPlane)
+			};
+		}
+	}
+
+	public sealed class Screen
+	{
+		public static int width { get; internal set; } = 960;
+		public static int height { get; internal set; } = 640;
+	}
+
+	public sealed class GeometryUtility
+	{
+		// Left, right, bottom, top, near, far; normals point into the view volume.
+		public static Plane[] CalculateFrustumPlanes(Camera camera)
+		{
+			return camera.FrustumPlanes();
+		}
+
+		public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
+		{
+			foreach (Plane p in planes)
+			{
+				Vector3 e = bounds.extents;
+				float reach = Mathf.Abs(p.normal.x) * e.x + Mathf.Abs(p.normal.y) * e.y + Mathf.Abs(p.normal.z) * e.z;
+				if (p.GetDistanceToPoint(bounds.center) + reach < 0f)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+	}
+}

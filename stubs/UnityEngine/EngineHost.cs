@@ -1,0 +1,801 @@
+// Stand-in for the Unity engine (no rendering): the host side that plays the engine's part. It runs
+// frames (Start, Update, Invoke, coroutines, LateUpdate, end of frame, destroys), delivers taps as NGUI
+// does, loads levels, holds the prefabs Resources.Load returns, and collects the Debug log.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		class InvokeCall
+		{
+			public MonoBehaviour owner;
+			public string method;
+			public double time;
+			public float rate;
+		}
+
+		class PendingDestroy
+		{
+			public Object target;
+			public double time;
+		}
+
+		public static readonly List<string> Logs = new List<string>();
+		public static bool QuitRequested;
+
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
+		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
+		static readonly List<string> levels = new List<string>();
+		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
+		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+		static string pendingLevel;
+		static bool inFrame;
+		static bool pastEndOfFrame;
+		const double Eps = 1e-5;
+
+		public static void Reset()
+		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components)
+				{
+					c.destroyed = true;
+				}
+			}
+			objects.Clear();
+			prefabs.Clear();
+			scenes.Clear();
+			levels.Clear();
+			foreach (Coroutine co in coroutines)
+			{
+				co.done = true;
+			}
+			coroutines.Clear();
+			invokes.Clear();
+			destroys.Clear();
+			keys.Clear();
+			lock (Logs)
+			{
+				Logs.Clear();
+			}
+			pendingLevel = null;
+			inFrame = false;
+			QuitRequested = false;
+			Time.Reset();
+			PlayerPrefs.ClearMemory();
+			Resources.UnloadUnusedAssets();
+			Application.loadedLevelName = "";
+			Application.loadedLevel = 0;
+			SetScreen(960, 640);
+			SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+		}
+
+		public static void Frame(float deltaTime = 1f / 30f)
+		{
+			if (inFrame)
+			{
+				throw new InvalidOperationException("EngineHost.Frame called from inside a frame");
+			}
+			inFrame = true;
+			pastEndOfFrame = false;
+			try
+			{
+				Time.Advance(deltaTime);
+				foreach (MonoBehaviour mb in LiveBehaviours())
+				{
+					if (!mb.started && mb.isOn && !mb.destroyed)
+					{
+						mb.started = true;
+						Call(mb, "Start");
+					}
+				}
+				RunMessage("Update");
+				RunInvokes();
+				foreach (Coroutine co in coroutines.ToArray())
+				{
+					if (co.done || co.endOfFrame)
+					{
+						continue;
+					}
+					if (co.waitFor != null)
+					{
+						if (co.waitFor.done)
+						{
+							co.waitFor = null;
+							Step(co);
+						}
+					}
+					else if (Time.frameCount >= co.resumeFrame && Time.timeD + Eps >= co.resumeTime)
+					{
+						Step(co);
+					}
+				}
+				RunMessage("LateUpdate");
+				pastEndOfFrame = true;
+				foreach (Coroutine co in coroutines.ToArray())
+				{
+					if (!co.done && co.endOfFrame && Time.frameCount >= co.resumeFrame)
+					{
+						co.endOfFrame = false;
+						Step(co);
+					}
+				}
+			}
+			finally
+			{
+				EndEvent();
+			}
+		}
+
+		public static void Advance(float seconds, float step = 1f / 30f)
+		{
+			double elapsed = 0;
+			while (elapsed < seconds - Eps)
+			{
+				float dt = (float)Math.Min(step, seconds - elapsed);
+				Frame(dt);
+				elapsed += dt;
+			}
+		}
+
+		public static void Tap(GameObject go)
+		{
+			if (ReferenceEquals(go, null) || !go.IsLive)
+			{
+				return;
+			}
+			RunEvent(delegate
+			{
+				Send(go, "OnPress", true, true, SendMessageOptions.DontRequireReceiver, 0);
+				Send(go, "OnPress", true, false, SendMessageOptions.DontRequireReceiver, 0);
+				Send(go, "OnClick", false, null, SendMessageOptions.DontRequireReceiver, 0);
+			});
+		}
+
+		public static void Press(GameObject go, bool pressed)
+		{
+			RunEvent(delegate { Send(go, "OnPress", true, pressed, SendMessageOptions.DontRequireReceiver, 0); });
+		}
+
+		public static void Drag(GameObject go, Vector2 delta)
+		{
+			RunEvent(delegate { Send(go, "OnDrag", true, delta, SendMessageOptions.DontRequireReceiver, 0); });
+		}
+
+		public static void RegisterScene(string name, Action build)
+		{
+			scenes[name] = build;
+			if (!levels.Contains(name))
+			{
+				levels.Add(name);
+			}
+		}
+
+		// Inside a frame the load happens at its end, as Application.LoadLevel does in Unity.
+		public static void LoadLevel(string name)
+		{
+			if (inFrame)
+			{
+				pendingLevel = name;
+				return;
+			}
+			RunEvent(delegate { DoLoadLevel(name); });
+		}
+
+		static void DoLoadLevel(string name)
+		{
+			foreach (GameObject go in objects.ToArray())
+			{
+				if (ReferenceEquals(go.transform.parentT, null) && !go.isAsset && !go.keepOnLoad)
+				{
+					DestroyNow(go);
+				}
+			}
+			if (!levels.Contains(name))
+			{
+				levels.Add(name);
+			}
+			int index = levels.IndexOf(name);
+			Application.loadedLevelName = name;
+			Application.loadedLevel = index;
+			Debug.Log("Loading level " + name);
+			Action build;
+			if (scenes.TryGetValue(name, out build))
+			{
+				build();
+			}
+			foreach (GameObject go in objects.ToArray())
+			{
+				Send(go, "OnLevelWasLoaded", true, index, SendMessageOptions.DontRequireReceiver, 0);
+			}
+		}
+
+		public static void RegisterPrefab(string path, GameObject prefab)
+		{
+			prefabs[NormalizePath(path)] = prefab;
+		}
+
+		public static GameObject CreatePrefab(string path, string name = null)
+		{
+			path = NormalizePath(path);
+			GameObject go = new GameObject(name ?? path.Substring(path.LastIndexOf('/') + 1));
+			go.isAsset = true;
+			prefabs[path] = go;
+			return go;
+		}
+
+		internal static GameObject GetPrefab(string path)
+		{
+			GameObject go;
+			return prefabs.TryGetValue(NormalizePath(path), out go) ? go : null;
+		}
+
+		internal static string NormalizePath(string path)
+		{
+			return path.Replace('\\', '/').Trim().Trim('/');
+		}
+
+		public static void SetScreen(int w, int h)
+		{
+			Screen.width = w;
+			Screen.height = h;
+		}
+
+		public static void SetReachability(NetworkReachability r)
+		{
+			Application.internetReachability = r;
+		}
+
+		public static void SetKey(KeyCode key, bool held)
+		{
+			if (held)
+			{
+				keys.Add(key);
+			}
+			else
+			{
+				keys.Remove(key);
+			}
+		}
+
+		internal static void Write(string line, string detail = null)
+		{
+			lock (Logs)
+			{
+				Logs.Add(line);
+			}
+			Console.WriteLine(detail == null ? line : line + "\n" + detail);
+		}
+
+		// Runs an input event as if inside a frame: destroys and level loads it asks for happen after it.
+		static void RunEvent(Action action)
+		{
+			if (inFrame)
+			{
+				action();
+				return;
+			}
+			inFrame = true;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				EndEvent();
+			}
+		}
+
+		static void EndEvent()
+		{
+			try
+			{
+				FlushDestroys();
+				while (pendingLevel != null)
+				{
+					string level = pendingLevel;
+					pendingLevel = null;
+					DoLoadLevel(level);
+					FlushDestroys();
+				}
+			}
+			finally
+			{
+				inFrame = false;
+			}
+		}
+
+		static void FlushDestroys()
+		{
+			while (true)
+			{
+				PendingDestroy due = destroys.Find(d => d.time <= Time.timeD + Eps);
+				if (due == null)
+				{
+					return;
+				}
+				destroys.Remove(due);
+				DestroyNow(due.target);
+			}
+		}
+
+		static List<MonoBehaviour> LiveBehaviours()
+		{
+			List<MonoBehaviour> result = new List<MonoBehaviour>();
+			foreach (GameObject go in objects.ToArray())
+			{
+				if (go.IsLive)
+				{
+					foreach (Component c in go.components)
+					{
+						if (c is MonoBehaviour)
+						{
+							result.Add((MonoBehaviour)c);
+						}
+					}
+				}
+			}
+			return result;
+		}
+
+		static void RunMessage(string method)
+		{
+			foreach (MonoBehaviour mb in LiveBehaviours())
+			{
+				if (mb.started && mb.isOn && !mb.destroyed)
+				{
+					Call(mb, method);
+				}
+			}
+		}
+
+		// ---- lifecycle ----
+
+		internal static bool IsCoreType(Type t)
+		{
+			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)
+				|| t == typeof(Transform) || t == typeof(GameObject);
+		}
+
+		// Brings one behaviour in line with its object's state: Awake on first activation, then
+		// OnEnable/OnDisable as (enabled and active) changes; coroutines end when the object goes inactive.
+		internal static void Refresh(MonoBehaviour mb)
+		{
+			if (mb.destroyed || mb.dying || mb.go.dying)
+			{
+				return;
+			}
+			bool live = mb.go.IsLive;
+			if (live && !mb.awoken)
+			{
+				mb.awoken = true;
+				Call(mb, "Awake");
+				live = mb.go.IsLive && !mb.destroyed;
+			}
+			bool on = live && mb.enabledFlag && !mb.destroyed && !mb.dying;
+			if (on && !mb.isOn)
+			{
+				mb.isOn = true;
+				Call(mb, "OnEnable");
+			}
+			else if (!on && mb.isOn)
+			{
+				mb.isOn = false;
+				Call(mb, "OnDisable");
+			}
+			if (!mb.go.IsLive)
+			{
+				StopCoroutines(mb, null);
+			}
+		}
+
+		internal static void RefreshTree(GameObject go)
+		{
+			foreach (Component c in go.components.ToArray())
+			{
+				if (c is MonoBehaviour)
+				{
+					Refresh((MonoBehaviour)c);
+				}
+			}
+			foreach (Transform child in go.transform.children.ToArray())
+			{
+				RefreshTree(child.go);
+			}
+		}
+
+		internal static void ScheduleDestroy(Object obj, float t)
+		{
+			if (t <= 0f && !inFrame)
+			{
+				DestroyNow(obj);
+				return;
+			}
+			PendingDestroy d = new PendingDestroy();
+			d.target = obj;
+			d.time = Time.timeD + Math.Max(t, 0f);
+			destroys.Add(d);
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (ReferenceEquals(obj, null) || obj.destroyed || obj.dying)
+			{
+				return;
+			}
+			if (obj is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+				return;
+			}
+			GameObject go = obj as GameObject;
+			if (ReferenceEquals(go, null))
+			{
+				Component c = obj as Component;
+				if (c is MonoBehaviour)
+				{
+					Retire((MonoBehaviour)c);
+				}
+				if (!ReferenceEquals(c, null))
+				{
+					RemoveRef(c.go.components, c);
+				}
+				obj.destroyed = true;
+				return;
+			}
+			List<GameObject> tree = new List<GameObject>();
+			CollectTree(go, tree);
+			foreach (GameObject g in tree)
+			{
+				g.dying = true;
+			}
+			foreach (GameObject g in tree)
+			{
+				foreach (Component c in g.components.ToArray())
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb != null && mb.isOn)
+					{
+						mb.isOn = false;
+						Call(mb, "OnDisable");
+					}
+				}
+			}
+			foreach (GameObject g in tree)
+			{
+				foreach (Component c in g.components.ToArray())
+				{
+					if (c is MonoBehaviour)
+					{
+						Retire((MonoBehaviour)c);
+					}
+					c.destroyed = true;
+				}
+				g.destroyed = true;
+				RemoveRef(objects, g);
+			}
+			go.transform.AttachTo(null);
+		}
+
+		// OnDisable (if it was on) and OnDestroy (if it woke), then its coroutines and invokes end.
+		static void Retire(MonoBehaviour mb)
+		{
+			if (mb.dying)
+			{
+				return;
+			}
+			mb.dying = true;
+			if (mb.isOn)
+			{
+				mb.isOn = false;
+				Call(mb, "OnDisable");
+			}
+			if (mb.awoken)
+			{
+				Call(mb, "OnDestroy");
+			}
+			StopCoroutines(mb, null);
+			CancelInvokes(mb, null);
+		}
+
+		// List.Remove would match by Object.Equals, where every destroyed object equals null.
+		internal static void RemoveRef<T>(List<T> list, T item) where T : Object
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0)
+			{
+				list.RemoveAt(i);
+			}
+		}
+
+		static void CollectTree(GameObject go, List<GameObject> tree)
+		{
+			tree.Add(go);
+			foreach (Transform child in go.transform.children.ToArray())
+			{
+				CollectTree(child.go, tree);
+			}
+		}
+
+		// ---- messages ----
+
+		internal static MethodInfo FindMethod(Type type, string name, bool hasArg, object arg)
+		{
+			MethodInfo[] candidates;
+			if (!methodCache.TryGetValue((type, name), out candidates))
+			{
+				List<MethodInfo> found = new List<MethodInfo>();
+				for (Type t = type; t != null && !IsCoreType(t); t = t.BaseType)
+				{
+					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (m.Name == name && !m.ContainsGenericParameters && m.GetParameters().Length <= 1)
+						{
+							found.Add(m);
+						}
+					}
+				}
+				candidates = found.ToArray();
+				methodCache[(type, name)] = candidates;
+			}
+			if (hasArg)
+			{
+				foreach (MethodInfo m in candidates)
+				{
+					ParameterInfo[] ps = m.GetParameters();
+					if (ps.Length == 1 && (arg == null ? (!ps[0].ParameterType.IsValueType || Nullable.GetUnderlyingType(ps[0].ParameterType) != null) : ps[0].ParameterType.IsInstanceOfType(arg)))
+					{
+						return m;
+					}
+				}
+			}
+			foreach (MethodInfo m in candidates)
+			{
+				if (m.GetParameters().Length == 0)
+				{
+					return m;
+				}
+			}
+			return null;
+		}
+
+		internal static bool Call(MonoBehaviour target, string method)
+		{
+			return Call(target, method, false, null);
+		}
+
+		// Calls the named method on one behaviour; an IEnumerator result runs as a coroutine, and an
+		// exception is logged while the caller goes on, as in Unity.
+		internal static bool Call(MonoBehaviour target, string method, bool hasArg, object arg)
+		{
+			MethodInfo m = FindMethod(target.GetType(), method, hasArg, arg);
+			if (m == null)
+			{
+				return false;
+			}
+			try
+			{
+				object result = m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
+				if (result is IEnumerator && target.go.IsLive)
+				{
+					StartCoroutine(target, (IEnumerator)result, method);
+				}
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException ?? e);
+			}
+			return true;
+		}
+
+		// mode 0: the object itself, 1: it and all its children, 2: it and its parents.
+		internal static void Send(GameObject go, string method, bool hasArg, object arg, SendMessageOptions options, int mode)
+		{
+			if (ReferenceEquals(go, null) || go.destroyed)
+			{
+				return;
+			}
+			List<GameObject> targets = new List<GameObject>();
+			if (mode == 1)
+			{
+				CollectTree(go, targets);
+			}
+			else
+			{
+				for (Transform t = go.transform; !ReferenceEquals(t, null); t = mode == 2 ? t.parentT : null)
+				{
+					targets.Add(t.go);
+				}
+			}
+			bool received = false;
+			foreach (GameObject g in targets)
+			{
+				if (!g.IsLive)
+				{
+					continue;
+				}
+				foreach (Component c in g.components.ToArray())
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb != null && !mb.destroyed && Call(mb, method, hasArg, arg))
+					{
+						received = true;
+					}
+				}
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("SendMessage " + method + " has no receiver!");
+			}
+		}
+
+		// ---- coroutines ----
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		{
+			if (routine == null)
+			{
+				Debug.LogError("StartCoroutine: the routine is null");
+				return null;
+			}
+			if (owner.destroyed || owner.dying || !owner.go.IsLive)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine();
+			co.owner = owner;
+			co.routine = routine;
+			co.method = method;
+			coroutines.Add(co);
+			Step(co);
+			return co;
+		}
+
+		// Runs the routine to its next yield and files it by what it waits for.
+		static void Step(Coroutine co)
+		{
+			while (!co.done)
+			{
+				bool more;
+				try
+				{
+					more = co.routine.MoveNext();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+					more = false;
+				}
+				if (co.done)
+				{
+					return;
+				}
+				if (!more)
+				{
+					Finish(co);
+					return;
+				}
+				object current = co.routine.Current;
+				co.resumeFrame = Time.frameCount + 1;
+				co.resumeTime = 0;
+				co.endOfFrame = false;
+				co.waitFor = null;
+				if (current is WaitForSeconds)
+				{
+					co.resumeTime = Time.timeD + ((WaitForSeconds)current).seconds;
+				}
+				else if (current is WaitForEndOfFrame)
+				{
+					co.endOfFrame = true;
+					co.resumeFrame = inFrame && !pastEndOfFrame ? Time.frameCount : Time.frameCount + 1;
+				}
+				else if (current is IEnumerator || current is Coroutine)
+				{
+					Coroutine child = current as Coroutine;
+					if (child == null)
+					{
+						child = new Coroutine();
+						child.owner = co.owner;
+						child.routine = (IEnumerator)current;
+						coroutines.Add(child);
+						Step(child);
+					}
+					if (child.done)
+					{
+						continue;
+					}
+					child.parent = co;
+					co.waitFor = child;
+				}
+				return;
+			}
+		}
+
+		static void Finish(Coroutine co)
+		{
+			co.done = true;
+			coroutines.Remove(co);
+			Coroutine p = co.parent;
+			if (p != null && !p.done && p.waitFor == co)
+			{
+				p.waitFor = null;
+				Step(p);
+			}
+		}
+
+		// filter: null (all of the behaviour's), an IEnumerator, a Coroutine or a method name.
+		internal static void StopCoroutines(MonoBehaviour owner, object filter)
+		{
+			foreach (Coroutine co in coroutines.ToArray())
+			{
+				if (ReferenceEquals(co.owner, owner) && (filter == null || filter == co.routine || filter == co || (filter is string && (string)filter == co.method)))
+				{
+					co.done = true;
+					coroutines.Remove(co);
+				}
+			}
+		}
+
+		// ---- invokes ----
+
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+		{
+			if (FindMethod(owner.GetType(), method, false, null) == null)
+			{
+				Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + method + " couldn't be called.");
+				return;
+			}
+			InvokeCall call = new InvokeCall();
+			call.owner = owner;
+			call.method = method;
+			call.time = Time.timeD + time;
+			call.rate = rate;
+			invokes.Add(call);
+		}
+
+		internal static void CancelInvokes(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method));
+		}
+
+		internal static bool IsInvoking(MonoBehaviour owner, string method)
+		{
+			return invokes.Exists(c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method));
+		}
+
+		static void RunInvokes()
+		{
+			foreach (InvokeCall call in invokes.ToArray())
+			{
+				if (!invokes.Contains(call) || Time.timeD + Eps < call.time)
+				{
+					continue;
+				}
+				if (call.owner.destroyed)
+				{
+					invokes.Remove(call);
+					continue;
+				}
+				if (call.rate < 0f)
+				{
+					invokes.Remove(call);
+				}
+				else
+				{
+					call.time = Math.Max(call.time + call.rate, Time.timeD + (call.rate > 0f ? 0 : Eps));
+				}
+				Call(call.owner, call.method);
+			}
+		}
+	}
+}

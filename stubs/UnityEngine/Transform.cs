@@ -1,0 +1,173 @@
+// Stand-in for the Unity engine (no rendering): Transform hierarchy with local/world position, rotation
+// and scale (world = parent TRS applied to local; lossyScale ignores skew, as a plain approximation).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform parentT;
+		internal readonly List<Transform> children = new List<Transform>();
+		Vector3 localPos = Vector3.zero;
+		Quaternion localRot = Quaternion.identity;
+		Vector3 localScl = Vector3.one;
+
+		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
+		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+
+		public Quaternion rotation
+		{
+			get { return parentT == null ? localRot : parentT.rotation * localRot; }
+			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+		}
+
+		public Vector3 position
+		{
+			get { return parentT == null ? localPos : parentT.TransformPoint(localPos); }
+			set { localPos = parentT == null ? value : parentT.InverseTransformPoint(value); }
+		}
+
+		public Vector3 lossyScale
+		{
+			get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
+		}
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+
+		public Vector3 TransformPoint(Vector3 point)
+		{
+			return position + rotation * Vector3.Scale(lossyScale, point);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 point)
+		{
+			Vector3 v = Quaternion.Inverse(rotation) * (point - position);
+			Vector3 s = lossyScale;
+			return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
+		}
+
+		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
+
+		public Transform parent
+		{
+			get { return parentT; }
+			set { SetParent(value, false); }
+		}
+
+		public void SetParent(Transform p)
+		{
+			SetParent(p, true);
+		}
+
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (ReferenceEquals(p, parentT))
+			{
+				return;
+			}
+			if (!ReferenceEquals(p, null) && p.IsChildOf(this))
+			{
+				Debug.LogError("Cannot make " + name + " a child of its own descendant " + p.name);
+				return;
+			}
+			Vector3 pos = position;
+			Quaternion rot = rotation;
+			Vector3 scl = lossyScale;
+			AttachTo(p);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+				Vector3 ps = ReferenceEquals(p, null) ? Vector3.one : p.lossyScale;
+				localScl = new Vector3(ps.x == 0f ? 0f : scl.x / ps.x, ps.y == 0f ? 0f : scl.y / ps.y, ps.z == 0f ? 0f : scl.z / ps.z);
+			}
+			EngineHost.RefreshTree(go);
+		}
+
+		internal void AttachTo(Transform p)
+		{
+			if (!ReferenceEquals(parentT, null))
+			{
+				EngineHost.RemoveRef(parentT.children, this);
+			}
+			parentT = p;
+			if (!ReferenceEquals(p, null))
+			{
+				p.children.Add(this);
+			}
+		}
+
+		public Transform root
+		{
+			get
+			{
+				Transform t = this;
+				while (!ReferenceEquals(t.parentT, null))
+				{
+					t = t.parentT;
+				}
+				return t;
+			}
+		}
+
+		public int childCount { get { return children.Count; } }
+
+		public Transform GetChild(int index) { return children[index]; }
+
+		public bool IsChildOf(Transform p)
+		{
+			for (Transform t = this; !ReferenceEquals(t, null); t = t.parentT)
+			{
+				if (ReferenceEquals(t, p))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		// Path of child names separated by '/', each step among direct children (inactive ones too).
+		public Transform Find(string name)
+		{
+			Transform t = this;
+			foreach (string part in name.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in t.children)
+				{
+					if (child.name == part)
+					{
+						next = child;
+						break;
+					}
+				}
+				if (next == null)
+				{
+					return null;
+				}
+				t = next;
+			}
+			return t;
+		}
+
+		public void DetachChildren()
+		{
+			foreach (Transform child in children.ToArray())
+			{
+				child.SetParent(null, true);
+			}
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return children.ToArray().GetEnumerator();
+		}
+	}
+}
