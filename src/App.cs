@@ -30,4 +30,12 @@ public class App
 			return player;
 		}
 	}
+
+	/// <summary>
+	/// Drops the loaded player; the next use loads it again from PlayerPrefs.
+	/// </summary>
+	public static void ForgetPlayer()
+	{
+		player = null;
+	}
 }

@@ -27,13 +27,11 @@ public class MakeSamplerButtons : MonoBehaviour
 
         NiceButton incrementButton = MakeButton("Increment", "Increment Bet");
         incrementButton.SetColor(.85f);
-        // The "Increment Bet" button is wired to OnDecrementBet, and the "Decrement Bet" button to
-        // OnIncrementBet.
-        UIEventListener.Get(incrementButton.gameObject).onClick += this.OnDecrementBet;
+        UIEventListener.Get(incrementButton.gameObject).onClick += this.OnIncrementBet;
 
         NiceButton decrementButton = MakeButton("Decrement", "Decrement Bet");
         decrementButton.SetColor(.85f);
-        UIEventListener.Get(decrementButton.gameObject).onClick += this.OnIncrementBet;
+        UIEventListener.Get(decrementButton.gameObject).onClick += this.OnDecrementBet;
 
         NiceButton resetButton = MakeButton("0 Reset", "Clear Sample Data");
         resetButton.SetColor(Color.white);
@@ -80,7 +78,7 @@ public class MakeSamplerButtons : MonoBehaviour
     private void OnSamplerButtonClick(GameObject sender)
     {
         // Closes the debug panel before sampling starts.
-        DebugTweakPanel.Instance.ShowDebugTweakPanel(false);
+        ScriptedDebugPanel.Instance.ShowDebugTweakPanel(false);
         samplesToRun = int.Parse(sender.name);
         // Repeated clicks within 0.2 seconds replace the pending run, so only the last count is
         // sampled.

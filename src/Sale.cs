@@ -30,7 +30,17 @@ public enum SaleType
 	LTO_11 = 19,							//Additional LTO's for Egypt Sale Event
 	LTO_12 = 20,							//Additional LTO's for Egypt Sale Event
 	egypt_sale = 21,						// Egypt Sale
-    game_of_the_week = 22							
+    game_of_the_week = 22,
+	TimedSale1_Jackpot = 23,
+	TimedSale2_Tournament = 24,
+	TimedSale3_DoubleUp = 25,
+	TimedSale4_Respin = 26,
+	TimedSale5_UnlockMachines = 27,
+	TimedSale6_VipFastTrack = 28,
+	TimedSale7_2xChanceToWinJackpot = 29,
+	TimedSale8_2xXP = 30,
+	TimedSale9_2xQueensFavorWinning = 31,
+	TimedSale10_2xTournamentWinning = 32
 }
 
 #region Objects

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Debug window showing the queued tutorials list; the debug panel shows it.
+/// </summary>
+public class DebugTutorialQueueEvents : MonoBehaviour
+{
+}

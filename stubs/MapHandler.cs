@@ -1,0 +1,29 @@
+// Stands in for the level map; Instance is the map in the scene (null when there is none). It follows
+// the player's level when a cheat changes it, and logs that.
+using UnityEngine;
+
+public class MapHandler : MonoBehaviour
+{
+	public int mapLevel;
+
+	public static MapHandler Instance { get; private set; }
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
+	}
+
+	public void HandleHackedLevelUp()
+	{
+		mapLevel = App.Player.level;
+		Debug.Log("MapHandler: map moved to level " + mapLevel);
+	}
+}
