@@ -1,10 +1,11 @@
 /// <summary>
-/// Entry point to app-wide state: the configuration and the player, each loaded on first use.
+/// Entry point to app-wide state: the configuration, the player and the tracker, each made on first use.
 /// </summary>
 public class App
 {
 	private static AppConfiguration configuration;
 	private static Player player;
+	private static Tracker tracker;
 
 	public static AppConfiguration Configuration
 	{
@@ -28,6 +29,22 @@ public class App
 				player.LoadState();
 			}
 			return player;
+		}
+	}
+
+	/// <summary>
+	/// The tracker the game reports to; it hands each event to the analytics back-end.
+	/// </summary>
+	public static Tracker Tracker
+	{
+		get
+		{
+			if (tracker == null)
+			{
+				tracker = new Tracker();
+				tracker.AddTracker(new AnalyticsBackend());
+			}
+			return tracker;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIAtlas: a list of named sprites (with their pixel size), no texture.
+// Stands in for NGUI's UIAtlas: a list of named sprites (with their pixel size and trim padding), no texture.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,6 +10,11 @@ public class UIAtlas : MonoBehaviour
 		public string name = "";
 		public float width;
 		public float height;
+		// Pixels trimmed off each side of the sprite's full frame.
+		public float paddingLeft;
+		public float paddingRight;
+		public float paddingTop;
+		public float paddingBottom;
 	}
 
 	public List<Sprite> spriteList = new List<Sprite>();

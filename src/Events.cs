@@ -1,0 +1,7 @@
+/// <summary>
+/// Names of the analytics events.
+/// </summary>
+public static class Events
+{
+	public const string MAX_BET_HIT = "MAX_BET_HIT";
+}

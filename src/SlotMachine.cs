@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The machine being played: its type, reels, symbols and bet levels. A bet level's price is its
+/// multiplier times betBaseMult.
+/// </summary>
+public class SlotMachine
+{
+	public enum MachineType
+	{
+		ReelsOne, Stacked, BlazingSevens, FiveStar, Knight, Pyramid, Starburst, AtlantisCity, BirthdayParty,
+		Plato, Werewolf, Werewolf2, Casino, Chicken, FortunateWheel, WaysOne, MysteryStacks, FlamingPhoenix,
+		GoldenDragon, WealthGod, SuperWoman, BlazingFactory, TheFruit, ThunderBuffalo
+	}
+
+	public enum SpinType
+	{
+		NORMAL,
+		FREESPIN
+	}
+
+	public const string SYMBOL_WILD = "wi";
+	public const string SYMBOL_SCATTER = "sc";
+	public const string SYMBOL_SPECIAL = "bo";
+	public const string SYMBOL_FREESPIN = "fs";
+	public const string SYMBOL_JACKPOT = "jp";
+	public const string SYMBOL_XP = "xp";
+
+	public MachineType type;
+	public SpinType spinType = SpinType.NORMAL;
+	public int numberOfReels = 5;
+	public decimal betBaseMult = 100;
+	public decimal[] betMultipliers = { 1, 2, 5, 10, 25, 50, 100 };
+	public int betLevel;
+	public List<string> lineSymbols = new List<string> { "h1", "h2", "h3", "l1", "l2", "l3", "l4" };
+	public List<string> specialSymbols = new List<string> { SYMBOL_WILD, SYMBOL_SCATTER, SYMBOL_SPECIAL, SYMBOL_JACKPOT, SYMBOL_XP };
+
+	public SlotMachine(MachineType type)
+	{
+		this.type = type;
+	}
+
+	public decimal currentPlayPrice
+	{
+		get { return GetPlayPrice(betLevel); }
+	}
+
+	public decimal GetPlayPrice(int level)
+	{
+		return betMultipliers[level] * betBaseMult;
+	}
+
+	public IEnumerable<string> allSymbols
+	{
+		get
+		{
+			List<string> all = new List<string>(lineSymbols);
+			all.AddRange(specialSymbols);
+			return all;
+		}
+	}
+
+	public bool IsLineSymbol(string symbol)
+	{
+		return lineSymbols.Contains(symbol);
+	}
+
+	public bool IsWild(string symbol)
+	{
+		return symbol == SYMBOL_WILD;
+	}
+
+	public bool IsSymbolAvailable(string symbol)
+	{
+		return lineSymbols.Contains(symbol) || specialSymbols.Contains(symbol);
+	}
+}
