@@ -8,6 +8,7 @@ public static class Program
 	{
 		Run("basics", BasicsScene.Run);
 		Run("machine", MachineScene.Run);
+		Run("lobby", LobbyScene.Run);
 	}
 
 	static void Run(string name, Action scene)

@@ -24,6 +24,7 @@ public class LevelManager : MonoSingletonSelfGenerating<LevelManager>
 	}
 
 	public const string DATA_PATH = "LevelDefinitions";
+	public static double newMachineDays = 14;
 
 	static Dictionary<string, LevelDefinition> levels;
 	static LevelDefinition currentLevel;
@@ -64,6 +65,30 @@ public class LevelManager : MonoSingletonSelfGenerating<LevelManager>
 			LevelDefinition level = new LevelDefinition(new JsonDictionary((Dictionary<string, object>)entry));
 			levels[level.levelName] = level;
 		}
+	}
+
+	/// <summary>
+	/// New: released (timed release) within the last newMachineDays days.
+	/// </summary>
+	public static bool isMachineNew(LevelDefinition level)
+	{
+		if (level == null || string.IsNullOrEmpty(level.releaseDate))
+		{
+			return false;
+		}
+		double daysOut = (DateTimeCheat.GetSimulatedUTCDateTime() - level.releaseDateTime).TotalDays;
+		return daysOut >= 0 && daysOut < newMachineDays;
+	}
+
+	public static bool isMachineNew(string machineName)
+	{
+		return isMachineNew(getLevelDefinition(machineName));
+	}
+
+	public static bool isMachineComingsoon(string machineName)
+	{
+		LevelDefinition level = getLevelDefinition(machineName);
+		return level != null && !string.IsNullOrEmpty(level.releaseDate) && DateTimeCheat.GetSimulatedUTCDateTime() < level.releaseDateTime;
 	}
 
 	/// <summary>
