@@ -1,8 +1,42 @@
+using UnityEngine;
+
 /// <summary>
 /// The running game: which machine is being played and how numbers are shown.
 /// </summary>
 public class Game
 {
+	public enum GameScenes
+	{
+		NONE,
+		LOBBY,
+		game
+	}
+
+	/// <summary>
+	/// The double-up mini game; its cheat makes every double-up a win.
+	/// </summary>
+	public static class DubZilch
+	{
+		public static bool cheat { get; set; }
+	}
+
+	/// <summary>
+	/// The lobby is the main menu scene (named "..._MainMenu"), the game is LevelManager's machine
+	/// scene; NONE for other scenes.
+	/// </summary>
+	public static GameScenes currentScene
+	{
+		get
+		{
+			string scene = Application.loadedLevelName;
+			if (scene.ToLower().Contains("mainmenu"))
+			{
+				return GameScenes.LOBBY;
+			}
+			return scene == MonoSingletonSelfGenerating<LevelManager>.Instance.machineSceneName ? GameScenes.game : GameScenes.NONE;
+		}
+	}
+
 	public const string numberFormatInt = "#,0";
 
 	public static string levelName

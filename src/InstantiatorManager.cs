@@ -31,6 +31,11 @@ public class InstantiatorManager : MonoSingletonSelfGenerating<InstantiatorManag
 		return null;
 	}
 
+	public static Component GetInstanceOfType(string typeName, bool keepOnLoad)
+	{
+		return GetInstanceOfType(typeName, keepOnLoad, null);
+	}
+
 	void Request(Type type, bool keepOnLoad, Action<Component> onInstance)
 	{
 		List<Action<Component>> callbacks;

@@ -51,6 +51,15 @@ public class LevelManager : MonoSingletonSelfGenerating<LevelManager>
 		return level;
 	}
 
+	public static List<string> getLevelNames()
+	{
+		if (levels == null)
+		{
+			LoadDefinitions();
+		}
+		return new List<string>(levels.Keys);
+	}
+
 	static void LoadDefinitions()
 	{
 		levels = new Dictionary<string, LevelDefinition>();

@@ -14,6 +14,18 @@ public class MachineLeveling : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Puts every machine back to level 1.
+	/// </summary>
+	public void resetAllMachines()
+	{
+		foreach (string machineName in LevelManager.getLevelNames())
+		{
+			PlayerPrefs.DeleteKey("MachineLevel_" + machineName);
+		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>
 	/// Grows by bonusPerLevel a level; levels below 1 pay nothing.
 	/// </summary>
 	public decimal getExtraBonusAtLev(int level)

@@ -17,6 +17,16 @@ public class OtherWindowsManager : MonoSingletonSelfGenerating<OtherWindowsManag
 		}
 	}
 
+	/// <summary>
+	/// Drops every waiting window and closes the one showing.
+	/// </summary>
+	public void ClearQueueAndDisableCurrentWindow()
+	{
+		queue.Clear();
+		NGUITools.SetActive(current, false);
+		current = null;
+	}
+
 	void Update()
 	{
 		if (current != null && current.activeSelf)

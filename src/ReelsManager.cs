@@ -6,4 +6,8 @@ using UnityEngine;
 public class ReelsManager : MonoSingleton<ReelsManager>
 {
 	public bool isPreHighlighting;
+	/// <summary>
+	/// The debug panel's switch for showing each reel's state over the reels.
+	/// </summary>
+	public bool debugReelDisplay;
 }

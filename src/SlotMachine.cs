@@ -36,6 +36,12 @@ public class SlotMachine
 	public List<string> lineSymbols = new List<string> { "h1", "h2", "h3", "l1", "l2", "l3", "l4" };
 	public List<string> specialSymbols = new List<string> { SYMBOL_WILD, SYMBOL_SCATTER, SYMBOL_SPECIAL, SYMBOL_JACKPOT, SYMBOL_XP };
 
+	/// <summary>
+	/// Spins played off the record by SlotsEngine.SampleSpins since the last ResetSampling.
+	/// </summary>
+	public int sampledSpins;
+	public string debugBreakdown = string.Empty;
+
 	public SlotMachine(MachineType type)
 	{
 		this.type = type;
@@ -69,6 +75,28 @@ public class SlotMachine
 	public bool IsWild(string symbol)
 	{
 		return symbol == SYMBOL_WILD;
+	}
+
+	/// <summary>
+	/// What lands free spins on this machine; empty when it has none.
+	/// </summary>
+	public string freespinSymbolInfo
+	{
+		get { return IsSymbolAvailable(SYMBOL_FREESPIN) ? "Get Free Spins (" + SYMBOL_FREESPIN + ")" : string.Empty; }
+	}
+
+	/// <summary>
+	/// What starts the mini game on this machine; empty when it has none.
+	/// </summary>
+	public string minigameSymbolInfo
+	{
+		get { return IsSymbolAvailable(SYMBOL_SPECIAL) ? "Get the Bonus Game (" + SYMBOL_SPECIAL + ")" : string.Empty; }
+	}
+
+	public void ResetSampling()
+	{
+		sampledSpins = 0;
+		Debug.Log("SlotMachine: sample data cleared");
 	}
 
 	public bool IsSymbolAvailable(string symbol)

@@ -18,10 +18,44 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 			if (_machine == null || machineLevel != LevelManager.CurrentLevel)
 			{
 				machineLevel = LevelManager.CurrentLevel;
-				_machine = new SlotMachine(machineLevel != null ? machineLevel.machineType : SlotMachine.MachineType.ReelsOne);
+				SlotMachine.MachineType type = machineLevel != null ? machineLevel.machineType : SlotMachine.MachineType.ReelsOne;
+				_machine = type == SlotMachine.MachineType.BlazingFactory ? new BlazingFactorySlotMachine() : new SlotMachine(type);
 			}
 			return _machine;
 		}
+	}
+
+	// Debug panel cheats that the next spins obey.
+	public bool debugForceFreespin { get; set; }
+	public bool debugForceMinigame { get; set; }
+	public bool debugForceScatter { get; set; }
+	public bool debugForceJackpot { get; set; }
+	public bool debugGuaranteeJackpotSymbols { get; set; }
+	public bool debugGetBigWins { get; set; }
+	public bool debugForceRubies { get; set; }
+	public bool debugForceLoss { get; set; }
+
+	/// <summary>
+	/// With debugForceFixed, the reels stop on these symbols (null: the reel spins freely).
+	/// </summary>
+	public bool debugForceFixed { get; set; }
+	public string[] debugFixedResults { get; set; }
+
+	// The last spin's figures, for the debug panel's breakdown HUD.
+	public string debugStartBalance = "-";
+	public string debugSpinCost = "-";
+	public string debugBetLevel = "-";
+	public string debugTotalPayout = "-";
+	public string debugEndBalance = "-";
+
+	/// <summary>
+	/// Plays count spins off the record to sample the machine's payout; this engine has no reel
+	/// maths, so the count is only added to the machine's sample and logged.
+	/// </summary>
+	public void SampleSpins(int count)
+	{
+		machine.sampledSpins += count;
+		Debug.Log("SlotsEngine: sampling " + count + " plays (" + machine.sampledSpins + " sampled)");
 	}
 
 	public void IncrementBet()

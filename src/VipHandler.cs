@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The player's VIP level from their VIP points and the tier table.
 /// </summary>
@@ -10,12 +12,47 @@ public class VipHandler : DefaultHandler<VipHandler>
 
 	public int GetVIPLevel()
 	{
-		int points = App.Player.VipPonts;
+		return GetVIPLevel(-1, 2);
+	}
+
+	/// <summary>
+	/// The level the points reach (the player's points when negative). Version is the tier
+	/// table's version: 2, the current VIP program, whose table this is.
+	/// </summary>
+	public int GetVIPLevel(int points, int version)
+	{
+		if (points < 0)
+		{
+			points = App.Player.VipPonts;
+		}
 		int level = 1;
 		while (level < requiredPoints.Length && points >= requiredPoints[level])
 		{
 			level++;
 		}
 		return level;
+	}
+
+	public int GetMaxVIPLevel(int version)
+	{
+		return requiredPoints.Length;
+	}
+
+	/// <summary>
+	/// Points needed to reach level index + 1.
+	/// </summary>
+	public int GetRequiredPointsByIndex(int index, int version)
+	{
+		return requiredPoints[Mathf.Clamp(index, 0, requiredPoints.Length - 1)];
+	}
+
+	/// <summary>
+	/// The points between the start of the level the points reach and the start of the next; 0 at
+	/// the top level.
+	/// </summary>
+	public int GetTotalPointsToEarnThisLevel(int points, int version)
+	{
+		int level = GetVIPLevel(points, version);
+		return level < requiredPoints.Length ? requiredPoints[level] - requiredPoints[level - 1] : 0;
 	}
 }
