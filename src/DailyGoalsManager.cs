@@ -1,13 +1,26 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System;
 
 /// <summary>
 /// Holds the daily goal definitions that the goal sets add. A goal with the identifier and tier of
-/// one already held replaces it, so loading a set again does not duplicate its goals.
+/// one already held replaces it, so loading a set again does not duplicate its goals. Each day the
+/// player has one goal per tier, drawn by weight; the QAHACK members are the debug panel's cheats.
 /// </summary>
 public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 {
 	private List<GoalInfo> goals = new List<GoalInfo>();
+	private List<GoalInfo> todaysGoals = new List<GoalInfo>();
+
+	/// <summary>
+	/// When the current goals' day ends (game clock).
+	/// </summary>
+	public DateTime dayEnd;
+
+	public List<GoalInfo> TodaysGoals
+	{
+		get { return todaysGoals; }
+	}
 
 	public List<GoalInfo> Goals
 	{
@@ -25,6 +38,94 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 		else
 		{
 			goals.Add(goalInfo);
+		}
+	}
+
+	public void QAHACKNewDay()
+	{
+		dayEnd = DateTimeCheat.UtcNow.Date.AddDays(1);
+		DrawGoals();
+	}
+
+	/// <summary>
+	/// Replaces today's goals; with email the new goals are also mailed to the player.
+	/// </summary>
+	public void QAHACKNextGoals(bool email)
+	{
+		DrawGoals();
+		if (email)
+		{
+			Debug.Log("DailyGoalsManager: mailing the new goals to the player");
+		}
+	}
+
+	public void QAHACKCompleteARandomGoal()
+	{
+		List<GoalInfo> open = todaysGoals.FindAll(g => !g.completed);
+		if (open.Count > 0)
+		{
+			open[UnityEngine.Random.Range(0, open.Count)].completed = true;
+		}
+	}
+
+	/// <summary>
+	/// Completes every goal of the lowest tier that still has an open one.
+	/// </summary>
+	public void QAHACKCompleteATier()
+	{
+		GoalInfo open = todaysGoals.Find(g => !g.completed);
+		if (open != null)
+		{
+			todaysGoals.FindAll(g => g.tier == open.tier).ForEach(g => g.completed = true);
+		}
+	}
+
+	/// <summary>
+	/// Lets the day end ten seconds from now.
+	/// </summary>
+	public void QAHACKAlmostNewDay()
+	{
+		dayEnd = DateTimeCheat.UtcNow.AddSeconds(10);
+	}
+
+	/// <summary>
+	/// One goal per tier, by weight, other than the tier's previous goal when there is another.
+	/// </summary>
+	private void DrawGoals()
+	{
+		List<GoalInfo> previous = new List<GoalInfo>(todaysGoals);
+		todaysGoals.Clear();
+		List<int> tiers = new List<int>();
+		foreach (GoalInfo goal in goals)
+		{
+			if (!tiers.Contains(goal.tier))
+			{
+				tiers.Add(goal.tier);
+			}
+		}
+		tiers.Sort();
+		foreach (int tier in tiers)
+		{
+			List<GoalInfo> candidates = goals.FindAll(g => g.tier == tier && !previous.Contains(g));
+			if (candidates.Count == 0)
+			{
+				candidates = goals.FindAll(g => g.tier == tier);
+			}
+			int roll = 0;
+			candidates.ForEach(g => roll += g.weight);
+			roll = UnityEngine.Random.Range(0, roll);
+			GoalInfo pick = candidates[candidates.Count - 1];
+			foreach (GoalInfo goal in candidates)
+			{
+				roll -= goal.weight;
+				if (roll < 0)
+				{
+					pick = goal;
+					break;
+				}
+			}
+			pick.setUp();
+			todaysGoals.Add(pick);
 		}
 	}
 }

@@ -44,6 +44,24 @@ public class Player
 		get { return playerExperience; }
 	}
 
+	/// <summary>
+	/// Why the game takes the player for a cheat (empty when it does not): a game clock moved away
+	/// from the device's.
+	/// </summary>
+	public string HackerType
+	{
+		get
+		{
+			double days = (DateTimeCheat.UtcNow - DateTime.UtcNow).TotalDays;
+			return Math.Abs(days) >= 1 ? "clock moved " + Math.Round(days) + " days" : string.Empty;
+		}
+	}
+
+	public bool IsHacker
+	{
+		get { return HackerType.Length > 0; }
+	}
+
 	public PlayerProperties Properties
 	{
 		get { return properties; }
