@@ -78,7 +78,7 @@ public class ScriptedUI : MonoBehaviour
 	internal static ScriptedLabel MakeLabel(GameObject parent, string text, float width, float height)
 	{
 		UILabel label = NGUITools.AddChild(parent).AddComponent<UILabel>();
-		label.name = "Label";
+		label.name = "Text";
 		label.text = text;
 		label.transform.localScale = new Vector3(width > 0f ? width : 300f, height > 0f ? height : 40f, 1f);
 		Relayout(parent);
