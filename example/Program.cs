@@ -7,6 +7,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Run("basics", BasicsScene.Run);
+		Run("profile and club", SocialClubScene.Run);
 	}
 
 	static void Run(string name, Action scene)

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using pririto.storage;
 
 /// <summary>
-/// App-level settings: which daily bonus the login gives, the game's path name and product keys.
+/// App-level settings: which daily bonus the login gives, the game's path name, product keys, the
+/// game server's URL and the build type.
 /// </summary>
 public class ApplicationConfig
 {
@@ -16,6 +17,8 @@ public class ApplicationConfig
 	private BonusCollectType collectType;
 	private string pathName;
 	private JsonDictionary keys;
+	private string server;
+	private string build;
 
 	public ApplicationConfig(Dictionary<string, object> section)
 	{
@@ -23,6 +26,8 @@ public class ApplicationConfig
 		collectType = (BonusCollectType)Enum.Parse(typeof(BonusCollectType), data.getString("bonus_collect_type", "Login"));
 		pathName = data.getString("game_path_name", string.Empty);
 		keys = data.getJsonDictionary("keys") ?? new JsonDictionary(null);
+		server = data.getString("server_url", "http://127.0.0.1:5080");
+		build = data.getString("build_type", "release");
 	}
 
 	public BonusCollectType bonusCollectType
@@ -33,6 +38,16 @@ public class ApplicationConfig
 	public string gamePathName
 	{
 		get { return pathName; }
+	}
+
+	public string serverUrl
+	{
+		get { return server; }
+	}
+
+	public string buildType
+	{
+		get { return build; }
 	}
 
 	/// <summary>

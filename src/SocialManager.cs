@@ -335,6 +335,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 				this.serializerRequest = (int)responseData["ser"];
 			}
 		}
+		socialRequest.success = true;
 		this.SendResponseNotification(socialRequest, true, SRequestStatus.Success);
 	}
 	private void CachePlayerMembers<T>(List<object> memberDictionaries) where T : PlayerMember, new()
@@ -398,7 +399,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 			_stats.UpdatePlayerStats();
 			this.LoadLocalPlayerProperties();
 		}
-		profile.needToUpdate = !string.IsNullOrEmpty(profile.MemberId);
+		profile.needToUpdate = string.IsNullOrEmpty(profile.MemberId);
 	}
 	private void ProcessMembership(PlayerProfile profile, Dictionary<string, object> data)
 	{

@@ -1,0 +1,7 @@
+/// <summary>Data of one row in the profile screen's lists.</summary>
+public interface IProfileCellData
+{
+	ProfileCellType cellType { get; }
+
+	bool isNew { get; set; }
+}

@@ -1,0 +1,5 @@
+/// <summary>Kind of row a profile list shows.</summary>
+public enum ProfileCellType
+{
+	PLAYER
+}

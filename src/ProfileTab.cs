@@ -1,0 +1,5 @@
+/// <summary>Tab the profile screen opens on.</summary>
+public enum ProfileTab
+{
+	Profile
+}
