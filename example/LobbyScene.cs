@@ -4,7 +4,9 @@ using UnityEngine;
 
 // The lobby's machine tiles on the day the data file's dates are set around (2027-03-01, moved to by
 // the date cheat): each tile is a MachineDisplayRoot with the usual displays, refreshed by
-// MachineStateManager_03; then a locked and an unlocked tile are tapped.
+// MachineStateManager_03. The tiles sit in the carousel's machine slider, hidden while out of the
+// camera's view, under a lit path of dots and between scroll arrows; then a locked and an unlocked
+// tile are tapped.
 public static class LobbyScene
 {
 	class Tile
@@ -96,12 +98,15 @@ public static class LobbyScene
 		{
 			tiles.Add(Build(machines[i], i * 300));
 		}
+		MachineButtonSliderController slider = Carousel(tiles);
 		EngineHost.Frame();
 		Console.WriteLine("lobby on " + DateTimeCheat.GetSimulatedDate() + ", player level " + App.Player.level + ", VIP " + DefaultHandler<VipHandler>.Instance.GetVIPLevel());
 		foreach (Tile t in tiles)
 		{
 			Console.WriteLine("  " + t.root.MachineName + ": " + Shows(t));
 		}
+
+		ShowCarousel(slider);
 
 		Console.WriteLine("tap wildWest (locked):");
 		EngineHost.Tap(tiles[1].root.GetComponentInChildren<MachineButton>().gameObject);
@@ -111,5 +116,101 @@ public static class LobbyScene
 		Console.WriteLine("  wildWest pushed to x = " + tiles[1].root.GetComponentInChildren<MachineTransitionTweenPushAway>().transform.localPosition.x);
 		EngineHost.Advance(0.6f);
 		Console.WriteLine("  loaded level " + Application.loadedLevelName + " with machine " + LevelManager.CurrentLevel.displayName);
+	}
+
+	static MenuCarouselScrollArrows1 arrows;
+	static MainMenuCarouselPath path;
+
+	// A camera, the slider panel with its grid of tiles (and the high roller button), the scroll
+	// arrows and a path of nine dots above, three of them lit in turn.
+	static MachineButtonSliderController Carousel(List<Tile> tiles)
+	{
+		Camera cam = new GameObject("UICamera").AddComponent<Camera>();
+		cam.orthographicSize = 320;
+		cam.transform.position = new Vector3(0, 0, -10);
+		new GameObject("Layouts").AddComponent<UISavedLayoutsManager>();
+		new GameObject("GameControlUI").AddComponent<GameControlUI>();
+		GameObject panel = new GameObject("MachineSlider");
+		panel.AddComponent<UIPanel>().clipRange = new Vector4(0, 0, 960, 640);
+		panel.SetActive(false);
+		MachineButtonSliderController slider = panel.AddComponent<MachineButtonSliderController>();
+		slider.draggablePanel = panel.AddComponent<UIDraggablePanel>();
+		slider.centerOnTargetComp = panel.AddComponent<UICenterOnTarget>();
+		slider.gridObject = Add<UIGrid>(panel, g => g.cellWidth = 300);
+		slider.gridObject.gameObject.AddComponent<MachineCamHolder>().cameraThatDrawsItems = cam;
+		foreach (Tile t in tiles)
+		{
+			GameObject go = t.root.gameObject;
+			go.transform.parent = slider.gridObject.transform;
+			NGUITools.AddChild(go).AddComponent<UISprite>().transform.localScale = new Vector3(280, 280, 1);
+			go.AddComponent<BoxCollider>().size = new Vector3(280, 280, 1);
+			MachineOutOfViewAlpha hide = go.AddComponent<MachineOutOfViewAlpha>();
+			hide.panelToHide = go.AddComponent<UIPanel>();
+			hide.recalculateOnLayoutChange = true;
+		}
+		HighRollerManager highRoller = new GameObject("HighRoller").AddComponent<HighRollerManager>();
+		highRoller.highRollerButtonPrefab = EngineHost.CreatePrefab("HighRollerButton");
+		panel.SetActive(true);
+		slider.HandleMachinesPopulated();
+		slider.RefreshSlider();
+
+		GameObject arrowsGo = new GameObject("ScrollArrows");
+		arrowsGo.SetActive(false);
+		arrows = arrowsGo.AddComponent<MenuCarouselScrollArrows1>();
+		arrows.cam = cam;
+		arrows.draggablePanel = slider.draggablePanel;
+		arrows.firstItem = tiles[0].root.GetComponentInChildren<UISprite>();
+		arrows.lastItem = tiles[tiles.Count - 1].root.GetComponentInChildren<UISprite>();
+		arrows.leftButton = Add<UIButton>(arrowsGo);
+		arrows.rightButton = Add<UIButton>(arrowsGo);
+		arrows.left = Add<TweenAlpha>(arrows.leftButton.gameObject, a => a.enabled = false);
+		arrows.right = Add<TweenAlpha>(arrows.rightButton.gameObject, a => a.enabled = false);
+		arrowsGo.SetActive(true);
+
+		GameObject menu = new GameObject("Menu");
+		menu.SetActive(false);
+		menu.AddComponent<MenuFlatDraggable>().centerOnTarget = slider.centerOnTargetComp;
+		MainMenuCarouselPathDot dot = EngineHost.CreatePrefab("PathDot").AddComponent<MainMenuCarouselPathDot>();
+		dot.dotNormal = Add<UISprite>(dot.gameObject);
+		dot.dotToggleOn = Add<UISprite>(dot.gameObject);
+		dot.dotToggleOn.gameObject.SetActive(false);
+		dot.dotToggleTweenScale = dot.dotToggleOn.gameObject.AddComponent<TweenScale>();
+		dot.dotArrow = EngineHost.CreatePrefab("DotArrow");
+		dot.dotArrow.AddComponent<DisableSelfTimer>();
+		path = Add<MainMenuCarouselPath>(menu, p => { p.pathPointPrefab = dot; p.numLighted = 4; p.extraDelay = 0.5f; p.delayPerDot = 0.5f; p.lastDot = true; p.recentreOnDots = false; });
+		menu.SetActive(true);
+		return slider;
+	}
+
+	static void ShowCarousel(MachineButtonSliderController slider)
+	{
+		Console.WriteLine("carousel: clip width " + slider.GetComponent<UIPanel>().clipRange.z + ", " + slider.gridObject.transform.childCount + " buttons");
+		for (int step = 0; step < 3; step++)
+		{
+			EngineHost.Advance(0.5f);
+			Console.WriteLine("  path " + string.Concat(path.pathPointsList.ConvertAll(d => d.dotToggleOn.gameObject.activeSelf ? "*" : ".")) + (path.GetComponentInChildren<DisableSelfTimer>() != null ? " with arrow" : ""));
+		}
+		EngineHost.Advance(1.5f);
+		ShowView(slider, "at start");
+		slider.centerOnMachine(GameObject.Find("dragonGold"));
+		EngineHost.Advance(1.5f);
+		ShowView(slider, "centred on dragonGold");
+		slider.setToLeftmostMachine();
+		EngineHost.Frame();
+		ShowView(slider, "back to the left");
+	}
+
+	static void ShowView(MachineButtonSliderController slider, string when)
+	{
+		List<string> shown = new List<string>();
+		foreach (MachineOutOfViewAlpha tile in slider.GetComponentsInChildren<MachineOutOfViewAlpha>())
+		{
+			if (tile.panelToHide.alpha > 0)
+			{
+				shown.Add(tile.name);
+			}
+		}
+		Console.WriteLine("  " + when + ": panel x " + Mathf.Round(slider.transform.localPosition.x) + ", shown " + string.Join(" ", shown)
+			+ (arrows.leftButton.isEnabled ? ", left arrow" : "") + (arrows.rightButton.isEnabled ? ", right arrow" : ""));
 	}
 }

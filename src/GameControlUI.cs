@@ -6,6 +6,9 @@ using UnityEngine;
 public class GameControlUI : MonoSingleton<GameControlUI>
 {
 	public UILabel betLabel;
+	// Set when the lobby is entered again from a stage played before: the carousel path then lights
+	// its dots at once, without recentring, and unlocks the menu straight away.
+	public bool isPreviousStage;
 
 	/// <summary>
 	/// Picks the highest bet level the player's credits cover, or the lowest when none is covered.

@@ -7,7 +7,9 @@ using UnityEngine;
 public class HighRollerManager : MonoSingleton<HighRollerManager>, IFeature
 {
 	public int requiredVipLevel = 1;
+	public GameObject highRollerButtonPrefab;
 	bool highRollerEnabled = false;
+	GameObject highRollerButton;
 
 	void Awake()
 	{
@@ -34,5 +36,21 @@ public class HighRollerManager : MonoSingleton<HighRollerManager>, IFeature
 		highRollerEnabled = enabled;
 		Debug.Log("High roller mode " + (enabled ? "on" : "off"));
 		MonoSingletonSelfGenerating<FD>.Instance.Dispatch<HighRollerManager, bool>("toggleHighRollerMode", enabled);
+	}
+
+	/// <summary>
+	/// Adds the high roller button (a tap toggles the mode) to the lobby's machine grid, once.
+	/// </summary>
+	[FeatureAction]
+	public void TryHighRollerButtonAddition(GameObject grid)
+	{
+		if (highRollerButton != null || highRollerButtonPrefab == null)
+		{
+			return;
+		}
+		highRollerButton = NGUITools.AddChild(grid, highRollerButtonPrefab);
+		highRollerButton.name = highRollerButtonPrefab.name;
+		UIEventListener.Get(highRollerButton).onClick = go => SetHighRollerMode(!highRollerEnabled);
+		Debug.Log("High roller button added to " + grid.name);
 	}
 }
