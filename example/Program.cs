@@ -7,6 +7,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Run("basics", BasicsScene.Run);
+		Run("machine", MachineScene.Run);
+		Run("lobby", LobbyScene.Run);
 		Run("profile and club", SocialClubScene.Run);
 	}
 

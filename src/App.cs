@@ -1,8 +1,8 @@
 using pririto.net;
 
 /// <summary>
-/// Entry point to app-wide state: the configuration, the player, the server client and analytics,
-/// each made on first use.
+/// Entry point to app-wide state: the configuration, the player, the server client and the
+/// tracker, each made on first use.
 /// </summary>
 public class App
 {
@@ -48,6 +48,9 @@ public class App
 		}
 	}
 
+	/// <summary>
+	/// The tracker the game reports to; it hands each event to the analytics back-end.
+	/// </summary>
 	public static Tracker Tracker
 	{
 		get
@@ -55,6 +58,7 @@ public class App
 			if (tracker == null)
 			{
 				tracker = new Tracker();
+				tracker.AddTracker(new AnalyticsBackend());
 			}
 			return tracker;
 		}

@@ -1,16 +1,33 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// VIP state. VipPointsRewarded: the VIP points gifted between the local player and each followed
-/// member, as the server last reported them (members with none are left out).
+/// The player's VIP level from their VIP points and the tier table. VipPointsRewarded: the VIP
+/// points gifted between the local player and each followed member, as the server last reported
+/// them (members with none are left out).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
+	/// <summary>
+	/// VIP points needed to reach each level; index 0 is level 1.
+	/// </summary>
+	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
+
 	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
 
 	public Dictionary<string, int> VipPointsRewarded
 	{
 		get { return vipPointsRewarded; }
+	}
+
+	public int GetVIPLevel()
+	{
+		int points = App.Player.VipPonts;
+		int level = 1;
+		while (level < requiredPoints.Length && points >= requiredPoints[level])
+		{
+			level++;
+		}
+		return level;
 	}
 
 	public void SetVipPointsRewarded(string memberId, int points)
