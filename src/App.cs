@@ -1,10 +1,14 @@
+using pririto.net;
+
 /// <summary>
-/// Entry point to app-wide state: the configuration, the player and the tracker, each made on first use.
+/// Entry point to app-wide state: the configuration, the player, the server client and the
+/// tracker, each made on first use.
 /// </summary>
 public class App
 {
 	private static AppConfiguration configuration;
 	private static Player player;
+	private static JsonApiRequester apiRequester;
 	private static Tracker tracker;
 
 	public static AppConfiguration Configuration
@@ -29,6 +33,18 @@ public class App
 				player.LoadState();
 			}
 			return player;
+		}
+	}
+
+	public static JsonApiRequester ApiRequester
+	{
+		get
+		{
+			if (apiRequester == null)
+			{
+				apiRequester = new JsonApiRequester();
+			}
+			return apiRequester;
 		}
 	}
 

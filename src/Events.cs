@@ -4,4 +4,5 @@
 public static class Events
 {
 	public const string MAX_BET_HIT = "MAX_BET_HIT";
+	public const string CLUB_ROLLOVER = "Club Rollover";
 }

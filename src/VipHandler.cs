@@ -1,7 +1,10 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// The player's VIP level from their VIP points and the tier table.
+/// The player's VIP level from their VIP points and the tier table. VipPointsRewarded: the VIP
+/// points gifted between the local player and each followed member, as the server last reported
+/// them (members with none are left out).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -9,6 +12,13 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// VIP points needed to reach each level; index 0 is level 1.
 	/// </summary>
 	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
+
+	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
+
+	public Dictionary<string, int> VipPointsRewarded
+	{
+		get { return vipPointsRewarded; }
+	}
 
 	public int GetVIPLevel()
 	{
@@ -54,5 +64,23 @@ public class VipHandler : DefaultHandler<VipHandler>
 	{
 		int level = GetVIPLevel(points, version);
 		return level < requiredPoints.Length ? requiredPoints[level] - requiredPoints[level - 1] : 0;
+	}
+
+	public void SetVipPointsRewarded(string memberId, int points)
+	{
+		if (points > 0)
+		{
+			vipPointsRewarded[memberId] = points;
+		}
+		else
+		{
+			vipPointsRewarded.Remove(memberId);
+		}
+	}
+
+	public int GetVipPointsRewarded(string memberId)
+	{
+		int points;
+		return vipPointsRewarded.TryGetValue(memberId, out points) ? points : 0;
 	}
 }
