@@ -17,6 +17,21 @@ public class AchievementLevelingManager : MonoSingletonSelfGenerating<Achievemen
 		get { return PlayerPrefs.GetInt(KEY_LEVEL_INDEX, 0); }
 	}
 
+	/// <summary>
+	/// Counts the current level as achieved (the debug panel's cheat).
+	/// </summary>
+	public static void CompleteLevel()
+	{
+		PlayerPrefs.SetInt(KEY_LEVEL_INDEX, PlayerPrefs.GetInt(KEY_LEVEL_INDEX, 0) + 1);
+		PlayerPrefs.Save();
+	}
+
+	public static void ResetLevel()
+	{
+		PlayerPrefs.DeleteKey(KEY_LEVEL_INDEX);
+		PlayerPrefs.Save();
+	}
+
 	private void Awake()
 	{
 		MonoSingletonSelfGenerating<FD>.Instance.RegisterManager(this);
