@@ -7,6 +7,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Run("basics", BasicsScene.Run);
+		Run("store", StoreScene.Run);
 	}
 
 	static void Run(string name, Action scene)

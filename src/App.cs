@@ -1,10 +1,15 @@
+using pririto.net;
+
 /// <summary>
-/// Entry point to app-wide state: the configuration and the player, each loaded on first use.
+/// Entry point to app-wide state: the configuration, the player, the server client and analytics,
+/// each made on first use.
 /// </summary>
 public class App
 {
 	private static AppConfiguration configuration;
 	private static Player player;
+	private static JsonApiRequester apiRequester;
+	private static Tracker tracker;
 
 	public static AppConfiguration Configuration
 	{
@@ -28,6 +33,36 @@ public class App
 				player.LoadState();
 			}
 			return player;
+		}
+	}
+
+	public static JsonApiRequester ApiRequester
+	{
+		get
+		{
+			if (apiRequester == null)
+			{
+				apiRequester = new JsonApiRequester();
+			}
+			return apiRequester;
+		}
+	}
+
+	/// <summary>
+	/// Hands each call on to the registered trackers: CurrencyTracker, on the configured economy.
+	/// </summary>
+	public static Tracker Tracker
+	{
+		get
+		{
+			if (tracker == null)
+			{
+				tracker = new Tracker();
+				CurrencyTracker currency = new CurrencyTracker();
+				currency.initEconomyVersion(Configuration.storeConfig.economyVersion);
+				tracker.Register(currency);
+			}
+			return tracker;
 		}
 	}
 }

@@ -10,7 +10,8 @@ public class ApplicationConfig
 	public enum BonusCollectType
 	{
 		Login,
-		BonusWheel
+		BonusWheel,
+		Taps
 	}
 
 	private BonusCollectType collectType;

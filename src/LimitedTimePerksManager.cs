@@ -71,7 +71,7 @@ public class LimitedTimePerksManager : FrameSkipper
 	/// </summary>
 	string FindPurchasePack(string substr)
 	{
-		foreach(string pack in App.Configuration.storeConfig.PurchasePackages)
+		foreach(string pack in App.Configuration.storeConfig.purchasePackages)
 		{
 			if(pack.Contains(substr)) return pack;
 		}

@@ -22,12 +22,19 @@ public class Player
 
 	public int level { get; set; }
 	public int VipPonts { get; set; }
+	public float TotalPurchase { get; set; }
+	public float LastPurchasePrice { get; set; }
 	public DateTime lastLoad { get; set; }
 
 	public string id
 	{
 		get { return playerId; }
 	}
+
+	/// <summary>
+	/// The player's A/B test bucket (0-9), drawn once for a new player.
+	/// </summary>
+	public int playerBucket { get; private set; }
 
 	public string uuid
 	{
@@ -79,6 +86,9 @@ public class Player
 		PlayerPrefs.SetString(PREFIX + "experience", playerExperience.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.SetInt(PREFIX + "level", level);
 		PlayerPrefs.SetInt(PREFIX + "vip_points", VipPonts);
+		PlayerPrefs.SetFloat(PREFIX + "total_purchase", TotalPurchase);
+		PlayerPrefs.SetFloat(PREFIX + "last_purchase_price", LastPurchasePrice);
+		PlayerPrefs.SetInt(PREFIX + "bucket", playerBucket);
 		properties.Save();
 		PlayerPrefs.Save();
 	}
@@ -96,6 +106,9 @@ public class Player
 		playerExperience = GetDecimal(PREFIX + "experience", 0);
 		level = PlayerPrefs.GetInt(PREFIX + "level", 1);
 		VipPonts = PlayerPrefs.GetInt(PREFIX + "vip_points", 0);
+		TotalPurchase = PlayerPrefs.GetFloat(PREFIX + "total_purchase", 0f);
+		LastPurchasePrice = PlayerPrefs.GetFloat(PREFIX + "last_purchase_price", 0f);
+		playerBucket = PlayerPrefs.GetInt(PREFIX + "bucket", UnityEngine.Random.Range(0, 10));
 		properties.Load();
 		if (playerCredits > properties.best_balance)
 		{

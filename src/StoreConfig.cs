@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Store settings: the purchase package ids, in store order.
+/// Store settings: the purchase package ids, in store order, and the version of the economy
+/// (package contents and prices) they belong to.
 /// </summary>
 public class StoreConfig
 {
 	private List<string> packages = new List<string>();
+	private string economy;
 
 	public StoreConfig(Dictionary<string, object> section)
 	{
@@ -19,15 +21,17 @@ public class StoreConfig
 				packages.Add(id.ToString());
 			}
 		}
-	}
-
-	public List<string> PurchasePackages
-	{
-		get { return packages; }
+		section.TryGetValue("economy_version", out value);
+		economy = value != null ? value.ToString() : "0.0";
 	}
 
 	public List<string> purchasePackages
 	{
 		get { return packages; }
+	}
+
+	public string economyVersion
+	{
+		get { return economy; }
 	}
 }
