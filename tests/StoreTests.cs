@@ -2,7 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using MiniJSON;
 using pririto.plugins;
 using UnityEngine;
@@ -10,10 +14,51 @@ using Xunit;
 
 // Store and bonuses (S1-S6): the vault, limited time perks, sales, the Valentine's gift, the login
 // bonus and the currency analytics.
-public class StoreTests : EngineTest
+public class StoreTests : EngineTest, IDisposable
 {
+	// Keeps each body posted to it and answers success, standing in for the game server's
+	// /api/events; with listen false nothing answers at its address.
+	sealed class ServerAddress
+	{
+		public readonly List<Dictionary<string, object>> Received = new List<Dictionary<string, object>>();
+		public readonly HttpListener listener = new HttpListener();
+
+		public ServerAddress(bool listen)
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+			if (!listen)
+			{
+				return;
+			}
+			listener.Prefixes.Add(url);
+			listener.Start();
+			Task.Run(delegate
+			{
+				while (listener.IsListening)
+				{
+					HttpListenerContext c = listener.GetContext();
+					lock (Received) Received.Add(Json.Deserialize(new StreamReader(c.Request.InputStream).ReadToEnd()) as Dictionary<string, object>);
+					c.Response.Close(Encoding.UTF8.GetBytes("{\"success\":true}"), false);
+				}
+			});
+		}
+	}
+
+	ServerAddress server;
+
+	public void Dispose()
+	{
+		if (server.listener.IsListening) server.listener.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+	}
+
 	public StoreTests()
 	{
+		server = new ServerAddress(false);
 		Static(typeof(App), "player", null);
 		Static(typeof(App), "tracker", null);
 		Static(typeof(App), "configuration", null);
@@ -43,9 +88,9 @@ public class StoreTests : EngineTest
 	}
 
 	// Runs frames until the server's answer (or its failure) has come back, for at most 5 s.
-	static void AwaitAnswer(string text)
+	static void AwaitAnswer(Func<bool> answered)
 	{
-		for (int i = 0; i < 500 && !Logged(text); i++)
+		for (int i = 0; i < 500 && !answered(); i++)
 		{
 			System.Threading.Thread.Sleep(10);
 			EngineHost.Frame();
@@ -242,7 +287,7 @@ public class StoreTests : EngineTest
 		EngineHost.Tap(valentines.collectButton.gameObject);
 		Assert.Equal(2, PlayerPrefs.GetInt("player_prop_season_gift"));
 		Assert.True(valentines.giftPanel.gameObject.activeSelf);
-		AwaitAnswer("data flush failed");
+		AwaitAnswer(() => Logged("data flush failed"));
 		Assert.True(Logged("data flush failed"));
 
 		valentines.valentinesDayPopup.SetActive(false);
@@ -318,7 +363,7 @@ public class StoreTests : EngineTest
 	[Fact]
 	public void S6_SumsPerEventWeightsRtpAndUploadsAfterThreeMinutesClearingTheTotals()
 	{
-		string file = Path.Combine(Application.persistentDataPath, "CurrencyTracker");
+		server = new ServerAddress(true);
 		new DataStoring().SaveData(new Dictionary<string, object> { { "Slots Spin Spend", 999 } }, "CurrencyTracker");
 		PlayerPrefs.SetString("CurrencyTrackerLastEconomyVersion", "0.9");
 		PlayerPrefs.SetString("CurrencyTrackerLastUpdate", DateTime.UtcNow.AddMinutes(-4).ToString());
@@ -331,13 +376,16 @@ public class StoreTests : EngineTest
 		Assert.Equal("100,150,70", string.Join(",", sums["Slots Spin Spend"], sums["Slots Spin Win"], sums["Slots Free Spin Win"]));
 
 		EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+		string stamp = PlayerPrefs.GetString("CurrencyTrackerLastUpdate");
 		App.Tracker.trackEvent(Events.PERIODIC_CREDITS, "amount", "1000");
-		AwaitAnswer("/api/events");
-		Assert.True(Logged("/api/events"));
+		AwaitAnswer(() => PlayerPrefs.GetString("CurrencyTrackerLastUpdate") != stamp);
+		Dictionary<string, object> sent = Assert.Single(server.Received);
+		Assert.Equal("[{\"Slots Spin Spend\":100,\"Slots Spin Win\":150,\"Slots Free Spin Win\":70,\"PERIODIC_CREDITS\":1000},\"1.0\",false]", Json.Serialize(new object[] { sent["data"], sent["economy"], sent["purchaser"] }));
+		Assert.Equal("{\"Slots Weighted Spin RTP\":{\"weight\":2,\"f_amount\":3},\"Average Bonus Collect\":{\"weight\":1,\"amount\":1000}}", Json.Serialize(sent["weighted_data"]));
 		Assert.Empty(new DataStoring().LoadData("CurrencyTracker") as Dictionary<string, object>);
 
 		App.Tracker.trackEvent(Events.OUT_OF_CREDITS, "amount", "0");
 		EngineHost.Advance(1f);
-		Assert.Single(EngineHost.Logs.FindAll(l => l.Contains("/api/events")));
+		Assert.Single(server.Received);
 	}
 }
