@@ -1,8 +1,8 @@
 using pririto.net;
 
 /// <summary>
-/// Entry point to app-wide state: the configuration, the player, the server client and analytics,
-/// each made on first use.
+/// Entry point to app-wide state: the configuration, the player, the server client and the
+/// tracker, each made on first use.
 /// </summary>
 public class App
 {
@@ -49,7 +49,8 @@ public class App
 	}
 
 	/// <summary>
-	/// Hands each call on to the registered trackers: CurrencyTracker, on the configured economy.
+	/// The tracker the game reports to; it hands each event to the analytics back-end and to
+	/// CurrencyTracker, on the configured economy.
 	/// </summary>
 	public static Tracker Tracker
 	{
@@ -58,9 +59,10 @@ public class App
 			if (tracker == null)
 			{
 				tracker = new Tracker();
+				tracker.AddTracker(new AnalyticsBackend());
 				CurrencyTracker currency = new CurrencyTracker();
 				currency.initEconomyVersion(Configuration.storeConfig.economyVersion);
-				tracker.Register(currency);
+				tracker.AddTracker(currency);
 			}
 			return tracker;
 		}

@@ -1,8 +1,9 @@
 /// <summary>
-/// Names of the tracked events.
+/// Names of the analytics events.
 /// </summary>
 public static class Events
 {
+	public const string MAX_BET_HIT = "MAX_BET_HIT";
 	public const string PERIODIC_CREDITS = "PERIODIC_CREDITS";
 	public const string PURCHASE_CREDITS = "PURCHASE_CREDITS";
 	public const string OUT_OF_CREDITS = "OUT_OF_CREDITS";

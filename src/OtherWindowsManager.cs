@@ -2,35 +2,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows the lobby's other popups one at a time: a window asked for while another is open waits
-/// until that one is closed.
+/// Shows popup windows one at a time: each waits in the queue until the one showing is closed.
 /// </summary>
 public class OtherWindowsManager : MonoSingletonSelfGenerating<OtherWindowsManager>
 {
-	private GameObject current;
-	private Queue<GameObject> waiting = new Queue<GameObject>();
+	Queue<GameObject> queue = new Queue<GameObject>();
+	GameObject current;
 
 	public void ShowWindow(GameObject window)
 	{
-		if (current != null && current.activeInHierarchy)
+		if (window != current && !queue.Contains(window))
 		{
-			waiting.Enqueue(window);
-			return;
+			queue.Enqueue(window);
 		}
-		Open(window);
 	}
 
 	void Update()
 	{
-		if ((current == null || !current.activeInHierarchy) && waiting.Count > 0)
+		if (current != null && current.activeSelf)
 		{
-			Open(waiting.Dequeue());
+			return;
 		}
-	}
-
-	private void Open(GameObject window)
-	{
-		current = window;
-		NGUITools.SetActive(window, true);
+		current = null;
+		while (current == null && queue.Count > 0)
+		{
+			current = queue.Dequeue();
+		}
+		if (current != null)
+		{
+			NGUITools.SetActive(current, true);
+		}
 	}
 }

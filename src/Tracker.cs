@@ -1,16 +1,23 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// Analytics. App.Tracker hands each call on to the trackers registered with it; a tracker
-/// subclass overrides the calls it records.
+/// An analytics tracker. App.Tracker is the one the game talks to: it hands each call on to every
+/// tracker added to it; a tracker subclass overrides the calls it records.
 /// </summary>
 public class Tracker
 {
-	private List<Tracker> trackers = new List<Tracker>();
+	List<Tracker> trackers = new List<Tracker>();
 
-	public void Register(Tracker tracker)
+	public void AddTracker(Tracker tracker)
 	{
 		trackers.Add(tracker);
+	}
+
+	public void track(string eventName, Dictionary<string, object> data, bool flush)
+	{
+		Debug.Log("Tracker: " + eventName + (flush ? " (flush)" : ""));
+		trackEvent(eventName, data);
 	}
 
 	public virtual void identify(string id)

@@ -1,61 +1,43 @@
 using System;
-using System.Collections.Generic;
-using MiniJSON;
-using UnityEngine;
 
 /// <summary>
-/// VIP tiers from Resources/vip_tiers.json: the VIP points each tier needs and the extra share of
-/// credits its members get on purchases (0.25 = +25%).
+/// The player's VIP level from their VIP points and the tier table, and the extra share of credits
+/// each level gets on purchases (0.25 = +25%).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
-	private List<object> tiers;
-
-	private List<object> Tiers
-	{
-		get
-		{
-			if (tiers == null)
-			{
-				TextAsset asset = Resources.Load<TextAsset>("vip_tiers");
-				tiers = (asset != null ? Json.Deserialize(asset.text) as List<object> : null) ?? new List<object>();
-			}
-			return tiers;
-		}
-	}
-
-	private float Tier(int index, string key)
-	{
-		return Convert.ToSingle(((Dictionary<string, object>)Tiers[index])[key]);
-	}
+	/// <summary>
+	/// VIP points needed to reach each level; index 0 is level 1.
+	/// </summary>
+	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
 
 	/// <summary>
-	/// The highest tier whose points the player has reached.
+	/// Purchase bonus of each level; index 0 is level 1, which every player has.
 	/// </summary>
+	public static float[] purchasePercent = { 0.1f, 0.25f, 0.4f, 0.5f, 0.75f, 1f, 1.5f };
+
 	public int GetVIPLevel()
 	{
-		int level = 0;
-		for (int i = 1; i < Tiers.Count; i++)
+		int points = App.Player.VipPonts;
+		int level = 1;
+		while (level < requiredPoints.Length && points >= requiredPoints[level])
 		{
-			if (App.Player.VipPonts >= Tier(i, "points"))
-			{
-				level = i;
-			}
+			level++;
 		}
 		return level;
 	}
 
 	public float GetPurchasePercentByLevel()
 	{
-		return Tier(GetVIPLevel(), "purchase_percent");
+		return purchasePercent[GetVIPLevel() - 1];
 	}
 
 	/// <summary>
-	/// The bonus above the first tier's, which every player has.
+	/// The bonus above level 1's.
 	/// </summary>
 	public float GetPurchasePercentWithoutFirst()
 	{
-		return GetPurchasePercentByLevel() - Tier(0, "purchase_percent");
+		return GetPurchasePercentByLevel() - purchasePercent[0];
 	}
 
 	public decimal GetAdditionalAmountByAmount(decimal amount, bool withoutFirst)

@@ -187,11 +187,11 @@ public class StoreTests : EngineTest, IDisposable
 		TimedSalesHandler.Instance.GrantSale(SaleType.non_spender_high_roller_perk4_sale_1, 0, 0f);
 		EngineHost.Advance(1.1f);
 		Assert.False(perks.buttonGroup.activeSelf);
-		highRoller.highRollerEnabled = true;
+		highRoller.SetHighRollerMode(true);
 		EngineHost.Advance(1.1f);
 		Assert.True(perks.buttonGroup.activeSelf);
 
-		highRoller.highRollerEnabled = false;
+		highRoller.SetHighRollerMode(false);
 		TimedSalesHandler.Instance.GrantSale(SaleType.LTO, 0, 0f);
 		perks.timerLabel.text = "";
 		EngineHost.Advance(1.1f);
@@ -282,6 +282,7 @@ public class StoreTests : EngineTest, IDisposable
 		Assert.False(valentines.valentinesDayPopup.activeSelf);
 		PlayerPrefs.SetInt(DateTimeCheat.DAYS_KEY, (new DateTime(2014, 2, 14) - DateTime.Now.Date).Days);
 		Post("OnServerSync");
+		EngineHost.Frame();
 		Assert.True(valentines.valentinesDayPopup.activeSelf);
 
 		EngineHost.Tap(valentines.collectButton.gameObject);
@@ -292,6 +293,7 @@ public class StoreTests : EngineTest, IDisposable
 
 		valentines.valentinesDayPopup.SetActive(false);
 		Post("OnServerSync");
+		EngineHost.Frame();
 		Assert.False(valentines.valentinesDayPopup.activeSelf);
 		App.Player.Properties.SeasonGift = 0;
 		Post("OnLevelLoadingSoon");
