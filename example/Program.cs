@@ -9,6 +9,7 @@ public static class Program
 		Run("basics", BasicsScene.Run);
 		Run("machine", MachineScene.Run);
 		Run("lobby", LobbyScene.Run);
+		Run("profile and club", SocialClubScene.Run);
 		Run("store", StoreScene.Run);
 	}
 

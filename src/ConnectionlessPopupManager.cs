@@ -1,10 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens and closes the popups that need no server connection, by type.
+/// Shows and hides the connectionless popups by window id (see ConnectionlessPopupSingleton).
 /// </summary>
 public class ConnectionlessPopupManager
 {
+	public const int E_ClubsDailyReport = 3;
+
 	public static void EnableWindow<T>(int windowId, bool enable) where T : MonoBehaviour
 	{
 		T window = ConnectionlessPopupSingleton<T>.Instance;
@@ -12,7 +14,12 @@ public class ConnectionlessPopupManager
 		{
 			return;
 		}
-		Debug.Log("ConnectionlessPopupManager: " + (enable ? "enabling " : "disabling ") + typeof(T).Name + " (" + windowId + ")");
 		NGUITools.SetActive(window.gameObject, enable);
+		Debug.Log("ConnectionlessPopupManager: window " + windowId + " (" + typeof(T).Name + ")" + (enable ? " shown" : " hidden"));
+	}
+
+	public static T GetWindow<T>() where T : MonoBehaviour
+	{
+		return ConnectionlessPopupSingleton<T>.Instance;
 	}
 }

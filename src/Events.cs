@@ -7,4 +7,5 @@ public static class Events
 	public const string PERIODIC_CREDITS = "PERIODIC_CREDITS";
 	public const string PURCHASE_CREDITS = "PURCHASE_CREDITS";
 	public const string OUT_OF_CREDITS = "OUT_OF_CREDITS";
+	public const string CLUB_ROLLOVER = "Club Rollover";
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// The player's VIP level from their VIP points and the tier table, and the extra share of credits
-/// each level gets on purchases (0.25 = +25%).
+/// each level gets on purchases (0.25 = +25%). VipPointsRewarded: the VIP points gifted between the
+/// local player and each followed member, as the server last reported them (members with none are
+/// left out).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -15,6 +18,13 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// Purchase bonus of each level; index 0 is level 1, which every player has.
 	/// </summary>
 	public static float[] purchasePercent = { 0.1f, 0.25f, 0.4f, 0.5f, 0.75f, 1f, 1.5f };
+
+	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
+
+	public Dictionary<string, int> VipPointsRewarded
+	{
+		get { return vipPointsRewarded; }
+	}
 
 	public int GetVIPLevel()
 	{
@@ -43,5 +53,23 @@ public class VipHandler : DefaultHandler<VipHandler>
 	public decimal GetAdditionalAmountByAmount(decimal amount, bool withoutFirst)
 	{
 		return Math.Round(amount * (decimal)(withoutFirst ? GetPurchasePercentWithoutFirst() : GetPurchasePercentByLevel()));
+	}
+
+	public void SetVipPointsRewarded(string memberId, int points)
+	{
+		if (points > 0)
+		{
+			vipPointsRewarded[memberId] = points;
+		}
+		else
+		{
+			vipPointsRewarded.Remove(memberId);
+		}
+	}
+
+	public int GetVipPointsRewarded(string memberId)
+	{
+		int points;
+		return vipPointsRewarded.TryGetValue(memberId, out points) ? points : 0;
 	}
 }
