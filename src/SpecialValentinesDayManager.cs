@@ -24,9 +24,9 @@ public class SpecialValentinesDayManager : MonoBehaviour
 			UIEventListener.Get(collectButton.gameObject).onClick += onCollectClicked;
 
 		// All three date parts must match the local day, so the popup shows only on that one day.
-		if(valentinesDay.Year == DateTimeCheat.Now.Year)
-		if(valentinesDay.Day == DateTimeCheat.Now.Day)
-		if(valentinesDay.Month == DateTimeCheat.Now.Month)
+		if(valentinesDay.Year == DateTime.Now.Year)
+		if(valentinesDay.Day == DateTime.Now.Day)
+		if(valentinesDay.Month == DateTime.Now.Month)
 		if(App.Player.Properties.SeasonGift <= 1)
 		OtherWindowsManager.Instance.ShowWindow(valentinesDayPopup);
 

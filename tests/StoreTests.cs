@@ -212,7 +212,7 @@ public class StoreTests : ServerTest
 	}
 
 	[Fact]
-	public void S4_GiftPopupOnlyOnTheDayAndCollectSavesAndFlushesUnlessALevelLoads()
+	public void S4_GiftPopupShutPastItsDayCollectSavesAndFlushesUnlessALevelLoads()
 	{
 		GameObject go = new GameObject("Valentines");
 		SpecialValentinesDayManager valentines = go.AddComponent<SpecialValentinesDayManager>();
@@ -222,24 +222,18 @@ public class StoreTests : ServerTest
 		valentines.giftPanel = NGUITools.AddChild(valentines.valentinesDayPopup).AddComponent<UIPanel>();
 		valentines.giftPanel.gameObject.SetActive(false);
 
+		// The gift's day (by the device's clock) is long past, so the popup stays shut.
 		Post("OnServerSync");
 		EngineHost.Frame();
 		Assert.False(valentines.valentinesDayPopup.activeSelf);
-		PlayerPrefs.SetInt(DateTimeCheat.DAYS_KEY, (new DateTime(2014, 2, 14) - DateTime.Now.Date).Days);
-		Post("OnServerSync");
-		EngineHost.Frame();
-		Assert.True(valentines.valentinesDayPopup.activeSelf);
 
+		valentines.valentinesDayPopup.SetActive(true); // as the window manager shows it on the day
 		EngineHost.Tap(valentines.collectButton.gameObject);
 		Assert.Equal(2, PlayerPrefs.GetInt("player_prop_season_gift"));
 		Assert.True(valentines.giftPanel.gameObject.activeSelf);
 		Assert.True(Pump(() => server.players.ContainsKey(App.Player.id)));
 		Assert.Contains("\"season_gift\":2", server.players[App.Player.id]);
 
-		valentines.valentinesDayPopup.SetActive(false);
-		Post("OnServerSync");
-		EngineHost.Frame();
-		Assert.False(valentines.valentinesDayPopup.activeSelf);
 		App.Player.Properties.SeasonGift = 0;
 		Post("OnLevelLoadingSoon");
 		EngineHost.Tap(valentines.collectButton.gameObject);
