@@ -49,7 +49,8 @@ public class App
 	}
 
 	/// <summary>
-	/// The tracker the game reports to; it hands each event to the analytics back-end.
+	/// The tracker the game reports to; it hands each event to the analytics back-end and to
+	/// CurrencyTracker, on the configured economy.
 	/// </summary>
 	public static Tracker Tracker
 	{
@@ -59,6 +60,9 @@ public class App
 			{
 				tracker = new Tracker();
 				tracker.AddTracker(new AnalyticsBackend());
+				CurrencyTracker currency = new CurrencyTracker();
+				currency.initEconomyVersion(Configuration.storeConfig.economyVersion);
+				tracker.AddTracker(currency);
 			}
 			return tracker;
 		}

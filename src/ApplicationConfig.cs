@@ -11,7 +11,8 @@ public class ApplicationConfig
 	public enum BonusCollectType
 	{
 		Login,
-		BonusWheel
+		BonusWheel,
+		Taps
 	}
 
 	private BonusCollectType collectType;

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Store settings: the purchase package ids, in store order.
+/// Store settings: the purchase package ids, in store order, and the version of the economy
+/// (package contents and prices) they belong to.
 /// </summary>
 public class StoreConfig
 {
 	private List<string> packages = new List<string>();
+	private string economy;
+	private List<string> allowed = new List<string>();
 
 	public StoreConfig(Dictionary<string, object> section)
 	{
@@ -19,15 +22,30 @@ public class StoreConfig
 				packages.Add(id.ToString());
 			}
 		}
-	}
-
-	public List<string> PurchasePackages
-	{
-		get { return packages; }
+		section.TryGetValue("allowed_sales", out value);
+		foreach (object saleType in value as List<object> ?? new List<object>())
+		{
+			allowed.Add(saleType.ToString());
+		}
+		section.TryGetValue("economy_version", out value);
+		economy = value != null ? value.ToString() : "0.0";
 	}
 
 	public List<string> purchasePackages
 	{
 		get { return packages; }
+	}
+
+	/// <summary>
+	/// The sale types (SaleType names) this game offers.
+	/// </summary>
+	public List<string> allowedSales
+	{
+		get { return allowed; }
+	}
+
+	public string economyVersion
+	{
+		get { return economy; }
 	}
 }

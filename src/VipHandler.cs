@@ -1,10 +1,12 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The player's VIP level from their VIP points and the tier table. VipPointsRewarded: the VIP
-/// points gifted between the local player and each followed member, as the server last reported
-/// them (members with none are left out).
+/// The player's VIP level from their VIP points and the tier table, and the extra share of credits
+/// each level gets on purchases (0.25 = +25%). VipPointsRewarded: the VIP points gifted between the
+/// local player and each followed member, as the server last reported them (members with none are
+/// left out).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -12,6 +14,11 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// VIP points needed to reach each level; index 0 is level 1.
 	/// </summary>
 	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
+
+	/// <summary>
+	/// Purchase bonus of each level; index 0 is level 1, which every player has.
+	/// </summary>
+	public static float[] purchasePercent = { 0.1f, 0.25f, 0.4f, 0.5f, 0.75f, 1f, 1.5f };
 
 	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
 
@@ -64,6 +71,24 @@ public class VipHandler : DefaultHandler<VipHandler>
 	{
 		int level = GetVIPLevel(points, version);
 		return level < requiredPoints.Length ? requiredPoints[level] - requiredPoints[level - 1] : 0;
+	}
+
+	public float GetPurchasePercentByLevel()
+	{
+		return purchasePercent[GetVIPLevel() - 1];
+	}
+
+	/// <summary>
+	/// The bonus above level 1's.
+	/// </summary>
+	public float GetPurchasePercentWithoutFirst()
+	{
+		return GetPurchasePercentByLevel() - purchasePercent[0];
+	}
+
+	public decimal GetAdditionalAmountByAmount(decimal amount, bool withoutFirst)
+	{
+		return Math.Round(amount * (decimal)(withoutFirst ? GetPurchasePercentWithoutFirst() : GetPurchasePercentByLevel()));
 	}
 
 	public void SetVipPointsRewarded(string memberId, int points)
