@@ -11,6 +11,7 @@ public static class Program
 		Run("lobby", LobbyScene.Run);
 		Run("profile and club", SocialClubScene.Run);
 		Run("store", StoreScene.Run);
+		Run("debug panel", DebugPanelScene.Run);
 	}
 
 	static void Run(string name, Action scene)
