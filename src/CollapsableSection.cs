@@ -49,7 +49,7 @@ public class CollapsableSection : MonoBehaviour
 		ScriptedUI.Relayout(mContents.gameObject);
 	}
 
-	public void SetOpen(bool open)
+	private void SetOpen(bool open)
 	{
 		NGUITools.SetActive(contentsTable.gameObject, open);
 		ScriptedUI.Relayout(gameObject);

@@ -12,11 +12,6 @@ public class ScriptedTable
 		this.table = table;
 	}
 
-	public UITable Table
-	{
-		get { return table; }
-	}
-
 	/// <summary>
 	/// A size of 0 takes the default; the margins leave that much room around the button.
 	/// </summary>
