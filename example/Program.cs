@@ -10,6 +10,7 @@ public static class Program
 		Run("machine", MachineScene.Run);
 		Run("lobby", LobbyScene.Run);
 		Run("profile and club", SocialClubScene.Run);
+		Run("profile button and club screen", ProfileClubScene.Run);
 	}
 
 	static void Run(string name, Action scene)

@@ -1,11 +1,13 @@
 using pririto.storage;
 
-/// <summary>A member as a club lists it: today's and yesterday's rank in the club and the MVP bonus totals.</summary>
+/// <summary>A member as a club lists it: today's and yesterday's rank and points in the club and the MVP bonus totals.</summary>
 public class ClubMember : PlayerMember
 {
 	public int rank { get; private set; }
 
 	public int prevRank { get; private set; }
+
+	public int contribution { get; private set; }
 
 	public int prevContribution { get; private set; }
 
@@ -18,6 +20,7 @@ public class ClubMember : PlayerMember
 		base.LoadData(data);
 		rank = data.getInt("rank", 0);
 		prevRank = data.getInt("previous_rank", 0);
+		contribution = data.getInt("contribution", 0);
 		prevContribution = data.getInt("previous_contribution", 0);
 		mvpBonus = data.getDecimal("mvp_bonus", 0);
 		prevMvpBonus = data.getDecimal("previous_mvp_bonus", 0);

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// New activity on the local player's profile: followers not known before (ids saved under
-/// PP_KNOWN_FOLLOWERS) and others' wall posts newer than PP_LAST_SEEN_POST; each is marked isNew.
+/// PP_KNOWN_FOLLOWERS) and others' wall posts newer than PP_LAST_SEEN_POST; each is marked isNew
+/// until the profile screen records them as seen.
 /// </summary>
 public class ProfileStats
 {
@@ -32,6 +33,24 @@ public class ProfileStats
 			post.isNew = !post.me && post.timestamp > lastSeenPost;
 			NewActivity += post.isNew ? 1 : 0;
 		}
+	}
+
+	public void MarkSeen()
+	{
+		PlayerProfile me = SocialManager.Instance.GetCachedProfile("me");
+		if (me == null)
+		{
+			return;
+		}
+		PlayerPrefs.SetString(KEY_KNOWN_FOLLOWERS, string.Join(",", me.followers.ConvertAll(follower => follower.MemberId)));
+		int lastSeenPost = PlayerPrefs.GetInt(KEY_LAST_SEEN_POST, 0);
+		foreach (WallPost post in me.WallPosts)
+		{
+			lastSeenPost = Mathf.Max(lastSeenPost, post.timestamp);
+		}
+		PlayerPrefs.SetInt(KEY_LAST_SEEN_POST, lastSeenPost);
+		PlayerPrefs.Save();
+		UpdatePlayerStats();
 	}
 
 	public void ClearStats()

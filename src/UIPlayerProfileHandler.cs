@@ -2,12 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// The player profile screen (the prefab Resources/UIPlayerProfile): opens on a member (null for
-/// the local player), fetches the profile and holds it; when the server cannot be reached it
-/// closes and shows the no-connection popup, whose retry opens it again.
+/// the local player), fetches the profile and holds it (posting OnPlayerProfileUpdate); when the
+/// server cannot be reached it closes and shows the no-connection popup, whose retry opens it again.
+/// Closing it posts OnClosePlayerProfile; the local player's new followers, wall posts and VIP gifts
+/// it showed then count as seen. Its popups live in the profile root PlayerProfileOnDemand makes.
 /// </summary>
 public class UIPlayerProfileHandler : MonoBehaviour
 {
 	private static UIPlayerProfileHandler instance;
+
+	public GameObject closeButton;
 
 	public PlayerProfile currentProfile { get; private set; }
 
@@ -35,6 +39,30 @@ public class UIPlayerProfileHandler : MonoBehaviour
 		}
 	}
 
+	public static PlayerProfilePopupManager popUpManager
+	{
+		get { return PlayerProfileOnDemand.Instance.GetComponentInChildren<PlayerProfilePopupManager>(true); }
+	}
+
+	void Awake()
+	{
+		if (closeButton != null)
+		{
+			UIEventListener.Get(closeButton).onClick += go => ClosePlayerProfile();
+		}
+	}
+
+	public void ClosePlayerProfile()
+	{
+		if (currentProfile != null && currentProfile.me)
+		{
+			SocialManager.stats.MarkSeen();
+			VipHandler.Instance.MarkVipGiftHistoryRead();
+		}
+		NGUITools.SetActive(gameObject, false);
+		NotificationCenter.DefaultCenter.PostNotification(this, "OnClosePlayerProfile");
+	}
+
 	public static void ShowPlayerProfile(PlayerMember member, ProfileTab tab)
 	{
 		UIPlayerProfileHandler handler = Instance;
@@ -55,6 +83,7 @@ public class UIPlayerProfileHandler : MonoBehaviour
 		if (success)
 		{
 			currentProfile = profile;
+			NotificationCenter.DefaultCenter.PostNotification(this, "OnPlayerProfileUpdate");
 			return;
 		}
 		NGUITools.SetActive(gameObject, false);

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The player's VIP level from their VIP points and the tier table. VipPointsRewarded: the VIP
 /// points gifted between the local player and each followed member, as the server last reported
-/// them (members with none are left out).
+/// them (members with none are left out); a gift counts as unread until the profile screen has
+/// shown it (the points last seen are saved per member under VIP_GIFT_SEEN_{member}).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -11,6 +13,8 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// VIP points needed to reach each level; index 0 is level 1.
 	/// </summary>
 	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
+
+	private const string KEY_GIFT_SEEN = "VIP_GIFT_SEEN_";
 
 	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
 
@@ -46,5 +50,38 @@ public class VipHandler : DefaultHandler<VipHandler>
 	{
 		int points;
 		return vipPointsRewarded.TryGetValue(memberId, out points) ? points : 0;
+	}
+
+	/// <summary>
+	/// Points needed to reach level index + 1.
+	/// </summary>
+	public int GetRequiredPointsByIndex(int index, int version)
+	{
+		return requiredPoints[Mathf.Clamp(index, 0, requiredPoints.Length - 1)];
+	}
+
+	public int UnreadVipGiftHistoryCount
+	{
+		get
+		{
+			int unread = 0;
+			foreach (KeyValuePair<string, int> gift in vipPointsRewarded)
+			{
+				if (gift.Value > PlayerPrefs.GetInt(KEY_GIFT_SEEN + gift.Key, 0))
+				{
+					unread++;
+				}
+			}
+			return unread;
+		}
+	}
+
+	public void MarkVipGiftHistoryRead()
+	{
+		foreach (KeyValuePair<string, int> gift in vipPointsRewarded)
+		{
+			PlayerPrefs.SetInt(KEY_GIFT_SEEN + gift.Key, gift.Value);
+		}
+		PlayerPrefs.Save();
 	}
 }

@@ -1,0 +1,95 @@
+using System;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+
+// The lobby's profile button with its activity badge, and the club screen, against the game server
+// stand-in (port GAME_SERVER_PORT). Inspector.Fill gives each screen its child objects.
+public static class ProfileClubScene
+{
+	public static void Run()
+	{
+		Server server = new Server(Server.PortSetting());
+		server.Start();
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + server.port);
+		}
+		try
+		{
+			Play();
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	static void Play()
+	{
+		App.Player.level = 5;
+		App.Player.Properties.profile_name = "Alice";
+		Inspector.Fill(EngineHost.CreatePrefab("UIPlayerProfile").AddComponent<UIPlayerProfileHandler>());
+		Inspector.Fill(EngineHost.CreatePrefab("ConnectionlessPopups/NoConnectionPopup").AddComponent<NoConnectionPopup>());
+		new GameObject("NavigationTracker").AddComponent<NavigationTracker>();
+
+		GameObject lobby = Build<PlayerProfileButton>().gameObject;
+		UILabel badge = lobby.transform.Find("notificationLabel").GetComponent<UILabel>();
+		MonoSingletonSelfGenerating<ClubManager>.Instance.sync();
+		SocialManager.Instance.GetPlayerProfile();
+		Wait(() => badge.text != "0");
+		Console.WriteLine("profile button badge: " + badge.text + " (the clubs' welcome bonus)");
+		EngineHost.Tap(lobby);
+		Wait(() => UIPlayerProfileHandler.Instance.currentProfile != null);
+		Console.WriteLine("tapped: the profile of " + UIPlayerProfileHandler.Instance.currentProfile.name + " is open");
+		EngineHost.Tap(UIPlayerProfileHandler.Instance.closeButton);
+
+		UIClub club = Build<UIClub>();
+		Wait(() => club.clubNameLabel.text != "");
+		Show(club);
+		WelcomeBonusPlate welcome = club.GetComponentInChildren<WelcomeBonusPlate>();
+		decimal credits = App.Player.credits;
+		EngineHost.Tap(welcome.collectButton);
+		Console.WriteLine("welcome bonus collected: +" + (App.Player.credits - credits) + " credits");
+		ClubManager.contribute(1200, ContributionCondition.BIG_WIN);
+		ClubBonusPlate plate = club.GetComponentInChildren<ClubBonusPlate>(true);
+		Wait(() => plate.gameObject.activeSelf);
+		Show(club);
+		Console.WriteLine("reward plate: " + plate.titleLabel.text + ", " + plate.amountLabel.text + " credits (" + plate.pendingRewards + " waiting)");
+
+		club.ShowClub("c2");
+		JoinClub join = club.GetComponentInChildren<JoinClub>(true);
+		Wait(() => join.gameObject.activeSelf);
+		Console.WriteLine("visiting " + join.clubNameLabel.text + ": " + join.membersLabel.text + " members, " + join.scoreLabel.text + " points");
+		EngineHost.Tap(join.joinButton);
+		Wait(() => !join.gameObject.activeSelf);
+		Show(club);
+	}
+
+	static T Build<T>() where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		T built = Inspector.Fill(go.AddComponent<T>());
+		go.SetActive(true);
+		return built;
+	}
+
+	static void Show(UIClub club)
+	{
+		EngineHost.Advance(1f);
+		Console.WriteLine("club screen: " + club.clubNameLabel.text + ", " + club.xpLabel.label.text + " points, milestone " + club.milestoneLevel.text
+			+ " (" + club.xpStartRangeLabel.text + " to " + club.xpEndRangeLabel.text + "), rank " + club.transform.Find("clubRankNumberLabels0").GetComponent<UILabel>().text
+			+ ", members: " + club.GetComponentInChildren<UIClubsBoard>().grid.transform.GetChild(0).GetComponent<UILabel>().text);
+	}
+
+	// Runs frames until the condition holds (at most 5 s): the answers come over HTTP.
+	static void Wait(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			EngineHost.Frame();
+			Thread.Sleep(10);
+		}
+	}
+}

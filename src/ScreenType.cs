@@ -1,0 +1,5 @@
+/// <summary>Screens the NavigationTracker records.</summary>
+public enum ScreenType
+{
+	ClubScene
+}
