@@ -1,6 +1,7 @@
 /// <summary>
 /// Which features the game has and whether they are open: a feature opens at the player level the
 /// configuration gives it (game.feature_levels); a debug build opens every feature the game has.
+/// Some depend on having paid.
 /// </summary>
 public class FeatureLocker
 {
@@ -18,5 +19,10 @@ public class FeatureLocker
 			return false;
 		}
 		return buildType == "debug" || App.Player.level >= App.Configuration.gameConfig.FeatureLevel(feature);
+	}
+
+	public static bool PlayerIsPurchaser
+	{
+		get { return App.Player.TotalPurchase > 0f; }
 	}
 }

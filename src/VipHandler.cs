@@ -1,11 +1,13 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The player's VIP level from their VIP points and the tier table. VipPointsRewarded: the VIP
-/// points gifted between the local player and each followed member, as the server last reported
-/// them (members with none are left out); a gift counts as unread until the profile screen has
-/// shown it (the points last seen are saved per member under VIP_GIFT_SEEN_{member}).
+/// The player's VIP level from their VIP points and the tier table, and the extra share of credits
+/// each level gets on purchases (0.25 = +25%). VipPointsRewarded: the VIP points gifted between the
+/// local player and each followed member, as the server last reported them (members with none are
+/// left out); a gift counts as unread until the profile screen has shown it (the points last seen
+/// are saved per member under VIP_GIFT_SEEN_{member}).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -13,6 +15,11 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// VIP points needed to reach each level; index 0 is level 1.
 	/// </summary>
 	public static int[] requiredPoints = { 0, 500, 2500, 10000, 40000, 150000, 500000 };
+
+	/// <summary>
+	/// Purchase bonus of each level; index 0 is level 1, which every player has.
+	/// </summary>
+	public static float[] purchasePercent = { 0.1f, 0.25f, 0.4f, 0.5f, 0.75f, 1f, 1.5f };
 
 	private const string KEY_GIFT_SEEN = "VIP_GIFT_SEEN_";
 
@@ -32,6 +39,24 @@ public class VipHandler : DefaultHandler<VipHandler>
 			level++;
 		}
 		return level;
+	}
+
+	public float GetPurchasePercentByLevel()
+	{
+		return purchasePercent[GetVIPLevel() - 1];
+	}
+
+	/// <summary>
+	/// The bonus above level 1's.
+	/// </summary>
+	public float GetPurchasePercentWithoutFirst()
+	{
+		return GetPurchasePercentByLevel() - purchasePercent[0];
+	}
+
+	public decimal GetAdditionalAmountByAmount(decimal amount, bool withoutFirst)
+	{
+		return Math.Round(amount * (decimal)(withoutFirst ? GetPurchasePercentWithoutFirst() : GetPurchasePercentByLevel()));
 	}
 
 	public void SetVipPointsRewarded(string memberId, int points)

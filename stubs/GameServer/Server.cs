@@ -1,5 +1,6 @@
-// Stand-in for the game's server: the social (/api/social/...) and clubs (/api/clubs/...) API on
-// 127.0.0.1. It keeps in memory only what it is sent and answers from that.
+// Stand-in for the game's server: the social (/api/social/...) and clubs (/api/clubs/...) API, the
+// analytics uploads (/api/events) and the players' flushed state (/api/players/{id}) on 127.0.0.1.
+// It keeps in memory only what it is sent and answers from that.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -48,6 +49,8 @@ namespace GameServer
 		public int clubCapacity = 30;
 		public decimal rewardMultiplier = 1;
 		public readonly List<string> log = new List<string>();
+		public readonly List<string> events = new List<string>();
+		public readonly Dictionary<string, string> players = new Dictionary<string, string>();
 		public DateTime day = DateTime.UtcNow.Date;
 		int dayOffset, lastStamp;
 		HttpListener listener;
@@ -146,6 +149,8 @@ namespace GameServer
 					CatchUpDay();
 					if (path.Length >= 3 && path[0] == "api" && path[1] == "social") answer = Social(request.HttpMethod, path[2], p);
 					else if (path.Length == 3 && path[0] == "api" && path[1] == "clubs") answer = Clubs(request.HttpMethod, Uri.UnescapeDataString(path[2]), request.Headers["X-User-Id"], p);
+					else if (request.HttpMethod == "POST" && path.Length == 2 && path[0] == "api" && path[1] == "events") { events.Add(body); answer = Ok(); }
+					else if (request.HttpMethod == "POST" && path.Length == 3 && path[0] == "api" && path[1] == "players") { players[Uri.UnescapeDataString(path[2])] = body; answer = Ok(); }
 					else
 					{
 						status = 404;
