@@ -1,12 +1,14 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The player's VIP level from their VIP points and the tier table, and the extra share of credits
 /// each level gets on purchases (0.25 = +25%). VipPointsRewarded: the VIP points gifted between the
 /// local player and each followed member, as the server last reported them (members with none are
-/// left out).
+/// left out); a gift counts as unread until the profile screen has shown it (the points last seen
+/// are saved per member under VIP_GIFT_SEEN_{member}).
 /// </summary>
 public class VipHandler : DefaultHandler<VipHandler>
 {
@@ -19,6 +21,8 @@ public class VipHandler : DefaultHandler<VipHandler>
 	/// Purchase bonus of each level; index 0 is level 1, which every player has.
 	/// </summary>
 	public static float[] purchasePercent = { 0.1f, 0.25f, 0.4f, 0.5f, 0.75f, 1f, 1.5f };
+
+	private const string KEY_GIFT_SEEN = "VIP_GIFT_SEEN_";
 
 	private Dictionary<string, int> vipPointsRewarded = new Dictionary<string, int>();
 
@@ -107,5 +111,30 @@ public class VipHandler : DefaultHandler<VipHandler>
 	{
 		int points;
 		return vipPointsRewarded.TryGetValue(memberId, out points) ? points : 0;
+	}
+
+	public int UnreadVipGiftHistoryCount
+	{
+		get
+		{
+			int unread = 0;
+			foreach (KeyValuePair<string, int> gift in vipPointsRewarded)
+			{
+				if (gift.Value > PlayerPrefs.GetInt(KEY_GIFT_SEEN + gift.Key, 0))
+				{
+					unread++;
+				}
+			}
+			return unread;
+		}
+	}
+
+	public void MarkVipGiftHistoryRead()
+	{
+		foreach (KeyValuePair<string, int> gift in vipPointsRewarded)
+		{
+			PlayerPrefs.SetInt(KEY_GIFT_SEEN + gift.Key, gift.Value);
+		}
+		PlayerPrefs.Save();
 	}
 }
