@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// The player's VIP level from their VIP points and the tier table, and the extra share of credits
