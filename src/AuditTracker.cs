@@ -1,20 +1,14 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Debug tool that, while active, keeps an audit trail of the player and date notifications, and
-/// logs each.
+/// Debug tool that, while active, logs each player and date notification.
 /// </summary>
 public class AuditTracker : MonoBehaviour
 {
 	private static readonly string[] watched = { "UpdatePlayerStats", "OnLevelUp", "OnSimulatedDateChanged" };
-	public List<string> trail = new List<string>();
-
-	private bool active;
 
 	public bool activate
 	{
-		get { return active; }
 		set
 		{
 			foreach (string name in watched)
@@ -28,18 +22,15 @@ public class AuditTracker : MonoBehaviour
 					NotificationCenter.DefaultCenter.RemoveObserver(this, name);
 				}
 			}
-			active = value;
 		}
 	}
 
-	private void UpdatePlayerStats(Notification n) { Audit("UpdatePlayerStats", n); }
-	private void OnLevelUp(Notification n) { Audit("OnLevelUp", n); }
-	private void OnSimulatedDateChanged(Notification n) { Audit("OnSimulatedDateChanged", n); }
+	private void UpdatePlayerStats(Notification n) { Audit(n); }
+	private void OnLevelUp(Notification n) { Audit(n); }
+	private void OnSimulatedDateChanged(Notification n) { Audit(n); }
 
-	private void Audit(string name, Notification n)
+	private void Audit(Notification n)
 	{
-		string line = name + " from " + n.sender;
-		trail.Add(line);
-		Debug.Log("AuditTracker: " + line);
+		Debug.Log("AuditTracker: " + n.name + " from " + n.sender);
 	}
 }

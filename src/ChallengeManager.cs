@@ -46,7 +46,7 @@ public class ChallengeManager : MonoSingletonSelfGenerating<ChallengeManager>
 		pendingContribution -= sentContribution;
 		sentContribution = 0;
 		JsonDictionary challenge = new JsonDictionary(data);
-		currentChallenge = new ClubChallenge(challenge.getString("opponent_name", string.Empty), challenge.getDecimal("club_score", 0), challenge.getDecimal("oppo_club_score", 0));
+		currentChallenge = new ClubChallenge(challenge.getDecimal("club_score", 0), challenge.getDecimal("oppo_club_score", 0));
 		cachedPreviousContribution = challenge.getInt("previous_contribution", 0);
 		string result = challenge.getString("previous_result", string.Empty);
 		previousResult = result.Length == 0 ? null : new ChallengerResult(challenge.getString("previous_day", string.Empty), result == "won",

@@ -12,14 +12,21 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 	private List<GoalInfo> goals = new List<GoalInfo>();
 	private List<GoalInfo> todaysGoals = new List<GoalInfo>();
 
-	/// <summary>
-	/// When the current goals' day ends (game clock).
-	/// </summary>
-	public DateTime dayEnd;
+	private DateTime dayEnd;
 
+	/// <summary>
+	/// Once the goals' day has ended (game clock), a new day's goals are drawn first.
+	/// </summary>
 	public List<GoalInfo> TodaysGoals
 	{
-		get { return todaysGoals; }
+		get
+		{
+			if (DateTimeCheat.UtcNow >= dayEnd)
+			{
+				QAHACKNewDay();
+			}
+			return todaysGoals;
+		}
 	}
 
 	public List<GoalInfo> Goals
@@ -61,7 +68,7 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 
 	public void QAHACKCompleteARandomGoal()
 	{
-		List<GoalInfo> open = todaysGoals.FindAll(g => !g.completed);
+		List<GoalInfo> open = TodaysGoals.FindAll(g => !g.completed);
 		if (open.Count > 0)
 		{
 			open[UnityEngine.Random.Range(0, open.Count)].completed = true;
@@ -73,7 +80,7 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 	/// </summary>
 	public void QAHACKCompleteATier()
 	{
-		GoalInfo open = todaysGoals.Find(g => !g.completed);
+		GoalInfo open = TodaysGoals.Find(g => !g.completed);
 		if (open != null)
 		{
 			todaysGoals.FindAll(g => g.tier == open.tier).ForEach(g => g.completed = true);

@@ -5,15 +5,11 @@ using UnityEngine;
 /// </summary>
 public class DebugBackend : MonoBehaviour
 {
-	private bool active;
-
 	public bool activate
 	{
-		get { return active; }
 		set
 		{
-			active = value;
-			if (active)
+			if (value)
 			{
 				Debug.Log("DebugBackend: player " + App.Player.id + ", device " + App.Player.uuid + ", game " + App.Configuration.appConfig.gamePathName);
 			}

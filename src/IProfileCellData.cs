@@ -1,7 +1,4 @@
 /// <summary>Data of one row in the profile screen's lists.</summary>
 public interface IProfileCellData
 {
-	ProfileCellType cellType { get; }
-
-	bool isNew { get; set; }
 }

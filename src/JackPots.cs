@@ -15,7 +15,7 @@ public class JackPots
 		ProgressiveJackpot jackpot;
 		if (!jackpots.TryGetValue(key, out jackpot))
 		{
-			jackpot = new ProgressiveJackpot(levelName, highRoller ? jackpotSeed * highRollerMultiplier : jackpotSeed);
+			jackpot = new ProgressiveJackpot(highRoller ? jackpotSeed * highRollerMultiplier : jackpotSeed);
 			jackpots[key] = jackpot;
 		}
 		return jackpot;

@@ -11,13 +11,11 @@ public class ProgressiveJackpot
 	/// </summary>
 	public static decimal growthPerHour = 0.05m;
 
-	public string levelName;
 	public decimal seed;
 	DateTime startTime;
 
-	public ProgressiveJackpot(string levelName, decimal seed)
+	public ProgressiveJackpot(decimal seed)
 	{
-		this.levelName = levelName;
 		this.seed = seed;
 		ResetTotal();
 	}

@@ -47,10 +47,6 @@ public class TimedSalesHandler : DefaultHandler<TimedSalesHandler>
 		Debug.Log("TimedSalesHandler: granted " + sale);
 	}
 
-	/// <summary>
-	/// The oldest running offer for this mode (VIP perks in high roller mode, the others outside
-	/// it), else the oldest running offer of any kind; null when none runs.
-	/// </summary>
 	public void QAHACK_resetAllLTO()
 	{
 		KeepSales(sale => false);
@@ -80,6 +76,10 @@ public class TimedSalesHandler : DefaultHandler<TimedSalesHandler>
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>
+	/// The oldest running offer for this mode (VIP perks in high roller mode, the others outside
+	/// it), else the oldest running offer of any kind; null when none runs.
+	/// </summary>
 	public TimedSale GetFirstActiveLTO(bool highRollerEnabled)
 	{
 		TimedSale first = null;

@@ -15,8 +15,6 @@ public class UIPlayerProfileHandler : MonoBehaviour
 
 	public PlayerProfile currentProfile { get; private set; }
 
-	public ProfileTab currentTab { get; private set; }
-
 	public static UIPlayerProfileHandler Instance
 	{
 		get
@@ -71,7 +69,6 @@ public class UIPlayerProfileHandler : MonoBehaviour
 			return;
 		}
 		NGUITools.SetActive(handler.gameObject, true);
-		handler.currentTab = tab;
 		handler.currentProfile = null;
 		SocialDelegator social = SocialDelegator.Get(handler);
 		social.onProfile = handler.OnProfile;

@@ -30,12 +30,9 @@ public class SpinWheelPurchaseHandler
 
 public class SubscriptionHandler
 {
-	public int collectRequests;
-
 	// Asks the store to collect the subscription's reward now; no subscription is ever paid here.
 	public void ForceCollectWithServer()
 	{
-		collectRequests++;
 		Debug.Log("SubscriptionHandler: no paid subscription, nothing to collect");
 	}
 }

@@ -1,14 +1,11 @@
 // Stands in for the game events (EventsController's start-up popups, GameEventsManager's events with
-// their tickets and progress). No event is played here; the state its callers change is kept and logged.
+// their tickets). No event is played here; the tickets are kept and each call is logged.
 using UnityEngine;
 
 public class EventsController
 {
-	public static bool simulated;
-
 	public static void SimulateStart(bool force)
 	{
-		simulated = force;
 		Debug.Log("EventsController: start simulated, no event popups");
 	}
 }
@@ -16,12 +13,10 @@ public class EventsController
 public class GameEventsManager : MonoBehaviour
 {
 	public int tickets;
-	public float progress;
 
 	public void restartAllEvents()
 	{
 		tickets = 0;
-		progress = 0f;
 		Debug.Log("GameEventsManager: events restarted");
 	}
 
@@ -34,7 +29,6 @@ public class GameEventsManager : MonoBehaviour
 
 	public void almostCompleteAllEvents()
 	{
-		progress = 0.99f;
 		Debug.Log("GameEventsManager: events almost complete");
 	}
 }

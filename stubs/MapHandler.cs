@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class MapHandler : MonoBehaviour
 {
-	public int mapLevel;
-
 	public static MapHandler Instance { get; private set; }
 
 	void Awake()
@@ -23,7 +21,6 @@ public class MapHandler : MonoBehaviour
 
 	public void HandleHackedLevelUp()
 	{
-		mapLevel = App.Player.level;
-		Debug.Log("MapHandler: map moved to level " + mapLevel);
+		Debug.Log("MapHandler: map moved to level " + App.Player.level);
 	}
 }

@@ -1,14 +1,11 @@
 // Stands in for the deep-link plug-in: running its start-up handling again finds no link here; the
-// request is kept and logged.
+// request is logged.
 using UnityEngine;
 
 public class DeeplinkDelegate
 {
-	public static bool simulated;
-
 	public static void SimulateStart(bool force)
 	{
-		simulated = force;
 		Debug.Log("DeeplinkDelegate: start simulated, no deep link");
 	}
 }

@@ -1,5 +1,5 @@
-// Stands in for the device's local notifications plug-in: it keeps the notifications scheduled and
-// the kinds killed (a test or the example reads them) and logs each call; nothing is shown.
+// Stands in for the device's local notifications plug-in: it keeps the kind and time of each
+// notification scheduled (a test reads them) and logs each call; nothing is shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,19 +26,13 @@ namespace pririto.plugins
 		{
 			public NotificationType type;
 			public DateTime fireDate;
-			public NotificationInterval interval;
-			public string title;
-			public string message;
-			public Dictionary<string, object> extras;
 		}
 
 		public static readonly List<Scheduled> Pending = new List<Scheduled>();
-		public static readonly List<NotificationType> Killed = new List<NotificationType>();
 
 		public static void KillNotification(NotificationType type)
 		{
 			Pending.RemoveAll(n => n.type == type);
-			Killed.Add(type);
 			Debug.Log("LocalNotificationsPlugin: killed " + type);
 		}
 
@@ -54,7 +48,7 @@ namespace pririto.plugins
 
 		public static void PostNotification(NotificationType type, DateTime fireDate, NotificationInterval interval, string title, string message, Dictionary<string, object> extras)
 		{
-			Pending.Add(new Scheduled { type = type, fireDate = fireDate, interval = interval, title = title, message = message, extras = extras });
+			Pending.Add(new Scheduled { type = type, fireDate = fireDate });
 			Debug.Log("LocalNotificationsPlugin: " + type + " at " + fireDate + ": " + message);
 		}
 	}

@@ -6,8 +6,6 @@ public class NativeCallbacks
 {
 	public static int taps;
 
-	private static bool collected;
-
 	public static int getTaps()
 	{
 		return taps;
@@ -15,10 +13,8 @@ public class NativeCallbacks
 
 	public static bool tapsCollected
 	{
-		get { return collected; }
 		set
 		{
-			collected = value;
 			if (value)
 			{
 				Debug.Log("NativeCallbacks: " + taps + " taps collected");

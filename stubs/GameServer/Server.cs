@@ -398,9 +398,8 @@ namespace GameServer
 			Club oppo = Opponent(club);
 			var challenge = new Dictionary<string, object>
 			{
-				{ "opponent_id", oppo.id }, { "opponent_name", oppo.name },
 				{ "club_score", club.challenge.Values.Sum() }, { "oppo_club_score", oppo.challenge.Values.Sum() },
-				{ "contribution", club.challenge.GetValueOrDefault(me) }, { "previous_day", day.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) },
+				{ "previous_day", day.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) },
 				{ "previous_club_score", club.prevChallengeScore }, { "previous_oppo_club_score", oppo.prevChallengeScore },
 				{ "previous_contribution", club.prevChallenge.GetValueOrDefault(me) }
 			};
