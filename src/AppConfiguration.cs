@@ -7,15 +7,15 @@ using UnityEngine;
 /// </summary>
 public class AppConfiguration
 {
-	private ApplicationConfig app;
-	private GameConfig game;
-	private StoreConfig store;
+	public ApplicationConfig appConfig { get; private set; }
+	public GameConfig gameConfig { get; private set; }
+	public StoreConfig storeConfig { get; private set; }
 
 	public AppConfiguration(Dictionary<string, object> data)
 	{
-		app = new ApplicationConfig(Section(data, "app"));
-		game = new GameConfig(Section(data, "game"));
-		store = new StoreConfig(Section(data, "store"));
+		appConfig = new ApplicationConfig(Section(data, "app"));
+		gameConfig = new GameConfig(Section(data, "game"));
+		storeConfig = new StoreConfig(Section(data, "store"));
 	}
 
 	private static Dictionary<string, object> Section(Dictionary<string, object> data, string name)
@@ -26,21 +26,6 @@ public class AppConfiguration
 			data.TryGetValue(name, out section);
 		}
 		return section as Dictionary<string, object> ?? new Dictionary<string, object>();
-	}
-
-	public ApplicationConfig appConfig
-	{
-		get { return app; }
-	}
-
-	public GameConfig gameConfig
-	{
-		get { return game; }
-	}
-
-	public StoreConfig storeConfig
-	{
-		get { return store; }
 	}
 
 	public static AppConfiguration Load()

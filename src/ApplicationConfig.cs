@@ -15,40 +15,21 @@ public class ApplicationConfig
 		Taps
 	}
 
-	private BonusCollectType collectType;
-	private string pathName;
 	private JsonDictionary keys;
-	private string server;
-	private string build;
+
+	public BonusCollectType bonusCollectType { get; private set; }
+	public string gamePathName { get; private set; }
+	public string serverUrl { get; private set; }
+	public string buildType { get; private set; }
 
 	public ApplicationConfig(Dictionary<string, object> section)
 	{
 		JsonDictionary data = new JsonDictionary(section);
-		collectType = (BonusCollectType)Enum.Parse(typeof(BonusCollectType), data.getString("bonus_collect_type", "Login"));
-		pathName = data.getString("game_path_name", string.Empty);
+		bonusCollectType = (BonusCollectType)Enum.Parse(typeof(BonusCollectType), data.getString("bonus_collect_type", "Login"));
+		gamePathName = data.getString("game_path_name", string.Empty);
 		keys = data.getJsonDictionary("keys") ?? new JsonDictionary(null);
-		server = data.getString("server_url", "http://127.0.0.1:5080");
-		build = data.getString("build_type", "release");
-	}
-
-	public BonusCollectType bonusCollectType
-	{
-		get { return collectType; }
-	}
-
-	public string gamePathName
-	{
-		get { return pathName; }
-	}
-
-	public string serverUrl
-	{
-		get { return server; }
-	}
-
-	public string buildType
-	{
-		get { return build; }
+		serverUrl = data.getString("server_url", "http://127.0.0.1:5080");
+		buildType = data.getString("build_type", "release");
 	}
 
 	/// <summary>

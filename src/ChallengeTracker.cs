@@ -6,28 +6,11 @@ using UnityEngine;
 /// The login streak. A login on the day after the streak's last counted day extends it by a day; a
 /// later one starts a new streak. Days follow the game clock (DateTimeCheat) and are saved.
 /// </summary>
-public class ChallengeTracker
+public class ChallengeTracker : DefaultHandler<ChallengeTracker>
 {
 	private const string START_KEY = "login_streak_start";
 	private const string NEXT_KEY = "login_streak_next";
 
-	private static ChallengeTracker instance;
-
-	public static ChallengeTracker Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = new ChallengeTracker();
-			}
-			return instance;
-		}
-	}
-
-	/// <summary>
-	/// When the streak began.
-	/// </summary>
 	public DateTime loginStreakStart
 	{
 		get { return Read(START_KEY, DateTimeCheat.UtcNow); }

@@ -7,28 +7,19 @@ using pririto.storage;
 /// </summary>
 public class GameConfig
 {
-	private bool social;
-	private decimal startCredits;
 	private JsonDictionary features;
-	private float clubMultiplier;
+
+	public bool socialEnabled { get; private set; }
+	public decimal startingCredits { get; private set; }
+	public float clubIncentiveMultiplier { get; private set; }
 
 	public GameConfig(Dictionary<string, object> section)
 	{
 		JsonDictionary data = new JsonDictionary(section);
-		social = data.getBool("social_enabled");
-		startCredits = data.getDecimal("starting_credits", 0);
+		socialEnabled = data.getBool("social_enabled");
+		startingCredits = data.getDecimal("starting_credits", 0);
 		features = data.getJsonDictionary("feature_levels") ?? new JsonDictionary(null);
-		clubMultiplier = (float)data.getDecimal("club_incentive_multiplier", 1);
-	}
-
-	public bool socialEnabled
-	{
-		get { return social; }
-	}
-
-	public decimal startingCredits
-	{
-		get { return startCredits; }
+		clubIncentiveMultiplier = (float)data.getDecimal("club_incentive_multiplier", 1);
 	}
 
 	/// <summary>
@@ -37,10 +28,5 @@ public class GameConfig
 	public int FeatureLevel(string feature)
 	{
 		return features.getInt(feature, -1);
-	}
-
-	public float clubIncentiveMultiplier
-	{
-		get { return clubMultiplier; }
 	}
 }

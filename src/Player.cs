@@ -13,10 +13,6 @@ public class Player
 	private const string PREFIX = "player_";
 	private const int TRACED_GAINS = 20;
 
-	private string playerId;
-	private string deviceId;
-	private decimal playerCredits;
-	private decimal playerExperience;
 	private PlayerProperties properties = new PlayerProperties();
 	private List<string> tracedCreditGains = new List<string>();
 
@@ -25,31 +21,15 @@ public class Player
 	public float TotalPurchase { get; set; }
 	public float LastPurchasePrice { get; set; }
 	public DateTime lastLoad { get; set; }
-
-	public string id
-	{
-		get { return playerId; }
-	}
+	public string id { get; private set; }
+	public string uuid { get; private set; }
+	public decimal credits { get; private set; }
+	public decimal experience { get; private set; }
 
 	/// <summary>
 	/// The player's A/B test bucket (0-9), drawn once for a new player.
 	/// </summary>
 	public int playerBucket { get; private set; }
-
-	public string uuid
-	{
-		get { return deviceId; }
-	}
-
-	public decimal credits
-	{
-		get { return playerCredits; }
-	}
-
-	public decimal experience
-	{
-		get { return playerExperience; }
-	}
 
 	/// <summary>
 	/// Why the game takes the player for a cheat (empty when it does not): a game clock moved away
@@ -84,12 +64,12 @@ public class Player
 
 	public void AddCredits(decimal amount)
 	{
-		playerCredits += amount;
-		if (playerCredits > properties.best_balance)
+		credits += amount;
+		if (credits > properties.best_balance)
 		{
-			properties.best_balance = playerCredits;
+			properties.best_balance = credits;
 		}
-		tracedCreditGains.Add(DateTime.Now.ToString("HH:mm:ss") + " " + (amount >= 0 ? "+" : "") + amount + " = " + playerCredits);
+		tracedCreditGains.Add(DateTime.Now.ToString("HH:mm:ss") + " " + (amount >= 0 ? "+" : "") + amount + " = " + credits);
 		if (tracedCreditGains.Count > TRACED_GAINS)
 		{
 			tracedCreditGains.RemoveAt(0);
@@ -98,10 +78,10 @@ public class Player
 
 	public void SaveState()
 	{
-		PlayerPrefs.SetString(PREFIX + "id", playerId);
-		PlayerPrefs.SetString(PREFIX + "uuid", deviceId);
-		PlayerPrefs.SetString(PREFIX + "credits", playerCredits.ToString(CultureInfo.InvariantCulture));
-		PlayerPrefs.SetString(PREFIX + "experience", playerExperience.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(PREFIX + "id", id);
+		PlayerPrefs.SetString(PREFIX + "uuid", uuid);
+		PlayerPrefs.SetString(PREFIX + "credits", credits.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(PREFIX + "experience", experience.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.SetInt(PREFIX + "level", level);
 		PlayerPrefs.SetInt(PREFIX + "vip_points", VipPonts);
 		PlayerPrefs.SetFloat(PREFIX + "total_purchase", TotalPurchase);
@@ -114,23 +94,23 @@ public class Player
 	internal void LoadState()
 	{
 		bool isNew = !PlayerPrefs.HasKey(PREFIX + "id");
-		playerId = isNew ? Guid.NewGuid().ToString("N") : PlayerPrefs.GetString(PREFIX + "id");
-		deviceId = PlayerPrefs.GetString(PREFIX + "uuid", string.Empty);
-		if (deviceId.Length == 0)
+		id = isNew ? Guid.NewGuid().ToString("N") : PlayerPrefs.GetString(PREFIX + "id");
+		uuid = PlayerPrefs.GetString(PREFIX + "uuid", string.Empty);
+		if (uuid.Length == 0)
 		{
-			deviceId = Guid.NewGuid().ToString();
+			uuid = Guid.NewGuid().ToString();
 		}
-		playerCredits = isNew ? App.Configuration.gameConfig.startingCredits : GetDecimal(PREFIX + "credits", 0);
-		playerExperience = GetDecimal(PREFIX + "experience", 0);
+		credits = isNew ? App.Configuration.gameConfig.startingCredits : GetDecimal(PREFIX + "credits", 0);
+		experience = GetDecimal(PREFIX + "experience", 0);
 		level = PlayerPrefs.GetInt(PREFIX + "level", 1);
 		VipPonts = PlayerPrefs.GetInt(PREFIX + "vip_points", 0);
 		TotalPurchase = PlayerPrefs.GetFloat(PREFIX + "total_purchase", 0f);
 		LastPurchasePrice = PlayerPrefs.GetFloat(PREFIX + "last_purchase_price", 0f);
 		playerBucket = PlayerPrefs.GetInt(PREFIX + "bucket", UnityEngine.Random.Range(0, 10));
 		properties.Load();
-		if (playerCredits > properties.best_balance)
+		if (credits > properties.best_balance)
 		{
-			properties.best_balance = playerCredits;
+			properties.best_balance = credits;
 		}
 		// The load time is also stored under the key the debug panel's "returning user" cheat sets.
 		lastLoad = DateTime.UtcNow;

@@ -3,15 +3,10 @@
 /// </summary>
 public class ScriptedLabel
 {
-	private UILabel label;
+	public UILabel Label { get; private set; }
 
 	public ScriptedLabel(UILabel label)
 	{
-		this.label = label;
-	}
-
-	public UILabel Label
-	{
-		get { return label; }
+		Label = label;
 	}
 }

@@ -1,17 +1,9 @@
 /// <summary>
 /// An editable text line that ScriptedUI built in code; what is typed is its label's text.
 /// </summary>
-public class ScriptedTextField
+public class ScriptedTextField : ScriptedLabel
 {
-	private UILabel label;
-
-	public ScriptedTextField(UILabel label)
+	public ScriptedTextField(UILabel label) : base(label)
 	{
-		this.label = label;
-	}
-
-	public UILabel Label
-	{
-		get { return label; }
 	}
 }

@@ -1,51 +1,33 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Store settings: the purchase package ids, in store order, and the version of the economy
-/// (package contents and prices) they belong to.
+/// Store settings: the purchase package ids, in store order, the sale types (SaleType names) this
+/// game offers, and the version of the economy (package contents and prices) they belong to.
 /// </summary>
 public class StoreConfig
 {
-	private List<string> packages = new List<string>();
-	private string economy;
-	private List<string> allowed = new List<string>();
+	public List<string> purchasePackages { get; private set; }
+	public List<string> allowedSales { get; private set; }
+	public string economyVersion { get; private set; }
 
 	public StoreConfig(Dictionary<string, object> section)
 	{
+		purchasePackages = Strings(section, "purchase_packages");
+		allowedSales = Strings(section, "allowed_sales");
 		object value;
-		section.TryGetValue("purchase_packages", out value);
-		List<object> list = value as List<object>;
-		if (list != null)
-		{
-			foreach (object id in list)
-			{
-				packages.Add(id.ToString());
-			}
-		}
-		section.TryGetValue("allowed_sales", out value);
-		foreach (object saleType in value as List<object> ?? new List<object>())
-		{
-			allowed.Add(saleType.ToString());
-		}
 		section.TryGetValue("economy_version", out value);
-		economy = value != null ? value.ToString() : "0.0";
+		economyVersion = value != null ? value.ToString() : "0.0";
 	}
 
-	public List<string> purchasePackages
+	private static List<string> Strings(Dictionary<string, object> section, string key)
 	{
-		get { return packages; }
-	}
-
-	/// <summary>
-	/// The sale types (SaleType names) this game offers.
-	/// </summary>
-	public List<string> allowedSales
-	{
-		get { return allowed; }
-	}
-
-	public string economyVersion
-	{
-		get { return economy; }
+		List<string> list = new List<string>();
+		object value;
+		section.TryGetValue(key, out value);
+		foreach (object item in value as List<object> ?? new List<object>())
+		{
+			list.Add(item.ToString());
+		}
+		return list;
 	}
 }
