@@ -13,9 +13,6 @@ public class Economy
 	/// </summary>
 	public static int keyDropRate { get; set; } = 50;
 
-	/// <summary>
-	/// A new player's credits.
-	/// </summary>
 	public static float initialCredits
 	{
 		get { return (float)App.Configuration.gameConfig.startingCredits; }

@@ -14,7 +14,7 @@ public class Game
 	}
 
 	/// <summary>
-	/// The double-up mini game; its cheat makes every double-up a win.
+	/// The double-up mini game (not in this build): cheat is the debug panel's always-win switch.
 	/// </summary>
 	public static class DubZilch
 	{

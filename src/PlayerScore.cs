@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's score HUD: credits and level labels over App.Player, and the experience cheats
-/// (fast experience, no experience) that the spins read.
+/// The player's score HUD: credits and level labels over App.Player, and the debug panel's
+/// experience cheats (fast experience, no experience); no spins are played here to use them.
 /// </summary>
 public class PlayerScore : MonoSingletonSelfGenerating<PlayerScore>
 {

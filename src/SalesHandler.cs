@@ -52,9 +52,6 @@ public class SalesHandler
 		Debug.Log("SalesHandler: on offer " + currentSale.saleType + " until " + currentSale.expirationTime);
 	}
 
-	/// <summary>
-	/// A player who has never paid for anything.
-	/// </summary>
 	public static bool NonBuyer
 	{
 		get { return App.Player.TotalPurchase <= 0f; }

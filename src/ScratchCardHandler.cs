@@ -1,6 +1,6 @@
 /// <summary>
-/// Scratch cards. With toggleIter on (a QA cheat) each card reveals the next prize in order
-/// instead of a random one.
+/// Scratch cards (not in this build): toggleIter is the debug panel's switch for revealing the
+/// prizes in order instead of at random.
 /// </summary>
 public class ScratchCardHandler
 {

@@ -25,7 +25,8 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 		}
 	}
 
-	// Debug panel cheats that the next spins obey.
+	// The debug panel's spin cheats (with debugForceFixed the reels would stop on debugFixedResults,
+	// null for a free reel). Kept for the panel: this engine plays no spins.
 	public bool debugForceFreespin { get; set; }
 	public bool debugForceMinigame { get; set; }
 	public bool debugForceScatter { get; set; }
@@ -34,10 +35,6 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 	public bool debugGetBigWins { get; set; }
 	public bool debugForceRubies { get; set; }
 	public bool debugForceLoss { get; set; }
-
-	/// <summary>
-	/// With debugForceFixed, the reels stop on these symbols (null: the reel spins freely).
-	/// </summary>
 	public bool debugForceFixed { get; set; }
 	public string[] debugFixedResults { get; set; }
 

@@ -1,5 +1,5 @@
 // Stands in for billing: the purchase proxy, the bonus wheel's special purchases and subscriptions.
-// Nothing is ever paid here: each request is kept and answered unpaid.
+// Nothing is ever paid here: each purchase request is kept and answered unpaid.
 using System.Collections.Generic;
 using UnityEngine;
 
