@@ -1,13 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Economy tuning values from the configuration, and the player level the level-based values are
-/// taken at.
+/// Economy tuning values from the configuration. None depends on the player level here, so
+/// setLevel (the debug panel's) only logs the level asked for.
 /// </summary>
 public class Economy
 {
-	private static int level = 1;
-
 	/// <summary>
 	/// Chance in a thousand that a spin drops a key.
 	/// </summary>
@@ -20,8 +18,7 @@ public class Economy
 
 	public static void setLevel(int playerLevel)
 	{
-		level = Mathf.Max(1, playerLevel);
-		Debug.Log("Economy: values now at level " + level);
+		Debug.Log("Economy: values now at level " + Mathf.Max(1, playerLevel));
 	}
 
 	public static float clubIncentiveMultiplier
