@@ -7,17 +7,13 @@ public class CarouselRecycler : MonoBehaviour
 {
 	static CarouselRecycler instance;
 	public Transform leftSideSpot;
-	bool isReady = false;
 
 	public static CarouselRecycler Instance()
 	{
 		return instance;
 	}
 
-	public bool IsReady
-	{
-		get { return isReady; }
-	}
+	public bool IsReady { get; private set; }
 
 	void Awake()
 	{
@@ -26,7 +22,7 @@ public class CarouselRecycler : MonoBehaviour
 
 	void Start()
 	{
-		isReady = true;
+		IsReady = true;
 	}
 
 	public void ForceExistingNodeToLeftSideSpot(GameObject node)

@@ -27,15 +27,11 @@ public class LevelManager : MonoSingletonSelfGenerating<LevelManager>
 	public static double newMachineDays = 14;
 
 	static Dictionary<string, LevelDefinition> levels;
-	static LevelDefinition currentLevel;
 
 	public float loadLevelDelay = 1f;
 	public string machineSceneName = "SlotMachine";
 
-	public static LevelDefinition CurrentLevel
-	{
-		get { return currentLevel; }
-	}
+	public static LevelDefinition CurrentLevel { get; private set; }
 
 	public static LevelDefinition getLevelDefinition(string machineName)
 	{
@@ -111,7 +107,7 @@ public class LevelManager : MonoSingletonSelfGenerating<LevelManager>
 			D.LogClientError("LevelManager: no LevelDefinition for " + levelName);
 			return;
 		}
-		currentLevel = level;
+		CurrentLevel = level;
 		if (loadLevel)
 		{
 			StartCoroutine(LoadMachineScene());

@@ -11,7 +11,7 @@ public class SalesHandler
 	/// </summary>
 	public static readonly SaleType[] progression = { SaleType.non_purchasers_reminder, SaleType.day_one_weekend_vip_sale, SaleType.non_spenders_first_day, SaleType.day_one_food_weekend_vip_sale, SaleType.guru_sale_unlocked_with_vip_sale };
 
-	private SeasonalSaleHandler seasonal = new SeasonalSaleHandler();
+	public readonly SeasonalSaleHandler seasonalHandler = new SeasonalSaleHandler();
 
 	/// <summary>
 	/// The sale on offer, worked out by Reset.
@@ -23,11 +23,6 @@ public class SalesHandler
 	public bool hackedProgression { get; set; }
 	public int hackedSale { get; set; }
 	public bool hackedTime { get; set; }
-
-	public SeasonalSaleHandler seasonalHandler
-	{
-		get { return seasonal; }
-	}
 
 	/// <summary>
 	/// Whether this game offers the sale: the store configuration lists it.

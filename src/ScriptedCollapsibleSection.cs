@@ -5,21 +5,16 @@ using UnityEngine;
 /// </summary>
 public class ScriptedCollapsibleSection
 {
-	private CollapsableSection section;
+	public CollapsableSection CollapsableSection { get; private set; }
 
 	public ScriptedCollapsibleSection(CollapsableSection section)
 	{
-		this.section = section;
-	}
-
-	public CollapsableSection CollapsableSection
-	{
-		get { return section; }
+		CollapsableSection = section;
 	}
 
 	private GameObject Contents
 	{
-		get { return section.contentsTable.gameObject; }
+		get { return CollapsableSection.contentsTable.gameObject; }
 	}
 
 	/// <summary>
