@@ -1,5 +1,5 @@
-// Stands in for the level map; Instance is the map in the scene (null when there is none). It follows
-// the player's level when a cheat changes it, and logs that.
+// Stands in for the level map; Instance is the map in the scene (null when there is none). No map is
+// drawn: when a cheat changes the player's level it logs the level the map moves to.
 using UnityEngine;
 
 public class MapHandler : MonoBehaviour
