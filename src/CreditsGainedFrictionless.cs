@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A small heads-up that credits came in; it closes by itself after showSeconds.
 /// </summary>

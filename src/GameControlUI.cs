@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The machine's bottom bar: bet buttons and the bet label.
 /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// The machine featured this week; its sale runs only while a machine is featured.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Popup telling the player what they were given: a title and the credits.
 /// </summary>

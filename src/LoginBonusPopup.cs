@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The daily login bonus popup, opened through ConnectionlessPopupManager.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The lobby's flat draggable menu. Its buttons stay locked while the carousel path lights its
 /// dots; they unlock with their tweens when the last dot lights, or at once on a return from a

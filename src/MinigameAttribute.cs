@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One mini game of the holder: its name and the atlas themed for the machine.
 /// </summary>

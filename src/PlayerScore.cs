@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The player's score HUD: credits and level labels over App.Player, and the debug panel's
 /// experience cheats (fast experience, no experience); no spins are played here to use them.

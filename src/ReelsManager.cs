@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The machine's reels. isPreHighlighting is set while the reels highlight a coming win.
 /// </summary>

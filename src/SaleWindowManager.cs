@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Shows the sale on offer (SalesHandler.currentSale) in the lobby's sale window, and hides the
 /// sale windows when a sale ends.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The clubs daily report popup: how the player's club did on the club day that just ended.
 /// </summary>
