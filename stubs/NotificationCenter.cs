@@ -6,15 +6,9 @@ using UnityEngine;
 
 public class NotificationCenter : MonoBehaviour
 {
-	class Observer
-	{
-		public Component component;
-		public object sender;
-	}
-
 	static NotificationCenter defaultCenter;
 
-	readonly Dictionary<string, List<Observer>> observers = new Dictionary<string, List<Observer>>();
+	readonly Dictionary<string, List<Component>> observers = new Dictionary<string, List<Component>>();
 
 	// Kept across level loads: the persistent managers register only once.
 	public static NotificationCenter DefaultCenter
@@ -33,41 +27,31 @@ public class NotificationCenter : MonoBehaviour
 
 	public void AddObserver(Component observer, string name)
 	{
-		AddObserver(observer, name, null);
-	}
-
-	// With a sender, only that sender's notifications of this name reach the observer.
-	public void AddObserver(Component observer, string name, object sender)
-	{
 		if (string.IsNullOrEmpty(name))
 		{
 			Debug.LogError("NotificationCenter.AddObserver: null or empty notification name");
 			return;
 		}
-		List<Observer> list;
+		List<Component> list;
 		if (!observers.TryGetValue(name, out list))
 		{
-			list = new List<Observer>();
+			list = new List<Component>();
 			observers[name] = list;
 		}
-		foreach (Observer o in list)
+		if (!list.Exists(o => o == observer))
 		{
-			if (o.component == observer && o.sender == sender)
-			{
-				return;
-			}
+			list.Add(observer);
 		}
-		list.Add(new Observer { component = observer, sender = sender });
 	}
 
 	public void RemoveObserver(Component observer, string name)
 	{
-		List<Observer> list;
+		List<Component> list;
 		if (name == null || !observers.TryGetValue(name, out list))
 		{
 			return;
 		}
-		list.RemoveAll(o => o.component == observer);
+		list.RemoveAll(o => o == observer);
 		if (list.Count == 0)
 		{
 			observers.Remove(name);
@@ -76,59 +60,42 @@ public class NotificationCenter : MonoBehaviour
 
 	public void PostNotification(Component aSender, string aName)
 	{
-		PostNotification(new Notification(aSender, aName));
+		PostNotification(aSender, aName, null);
 	}
 
 	public void PostNotification(Component aSender, string aName, Hashtable aData)
 	{
-		PostNotification(new Notification(aSender, aName, aData));
-	}
-
-	public void PostNotification(Notification aNotification)
-	{
-		if (aNotification == null || string.IsNullOrEmpty(aNotification.name))
+		if (string.IsNullOrEmpty(aName))
 		{
 			Debug.LogError("NotificationCenter.PostNotification: notification without a name");
 			return;
 		}
-		List<Observer> list;
-		if (!observers.TryGetValue(aNotification.name, out list))
+		List<Component> list;
+		if (!observers.TryGetValue(aName, out list))
 		{
 			return;
 		}
+		Notification aNotification = new Notification(aSender, aData);
 		// A copy, since a receiver may add or remove observers while it runs.
-		foreach (Observer o in list.ToArray())
+		foreach (Component o in list.ToArray())
 		{
-			if (!o.component)
+			if (o)
 			{
-				list.Remove(o);
-				continue;
+				o.gameObject.SendMessage(aName, aNotification, SendMessageOptions.DontRequireReceiver);
 			}
-			if (o.sender != null && !ReferenceEquals(o.sender, aNotification.sender))
-			{
-				continue;
-			}
-			o.component.gameObject.SendMessage(aNotification.name, aNotification, SendMessageOptions.DontRequireReceiver);
 		}
+		list.RemoveAll(o => !o);
 	}
 }
 
 public class Notification
 {
 	public Component sender;
-	public string name;
 	public Hashtable data;
 
-	public Notification(Component aSender, string aName)
+	public Notification(Component aSender, Hashtable aData)
 	{
 		sender = aSender;
-		name = aName;
-	}
-
-	public Notification(Component aSender, string aName, Hashtable aData)
-	{
-		sender = aSender;
-		name = aName;
 		data = aData;
 	}
 }

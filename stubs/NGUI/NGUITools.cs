@@ -12,11 +12,6 @@ public static class NGUITools
 		}
 	}
 
-	public static bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
-
 	public static GameObject AddChild(GameObject parent)
 	{
 		GameObject go = new GameObject();
@@ -62,12 +57,7 @@ public static class NGUITools
 
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
-		return go != null ? FindInParents<T>(go.transform) : null;
-	}
-
-	public static T FindInParents<T>(Transform t) where T : Component
-	{
-		for (; t != null; t = t.parent)
+		for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
 		{
 			T comp = t.GetComponent<T>();
 			if (comp != null)

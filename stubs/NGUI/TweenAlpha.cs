@@ -1,7 +1,5 @@
 // Stands in for NGUI's TweenAlpha: tweens the alpha of the widget, or else the panel, on its
 // GameObject.
-using UnityEngine;
-
 public class TweenAlpha : UITweener
 {
 	public float from = 1f;

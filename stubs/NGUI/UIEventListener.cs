@@ -1,38 +1,18 @@
-// Stands in for NGUI's UIEventListener: turns the OnClick/OnPress/OnDrag messages a GameObject
-// receives into delegate calls.
+// Stands in for NGUI's UIEventListener: turns the OnClick message a GameObject receives into an
+// onClick call.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
-	public VectorDelegate onDrag;
 
 	void OnClick()
 	{
 		if (onClick != null)
 		{
 			onClick(gameObject);
-		}
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (onPress != null)
-		{
-			onPress(gameObject, isPressed);
-		}
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (onDrag != null)
-		{
-			onDrag(gameObject, delta);
 		}
 	}
 

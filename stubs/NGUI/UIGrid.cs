@@ -10,7 +10,6 @@ public class UIGrid : MonoBehaviour
 	public enum Arrangement
 	{
 		Horizontal,
-		Vertical,
 	}
 
 	// Where the block of cells sits vertically against the grid's origin.
@@ -18,7 +17,6 @@ public class UIGrid : MonoBehaviour
 	{
 		Up,
 		Middle,
-		Down,
 	}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
@@ -80,25 +78,13 @@ public class UIGrid : MonoBehaviour
 		}
 
 		int perLine = maxPerLine > 0 ? maxPerLine : Mathf.Max(1, list.Count);
-		int rows = arrangement == Arrangement.Horizontal ? (list.Count + perLine - 1) / perLine : Mathf.Min(list.Count, perLine);
-		float shiftY = 0f;
-		if (rows > 1 && center == Center.Middle)
-		{
-			shiftY = cellHeight * (rows - 1) * 0.5f;
-		}
-		else if (rows > 1 && center == Center.Down)
-		{
-			shiftY = cellHeight * (rows - 1);
-		}
+		int rows = (list.Count + perLine - 1) / perLine;
+		float shiftY = center == Center.Middle ? cellHeight * (rows - 1) * 0.5f : 0f;
 
 		for (int i = 0; i < list.Count; ++i)
 		{
 			Transform t = list[i];
-			int along = i % perLine;
-			int across = i / perLine;
-			int col = arrangement == Arrangement.Horizontal ? along : across;
-			int row = arrangement == Arrangement.Horizontal ? across : along;
-			Vector3 pos = new Vector3(cellWidth * col, shiftY - cellHeight * row, t.localPosition.z);
+			Vector3 pos = new Vector3(cellWidth * (i % perLine), shiftY - cellHeight * (i / perLine), t.localPosition.z);
 			if (animate)
 			{
 				TweenPosition.Begin(t.gameObject, animationDuration, pos);

@@ -4,15 +4,6 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	public enum Clipping
-	{
-		None,
-		HardClip,
-		AlphaClip,
-		SoftClip,
-	}
-
-	public Clipping clipping = Clipping.None;
 	[SerializeField] float mAlpha = 1f;
 	[SerializeField] Vector4 mClipRange;
 

@@ -1,5 +1,5 @@
 // Stands in for NGUI's UITable: lays out its children in 'columns' columns, each cell as large as
-// the widgets of its child (plus padding on every side), rows going down or up.
+// the widgets of its child (plus padding on every side), rows going down.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ public class UITable : MonoBehaviour
 	public enum Direction
 	{
 		Down,
-		Up,
 	}
 
 	public int columns = 0;
@@ -87,7 +86,7 @@ public class UITable : MonoBehaviour
 			}
 			Vector3 lp = list[i].localPosition;
 			lp.x = x + lp.x - mins[i].x;
-			lp.y = direction == Direction.Down ? lp.y - maxs[i].y - y : lp.y - mins[i].y + y;
+			lp.y = lp.y - maxs[i].y - y;
 			list[i].localPosition = lp;
 		}
 	}

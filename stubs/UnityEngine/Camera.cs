@@ -6,17 +6,15 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public int cullingMask = -1;
-		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
+		// The whole screen.
 		public Rect pixelRect
 		{
-			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
-			set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
+			get { return new Rect(0f, 0f, Screen.width, Screen.height); }
 		}
 
 		public float aspect
@@ -25,22 +23,6 @@ namespace UnityEngine
 			{
 				Rect r = pixelRect;
 				return r.height > 0f ? r.width / r.height : 1f;
-			}
-		}
-
-		public static Camera main
-		{
-			get
-			{
-				Camera[] all = allCameras;
-				foreach (Camera c in all)
-				{
-					if (c.tag == "MainCamera")
-					{
-						return c;
-					}
-				}
-				return all.Length > 0 ? all[0] : null;
 			}
 		}
 

@@ -18,23 +18,15 @@ namespace UnityEngine
 			public float rate;
 		}
 
-		class PendingDestroy
-		{
-			public Object target;
-			public double time;
-		}
-
 		public static readonly List<string> Logs = new List<string>();
 		public static bool QuitRequested;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
-		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 		static readonly List<string> levels = new List<string>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
-		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
+		static readonly List<Object> destroys = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static string pendingLevel;
 		static bool inFrame;
@@ -53,7 +45,6 @@ namespace UnityEngine
 			}
 			objects.Clear();
 			prefabs.Clear();
-			scenes.Clear();
 			levels.Clear();
 			foreach (Coroutine co in coroutines)
 			{
@@ -62,7 +53,6 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
-			keys.Clear();
 			lock (Logs)
 			{
 				Logs.Clear();
@@ -74,7 +64,6 @@ namespace UnityEngine
 			PlayerPrefs.ClearMemory();
 			Resources.UnloadUnusedAssets();
 			Application.loadedLevelName = "";
-			Application.loadedLevel = 0;
 			SetScreen(960, 640);
 			SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		}
@@ -136,12 +125,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Advance(float seconds, float step = 1f / 30f)
+		public static void Advance(float seconds)
 		{
 			double elapsed = 0;
 			while (elapsed < seconds - Eps)
 			{
-				float dt = (float)Math.Min(step, seconds - elapsed);
+				float dt = (float)Math.Min(1f / 30f, seconds - elapsed);
 				Frame(dt);
 				elapsed += dt;
 			}
@@ -155,29 +144,20 @@ namespace UnityEngine
 			}
 			RunEvent(delegate
 			{
-				Send(go, "OnPress", true, true, SendMessageOptions.DontRequireReceiver, 0);
-				Send(go, "OnPress", true, false, SendMessageOptions.DontRequireReceiver, 0);
-				Send(go, "OnClick", false, null, SendMessageOptions.DontRequireReceiver, 0);
+				Send(go, "OnPress", true, true, SendMessageOptions.DontRequireReceiver, false);
+				Send(go, "OnPress", true, false, SendMessageOptions.DontRequireReceiver, false);
+				Send(go, "OnClick", false, null, SendMessageOptions.DontRequireReceiver, false);
 			});
 		}
 
 		public static void Press(GameObject go, bool pressed)
 		{
-			RunEvent(delegate { Send(go, "OnPress", true, pressed, SendMessageOptions.DontRequireReceiver, 0); });
+			RunEvent(delegate { Send(go, "OnPress", true, pressed, SendMessageOptions.DontRequireReceiver, false); });
 		}
 
 		public static void Drag(GameObject go, Vector2 delta)
 		{
-			RunEvent(delegate { Send(go, "OnDrag", true, delta, SendMessageOptions.DontRequireReceiver, 0); });
-		}
-
-		public static void RegisterScene(string name, Action build)
-		{
-			scenes[name] = build;
-			if (!levels.Contains(name))
-			{
-				levels.Add(name);
-			}
+			RunEvent(delegate { Send(go, "OnDrag", true, delta, SendMessageOptions.DontRequireReceiver, false); });
 		}
 
 		// Inside a frame the load happens at its end, as Application.LoadLevel does in Unity.
@@ -206,28 +186,17 @@ namespace UnityEngine
 			}
 			int index = levels.IndexOf(name);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			Debug.Log("Loading level " + name);
-			Action build;
-			if (scenes.TryGetValue(name, out build))
-			{
-				build();
-			}
 			foreach (GameObject go in objects.ToArray())
 			{
-				Send(go, "OnLevelWasLoaded", true, index, SendMessageOptions.DontRequireReceiver, 0);
+				Send(go, "OnLevelWasLoaded", true, index, SendMessageOptions.DontRequireReceiver, false);
 			}
 		}
 
-		public static void RegisterPrefab(string path, GameObject prefab)
-		{
-			prefabs[NormalizePath(path)] = prefab;
-		}
-
-		public static GameObject CreatePrefab(string path, string name = null)
+		public static GameObject CreatePrefab(string path)
 		{
 			path = NormalizePath(path);
-			GameObject go = new GameObject(name ?? path.Substring(path.LastIndexOf('/') + 1));
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 			go.isAsset = true;
 			prefabs[path] = go;
 			return go;
@@ -253,18 +222,6 @@ namespace UnityEngine
 		public static void SetReachability(NetworkReachability r)
 		{
 			Application.internetReachability = r;
-		}
-
-		public static void SetKey(KeyCode key, bool held)
-		{
-			if (held)
-			{
-				keys.Add(key);
-			}
-			else
-			{
-				keys.Remove(key);
-			}
 		}
 
 		internal static void Write(string line, string detail = null)
@@ -316,15 +273,11 @@ namespace UnityEngine
 
 		static void FlushDestroys()
 		{
-			while (true)
+			while (destroys.Count > 0)
 			{
-				PendingDestroy due = destroys.Find(d => d.time <= Time.timeD + Eps);
-				if (due == null)
-				{
-					return;
-				}
-				destroys.Remove(due);
-				DestroyNow(due.target);
+				Object target = destroys[0];
+				destroys.RemoveAt(0);
+				DestroyNow(target);
 			}
 		}
 
@@ -394,7 +347,7 @@ namespace UnityEngine
 			}
 			if (!mb.go.IsLive)
 			{
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 			}
 		}
 
@@ -413,17 +366,17 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ScheduleDestroy(Object obj, float t)
+		// Inside a frame or event the object goes at its end, as in Unity.
+		internal static void ScheduleDestroy(Object obj)
 		{
-			if (t <= 0f && !inFrame)
+			if (inFrame)
+			{
+				destroys.Add(obj);
+			}
+			else
 			{
 				DestroyNow(obj);
-				return;
 			}
-			PendingDestroy d = new PendingDestroy();
-			d.target = obj;
-			d.time = Time.timeD + Math.Max(t, 0f);
-			destroys.Add(d);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -503,7 +456,7 @@ namespace UnityEngine
 			{
 				Call(mb, "OnDestroy");
 			}
-			StopCoroutines(mb, null);
+			StopCoroutines(mb);
 			CancelInvokes(mb, null);
 		}
 
@@ -528,7 +481,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		internal static MethodInfo FindMethod(Type type, string name, bool hasArg, object arg)
+		static MethodInfo FindMethod(Type type, string name, bool hasArg, object arg)
 		{
 			MethodInfo[] candidates;
 			if (!methodCache.TryGetValue((type, name), out candidates))
@@ -587,7 +540,7 @@ namespace UnityEngine
 				object result = m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 				if (result is IEnumerator && target.go.IsLive)
 				{
-					StartCoroutine(target, (IEnumerator)result, method);
+					StartCoroutine(target, (IEnumerator)result);
 				}
 			}
 			catch (TargetInvocationException e)
@@ -597,24 +550,21 @@ namespace UnityEngine
 			return true;
 		}
 
-		// mode 0: the object itself, 1: it and all its children, 2: it and its parents.
-		internal static void Send(GameObject go, string method, bool hasArg, object arg, SendMessageOptions options, int mode)
+		// To the object itself, or with broadcast to it and all its children.
+		internal static void Send(GameObject go, string method, bool hasArg, object arg, SendMessageOptions options, bool broadcast)
 		{
 			if (ReferenceEquals(go, null) || go.destroyed)
 			{
 				return;
 			}
 			List<GameObject> targets = new List<GameObject>();
-			if (mode == 1)
+			if (broadcast)
 			{
 				CollectTree(go, targets);
 			}
 			else
 			{
-				for (Transform t = go.transform; !ReferenceEquals(t, null); t = mode == 2 ? t.parentT : null)
-				{
-					targets.Add(t.go);
-				}
+				targets.Add(go);
 			}
 			bool received = false;
 			foreach (GameObject g in targets)
@@ -640,7 +590,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null)
 			{
@@ -655,7 +605,6 @@ namespace UnityEngine
 			Coroutine co = new Coroutine();
 			co.owner = owner;
 			co.routine = routine;
-			co.method = method;
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -733,12 +682,11 @@ namespace UnityEngine
 			}
 		}
 
-		// filter: null (all of the behaviour's), an IEnumerator, a Coroutine or a method name.
-		internal static void StopCoroutines(MonoBehaviour owner, object filter)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 			{
-				if (ReferenceEquals(co.owner, owner) && (filter == null || filter == co.routine || filter == co || (filter is string && (string)filter == co.method)))
+				if (ReferenceEquals(co.owner, owner))
 				{
 					co.done = true;
 					coroutines.Remove(co);
@@ -766,11 +714,6 @@ namespace UnityEngine
 		internal static void CancelInvokes(MonoBehaviour owner, string method)
 		{
 			invokes.RemoveAll(c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method));
 		}
 
 		static void RunInvokes()

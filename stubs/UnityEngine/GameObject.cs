@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal bool isAsset;
 		internal bool keepOnLoad;
-		string tagName = "Untagged";
 
 		public int layer;
 
@@ -29,16 +28,7 @@ namespace UnityEngine
 			EngineHost.objects.Add(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
-		}
-
 		public Transform transform { get { return trans; } }
-		public string tag { get { return tagName; } set { tagName = value; } }
 		public bool activeSelf { get { return activeSelfFlag; } }
 
 		public bool activeInHierarchy
@@ -85,12 +75,9 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new Type[] { req.m_Type0, req.m_Type1 })
+				if (GetComponent(req.m_Type0) == null)
 				{
-					if (t != null && GetComponent(t) == null)
-					{
-						AddComponent(t);
-					}
+					AddComponent(req.m_Type0);
 				}
 			}
 			Component c = AttachNew(componentType);
@@ -133,34 +120,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-			{
-				for (Type t = c.GetType(); t != null; t = t.BaseType)
-				{
-					if (t.Name == type)
-					{
-						return c;
-					}
-				}
-			}
-			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> result = new List<T>();
-			foreach (Component c in components)
-			{
-				if (c is T)
-				{
-					result.Add((T)(object)c);
-				}
-			}
-			return result.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>(false);
@@ -171,11 +130,6 @@ namespace UnityEngine
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -204,34 +158,9 @@ namespace UnityEngine
 			}
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = trans; !ReferenceEquals(t, null); t = t.parentT)
-			{
-				if (t.go.activeInHierarchy)
-				{
-					T c = t.go.GetComponent<T>();
-					if (c != null)
-					{
-						return c;
-					}
-				}
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName) { EngineHost.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver, 0); }
-		public void SendMessage(string methodName, object value) { EngineHost.Send(this, methodName, true, value, SendMessageOptions.RequireReceiver, 0); }
-		public void SendMessage(string methodName, SendMessageOptions options) { EngineHost.Send(this, methodName, false, null, options, 0); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineHost.Send(this, methodName, true, value, options, 0); }
-		public void BroadcastMessage(string methodName) { EngineHost.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver, 1); }
-		public void BroadcastMessage(string methodName, object parameter) { EngineHost.Send(this, methodName, true, parameter, SendMessageOptions.RequireReceiver, 1); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { EngineHost.Send(this, methodName, false, null, options, 1); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { EngineHost.Send(this, methodName, true, parameter, options, 1); }
-		public void SendMessageUpwards(string methodName) { EngineHost.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver, 2); }
-		public void SendMessageUpwards(string methodName, object value) { EngineHost.Send(this, methodName, true, value, SendMessageOptions.RequireReceiver, 2); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { EngineHost.Send(this, methodName, false, null, options, 2); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { EngineHost.Send(this, methodName, true, value, options, 2); }
+		public void SendMessage(string methodName) { EngineHost.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver, false); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineHost.Send(this, methodName, true, value, options, false); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { EngineHost.Send(this, methodName, false, null, options, true); }
 
 		// Would pose the object as the clip is at `time`; clips here carry no curves, so there is no pose.
 		public void SampleAnimation(AnimationClip clip, float time)

@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		int instanceId = ++nextId;
 		string objectName = "";
 		internal bool destroyed;
 		internal bool dying;
@@ -23,8 +21,6 @@ namespace UnityEngine
 
 		internal virtual string GetName() { return objectName; }
 		internal virtual void SetName(string value) { objectName = value ?? ""; }
-
-		public int GetInstanceID() { return instanceId; }
 
 		static bool IsNull(Object o)
 		{
@@ -55,27 +51,19 @@ namespace UnityEngine
 			return this == (Object)other;
 		}
 
-		public override int GetHashCode() { return instanceId; }
+		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public override string ToString()
 		{
 			return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")";
 		}
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj))
+			if (!IsNull(obj))
 			{
-				return;
+				EngineHost.ScheduleDestroy(obj);
 			}
-			EngineHost.ScheduleDestroy(obj, t);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			EngineHost.DestroyNow(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -97,17 +85,7 @@ namespace UnityEngine
 			{
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			}
-			GameObject go = original as GameObject;
-			Component comp = original as Component;
-			if (ReferenceEquals(go, null) && ReferenceEquals(comp, null))
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.destroyed = false;
-				copy.instanceId = ++nextId;
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
-			GameObject source = go ?? comp.gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject clone = CloneTree(source, null, map);
 			clone.name = source.name + "(Clone)";
@@ -121,15 +99,6 @@ namespace UnityEngine
 				}
 			}
 			EngineHost.RefreshTree(clone);
-			return go != null ? (Object)clone : map[comp];
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
 			return clone;
 		}
 
@@ -143,7 +112,6 @@ namespace UnityEngine
 			GameObject clone = new GameObject(source.name);
 			map[source] = clone;
 			map[source.transform] = clone.transform;
-			clone.tag = source.tag;
 			clone.layer = source.layer;
 			clone.activeSelfFlag = source.activeSelf;
 			Transform t = clone.transform;
@@ -254,11 +222,6 @@ namespace UnityEngine
 			T[] result = new T[found.Length];
 			Array.Copy(found, result, found.Length);
 			return result;
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return FindObjectsOfType(type, false);
 		}
 
 		static Object[] FindObjectsOfType(Type type, bool firstOnly)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (no rendering): Resources.Load gives the prefabs registered with EngineHost,
-// TextAssets read from the Resources folder beside the built assembly, and blank placeholders for other assets.
+// Stand-in for the Unity engine (no rendering): Resources.Load gives the prefabs registered with EngineHost
+// and TextAssets read from the Resources folder beside the built assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,16 +11,10 @@ namespace UnityEngine
 	{
 		readonly byte[] data;
 
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? ""))
-		{
-		}
-
 		internal TextAsset(byte[] data)
 		{
 			this.data = data;
 		}
-
-		public byte[] bytes { get { return data; } }
 
 		public string text
 		{
@@ -37,62 +31,40 @@ namespace UnityEngine
 	public sealed class Resources
 	{
 		static readonly string[] extensions = { ".txt", ".json", ".bytes", ".xml", ".csv" };
-		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+		static readonly Dictionary<string, TextAsset> loaded = new Dictionary<string, TextAsset>(StringComparer.OrdinalIgnoreCase);
 
+		// A registered prefab, else a text file of that path.
 		public static Object Load(string path)
 		{
-			return Load(path, typeof(Object));
+			path = EngineHost.NormalizePath(path);
+			GameObject prefab = EngineHost.GetPrefab(path);
+			return prefab != null ? prefab : LoadText(path);
 		}
 
 		public static T Load<T>(string path) where T : Object
 		{
-			return Load(path, typeof(T)) as T;
+			return (typeof(T) == typeof(TextAsset) ? LoadText(EngineHost.NormalizePath(path)) : Load(path)) as T;
 		}
 
-		public static Object Load(string path, Type type)
+		static TextAsset LoadText(string path)
 		{
-			path = EngineHost.NormalizePath(path);
-			GameObject prefab = EngineHost.GetPrefab(path);
-			if (prefab != null && type.IsAssignableFrom(typeof(GameObject)))
-			{
-				return prefab;
-			}
-			if (typeof(Component).IsAssignableFrom(type))
-			{
-				return prefab != null ? prefab.GetComponent(type) : null;
-			}
-			if (type == typeof(GameObject))
-			{
-				return null;
-			}
-			string key = type.Name + ":" + path;
-			Object asset;
-			if (loaded.TryGetValue(key, out asset) && asset)
+			TextAsset asset;
+			if (loaded.TryGetValue(path, out asset) && asset)
 			{
 				return asset;
 			}
-			if (type.IsAssignableFrom(typeof(TextAsset)))
-			{
-				string file = FindFile(path);
-				if (file != null)
-				{
-					asset = new TextAsset(File.ReadAllBytes(file));
-				}
-			}
-			else if (!type.IsAbstract)
-			{
-				asset = (Object)Activator.CreateInstance(type, true);
-			}
-			if (asset == null)
+			string file = FindFile(path);
+			if (file == null)
 			{
 				return null;
 			}
+			asset = new TextAsset(File.ReadAllBytes(file));
 			asset.name = path.Substring(path.LastIndexOf('/') + 1);
-			loaded[key] = asset;
+			loaded[path] = asset;
 			return asset;
 		}
 
-		// Forgets the loaded text files and placeholders; the next Load reads them again.
+		// Forgets the loaded text files; the next Load reads them again.
 		public static void UnloadUnusedAssets()
 		{
 			loaded.Clear();

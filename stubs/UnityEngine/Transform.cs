@@ -16,13 +16,10 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
-			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
 		public Vector3 position
@@ -52,43 +49,24 @@ namespace UnityEngine
 			return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
+		// Keeps the local position, rotation and scale (Unity's SetParent(p, false)).
 		public Transform parent
 		{
 			get { return parentT; }
-			set { SetParent(value, false); }
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
-		}
-
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			if (ReferenceEquals(p, parentT))
+			set
 			{
-				return;
+				if (ReferenceEquals(value, parentT))
+				{
+					return;
+				}
+				if (!ReferenceEquals(value, null) && value.IsChildOf(this))
+				{
+					Debug.LogError("Cannot make " + name + " a child of its own descendant " + value.name);
+					return;
+				}
+				AttachTo(value);
+				EngineHost.RefreshTree(go);
 			}
-			if (!ReferenceEquals(p, null) && p.IsChildOf(this))
-			{
-				Debug.LogError("Cannot make " + name + " a child of its own descendant " + p.name);
-				return;
-			}
-			Vector3 pos = position;
-			Quaternion rot = rotation;
-			Vector3 scl = lossyScale;
-			AttachTo(p);
-			if (worldPositionStays)
-			{
-				position = pos;
-				rotation = rot;
-				Vector3 ps = ReferenceEquals(p, null) ? Vector3.one : p.lossyScale;
-				localScl = new Vector3(ps.x == 0f ? 0f : scl.x / ps.x, ps.y == 0f ? 0f : scl.y / ps.y, ps.z == 0f ? 0f : scl.z / ps.z);
-			}
-			EngineHost.RefreshTree(go);
 		}
 
 		internal void AttachTo(Transform p)
@@ -155,14 +133,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-			{
-				child.SetParent(null, true);
-			}
 		}
 
 		public IEnumerator GetEnumerator()
