@@ -35,7 +35,6 @@ public static class NGUITools
 		Transform t = go.transform;
 		t.parent = parent.transform;
 		t.localPosition = Vector3.zero;
-		t.localRotation = Quaternion.identity;
 		t.localScale = Vector3.one;
 		go.layer = parent.layer;
 	}
@@ -82,7 +81,7 @@ public static class NGUITools
 	}
 
 	// Rectangle (min, max) covered by the active widgets under content, in relativeTo's local space.
-	// A widget is centred on its position and its size is its scale (NGUI 2). Rotations are ignored.
+	// A widget is centred on its position and its size is its scale (NGUI 2).
 	internal static bool WidgetBounds(Transform relativeTo, Transform content, out Vector3 min, out Vector3 max)
 	{
 		min = Vector3.zero;

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (no rendering): an orthographic Camera (position, rotation, orthographic
-// size, pixel rect) whose projections and frustum planes agree with each other; Screen; GeometryUtility.
+// Stand-in for the Unity engine (no rendering): an orthographic Camera looking along +z (position,
+// orthographic size, pixel rect) whose projections and frustum planes agree with each other; Screen;
+// GeometryUtility.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,20 +43,9 @@ namespace UnityEngine
 			}
 		}
 
-		// Camera space: x right, y up, z forward from the camera, unscaled.
-		Vector3 ToCamera(Vector3 world)
-		{
-			return Quaternion.Inverse(transform.rotation) * (world - transform.position);
-		}
-
-		Vector3 FromCamera(Vector3 local)
-		{
-			return transform.position + transform.rotation * local;
-		}
-
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
-			Vector3 c = ToCamera(position);
+			Vector3 c = position - transform.position;
 			float h = orthographicSize;
 			return new Vector3((c.x / (h * aspect) + 1f) * 0.5f, (c.y / h + 1f) * 0.5f, c.z);
 		}
@@ -63,7 +53,7 @@ namespace UnityEngine
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
 			float h = orthographicSize;
-			return FromCamera(new Vector3((position.x * 2f - 1f) * h * aspect, (position.y * 2f - 1f) * h, position.z));
+			return transform.position + new Vector3((position.x * 2f - 1f) * h * aspect, (position.y * 2f - 1f) * h, position.z);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -87,9 +77,9 @@ namespace UnityEngine
 		internal Plane[] FrustumPlanes()
 		{
 			Vector3 pos = transform.position;
-			Vector3 right = transform.right;
-			Vector3 up = transform.up;
-			Vector3 fwd = transform.forward;
+			Vector3 right = Vector3.right;
+			Vector3 up = Vector3.up;
+			Vector3 fwd = Vector3.forward;
 			float h = orthographicSize;
 			float w = h * aspect;
 			return new Plane[]

@@ -63,7 +63,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Vector3 size = Vector3.one;
 
-		// World-space box around the object's origin +- size/2 (zero when disabled or inactive, as in Unity).
+		// World box: size scaled by the transform, around its position (empty when disabled or inactive, as in Unity).
 		public Bounds bounds
 		{
 			get
@@ -72,15 +72,8 @@ namespace UnityEngine
 				{
 					return new Bounds(Vector3.zero, Vector3.zero);
 				}
-				Transform t = transform;
-				Bounds b = new Bounds(t.position, Vector3.zero);
-				Vector3 e = size * 0.5f;
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 corner = new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z);
-					b.Encapsulate(t.TransformPoint(corner));
-				}
-				return b;
+				Vector3 s = Vector3.Scale(transform.lossyScale, size);
+				return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
 	}

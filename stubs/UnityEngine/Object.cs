@@ -90,7 +90,6 @@ namespace UnityEngine
 			GameObject clone = CloneTree(source, null, map);
 			clone.name = source.name + "(Clone)";
 			clone.transform.localPosition = source.transform.position;
-			clone.transform.localRotation = source.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
 			{
 				if (pair.Value is Component && !(pair.Value is Transform))
@@ -116,7 +115,6 @@ namespace UnityEngine
 			clone.activeSelfFlag = source.activeSelf;
 			Transform t = clone.transform;
 			t.localPosition = source.transform.localPosition;
-			t.localRotation = source.transform.localRotation;
 			t.localScale = source.transform.localScale;
 			if (parent != null)
 			{

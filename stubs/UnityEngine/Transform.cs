@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (no rendering): Transform hierarchy with local/world position, rotation
-// and scale (world = parent TRS applied to local; lossyScale ignores skew, as a plain approximation).
+// Stand-in for the Unity engine (no rendering): Transform hierarchy with local/world position and scale
+// (world = parent's scale and position applied to local). Nothing here rotates an object, so there is no
+// rotation: an object's axes are the world's.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -10,17 +11,10 @@ namespace UnityEngine
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		Vector3 localPos = Vector3.zero;
-		Quaternion localRot = Quaternion.identity;
 		Vector3 localScl = Vector3.one;
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-
-		public Quaternion rotation
-		{
-			get { return parentT == null ? localRot : parentT.rotation * localRot; }
-		}
 
 		public Vector3 position
 		{
@@ -33,23 +27,22 @@ namespace UnityEngine
 			get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return Vector3.forward; } }
+		public Vector3 right { get { return Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
-			return position + rotation * Vector3.Scale(lossyScale, point);
+			return position + Vector3.Scale(lossyScale, point);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 point)
 		{
-			Vector3 v = Quaternion.Inverse(rotation) * (point - position);
+			Vector3 v = point - position;
 			Vector3 s = lossyScale;
 			return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
 		}
 
-		// Keeps the local position, rotation and scale (Unity's SetParent(p, false)).
+		// Keeps the local position and scale (Unity's SetParent(p, false)).
 		public Transform parent
 		{
 			get { return parentT; }
