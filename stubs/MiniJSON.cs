@@ -120,10 +120,6 @@ namespace MiniJSON
 				}
 				sb.Append(']');
 			}
-			else if (value is char || value is Enum || value is DateTime)
-			{
-				WriteString(sb, value.ToString());
-			}
 			else if (value is float || value is double)
 			{
 				double d = Convert.ToDouble(value);

@@ -3,29 +3,21 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		readonly byte[] data;
+		readonly string content;
 
-		internal TextAsset(byte[] data)
+		internal TextAsset(string text)
 		{
-			this.data = data;
+			content = text;
 		}
 
-		public string text
-		{
-			get
-			{
-				string s = Encoding.UTF8.GetString(data);
-				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-			}
-		}
+		public string text { get { return content; } }
 
-		public override string ToString() { return text; }
+		public override string ToString() { return content; }
 	}
 
 	public sealed class Resources
@@ -33,7 +25,6 @@ namespace UnityEngine
 		static readonly string[] extensions = { ".txt", ".json", ".bytes", ".xml", ".csv" };
 		static readonly Dictionary<string, TextAsset> loaded = new Dictionary<string, TextAsset>(StringComparer.OrdinalIgnoreCase);
 
-		// A registered prefab, else a text file of that path.
 		public static Object Load(string path)
 		{
 			path = EngineHost.NormalizePath(path);
@@ -58,7 +49,7 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			asset = new TextAsset(File.ReadAllBytes(file));
+			asset = new TextAsset(File.ReadAllText(file));
 			asset.name = path.Substring(path.LastIndexOf('/') + 1);
 			loaded[path] = asset;
 			return asset;
