@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (no rendering): the host side that plays the engine's part. It runs
-// frames (Start, Update, Invoke, coroutines, LateUpdate, end of frame, destroys), delivers taps as NGUI
+// frames (Start, Update, Invoke, coroutines, LateUpdate, destroys), delivers taps as NGUI
 // does, loads levels, holds the prefabs Resources.Load returns, and collects the Debug log.
 using System;
 using System.Collections;
@@ -30,7 +30,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static string pendingLevel;
 		static bool inFrame;
-		static bool pastEndOfFrame;
 		const double Eps = 1e-5;
 
 		public static void Reset()
@@ -75,7 +74,6 @@ namespace UnityEngine
 				throw new InvalidOperationException("EngineHost.Frame called from inside a frame");
 			}
 			inFrame = true;
-			pastEndOfFrame = false;
 			try
 			{
 				Time.Advance(deltaTime);
@@ -91,7 +89,7 @@ namespace UnityEngine
 				RunInvokes();
 				foreach (Coroutine co in coroutines.ToArray())
 				{
-					if (co.done || co.endOfFrame)
+					if (co.done)
 					{
 						continue;
 					}
@@ -109,15 +107,6 @@ namespace UnityEngine
 					}
 				}
 				RunMessage("LateUpdate");
-				pastEndOfFrame = true;
-				foreach (Coroutine co in coroutines.ToArray())
-				{
-					if (!co.done && co.endOfFrame && Time.frameCount >= co.resumeFrame)
-					{
-						co.endOfFrame = false;
-						Step(co);
-					}
-				}
 			}
 			finally
 			{
@@ -637,16 +626,10 @@ namespace UnityEngine
 				object current = co.routine.Current;
 				co.resumeFrame = Time.frameCount + 1;
 				co.resumeTime = 0;
-				co.endOfFrame = false;
 				co.waitFor = null;
 				if (current is WaitForSeconds)
 				{
 					co.resumeTime = Time.timeD + ((WaitForSeconds)current).seconds;
-				}
-				else if (current is WaitForEndOfFrame)
-				{
-					co.endOfFrame = true;
-					co.resumeFrame = inFrame && !pastEndOfFrame ? Time.frameCount : Time.frameCount + 1;
 				}
 				else if (current is IEnumerator || current is Coroutine)
 				{

@@ -169,10 +169,10 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			string[] parts = name.TrimStart('/').Split(new char[] { '/' }, 2);
+			string[] parts = name.Split(new char[] { '/' }, 2);
 			foreach (GameObject go in EngineHost.objects.ToArray())
 			{
-				if (go.name != parts[0] || !go.IsLive || (name.StartsWith("/") && !ReferenceEquals(go.trans.parentT, null)))
+				if (go.name != parts[0] || !go.IsLive)
 				{
 					continue;
 				}

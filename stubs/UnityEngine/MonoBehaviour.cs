@@ -42,10 +42,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	// A running coroutine; `yield return` it (or the IEnumerator itself) to wait until it ends.
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -54,7 +50,6 @@ namespace UnityEngine
 		internal bool done;
 		internal int resumeFrame;
 		internal double resumeTime;
-		internal bool endOfFrame;
 		internal Coroutine waitFor;
 		internal Coroutine parent;
 	}
