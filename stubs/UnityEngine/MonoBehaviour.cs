@@ -28,11 +28,7 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { EngineHost.CancelInvokes(this, methodName); }
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -43,7 +39,7 @@ namespace UnityEngine
 	}
 
 	// A running coroutine; `yield return` it (or the IEnumerator itself) to wait until it ends.
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
