@@ -12,11 +12,6 @@ public static class NGUITools
 		}
 	}
 
-	public static bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
-
 	public static GameObject AddChild(GameObject parent)
 	{
 		GameObject go = new GameObject();
@@ -40,7 +35,6 @@ public static class NGUITools
 		Transform t = go.transform;
 		t.parent = parent.transform;
 		t.localPosition = Vector3.zero;
-		t.localRotation = Quaternion.identity;
 		t.localScale = Vector3.one;
 		go.layer = parent.layer;
 	}
@@ -62,12 +56,7 @@ public static class NGUITools
 
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
-		return go != null ? FindInParents<T>(go.transform) : null;
-	}
-
-	public static T FindInParents<T>(Transform t) where T : Component
-	{
-		for (; t != null; t = t.parent)
+		for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
 		{
 			T comp = t.GetComponent<T>();
 			if (comp != null)
@@ -92,7 +81,7 @@ public static class NGUITools
 	}
 
 	// Rectangle (min, max) covered by the active widgets under content, in relativeTo's local space.
-	// A widget is centred on its position and its size is its scale (NGUI 2). Rotations are ignored.
+	// A widget is centred on its position and its size is its scale (NGUI 2).
 	internal static bool WidgetBounds(Transform relativeTo, Transform content, out Vector3 min, out Vector3 max)
 	{
 		min = Vector3.zero;
