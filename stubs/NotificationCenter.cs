@@ -75,7 +75,7 @@ public class NotificationCenter : MonoBehaviour
 		{
 			return;
 		}
-		Notification aNotification = new Notification(aSender, aData);
+		Notification aNotification = new Notification(aSender, aName, aData);
 		// A copy, since a receiver may add or remove observers while it runs.
 		foreach (Component o in list.ToArray())
 		{
@@ -91,11 +91,13 @@ public class NotificationCenter : MonoBehaviour
 public class Notification
 {
 	public Component sender;
+	public string name;
 	public Hashtable data;
 
-	public Notification(Component aSender, Hashtable aData)
+	public Notification(Component aSender, string aName, Hashtable aData)
 	{
 		sender = aSender;
+		name = aName;
 		data = aData;
 	}
 }
