@@ -42,7 +42,7 @@ namespace UnityEngine
 			return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
 		}
 
-		// Keeps the local position and scale (Unity's SetParent(p, false)).
+		// Keeps the world position and scale, as Unity does.
 		public Transform parent
 		{
 			get { return parentT; }
@@ -57,7 +57,12 @@ namespace UnityEngine
 					Debug.LogError("Cannot make " + name + " a child of its own descendant " + value.name);
 					return;
 				}
+				Vector3 worldPos = position;
+				Vector3 worldScale = lossyScale;
 				AttachTo(value);
+				position = worldPos;
+				Vector3 s = parentT == null ? Vector3.one : parentT.lossyScale;
+				localScl = new Vector3(s.x == 0f ? 0f : worldScale.x / s.x, s.y == 0f ? 0f : worldScale.y / s.y, s.z == 0f ? 0f : worldScale.z / s.z);
 				EngineHost.RefreshTree(go);
 			}
 		}
