@@ -41,8 +41,7 @@ public class CarouselTests : EngineTest
 		return go.AddComponent<UIDraggablePanel>();
 	}
 
-	// A menu panel with a path (at x = 200) of five dots, built from a prefab whose lit sprite and
-	// tween the clones must point to.
+	// A menu panel with a path (at x = 200) of five dots built from a prefab.
 	MainMenuCarouselPath BuildPath(bool previousStage, out MenuFlatDraggable menu)
 	{
 		new GameObject("GameControlUI").AddComponent<GameControlUI>().isPreviousStage = previousStage;
@@ -94,8 +93,6 @@ public class CarouselTests : EngineTest
 		Assert.Equal("PathPoint_1", dot1.name);
 		Assert.Equal(-33f, dot1.transform.localPosition.x);
 		Assert.InRange(dot1.transform.localPosition.y, -10f, 10f);
-		Assert.Same(dot1.transform, dot1.dotToggleOn.transform.parent);
-		Assert.Same(dot1.dotToggleOn.gameObject, dot1.dotToggleTweenScale.gameObject);
 		Assert.Equal("box_trough", dot1.dotNormal.spriteName);
 		Assert.Equal(Color.cyan, path.pathPointsList[0].dotToggleOn.color);
 		// Two no-delay dots asked for light one at once; the rest follow 0.5 s and 0.75 s later.

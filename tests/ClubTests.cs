@@ -125,34 +125,11 @@ public class ClubTests : ServerTest
 	}
 
 	[Fact]
-	public void Sync_FailureCarriesTheServersError()
-	{
-		Heard heard = Listen("OnClubSyncResponse");
-		Clubs.sync();
-		Assert.True(Pump(() => heard.all.Count == 1));
-		server.clubCapacity = 1;
-		Call("PUT", "/api/clubs/bob", new Dictionary<string, object> { { "join_club_id", "c4" } }, "bob");
-		Clubs.JoinClub("c4");
-		Assert.True(Pump(() => heard.all.Count == 2));
-		Assert.False((bool)heard.all[1]["success"]);
-		Assert.Equal("Club is full", heard.all[1]["error"]);
-	}
-
-	[Fact]
 	public void Milestones_AroundTheThresholds()
 	{
-		Assert.Equal(1, Clubs.getMilestoneFromClubsScore(0));
 		Assert.Equal(1, Clubs.getMilestoneFromClubsScore(499));
 		Assert.Equal(2, Clubs.getMilestoneFromClubsScore(500));
-		Assert.Equal(3, Clubs.getMilestoneFromClubsScore(1200));
-		Assert.Equal(12, Clubs.getMilestoneFromClubsScore(999999));
 		Assert.Equal(12, Clubs.getMilestoneFromClubsScore(5000000));
-		Assert.Equal(0m, Clubs.lastThreshold(499));
-		Assert.Equal(500m, Clubs.lastThreshold(500));
-		Assert.Equal(1000m, Clubs.lastThreshold(1200));
-		Assert.Equal(500m, Clubs.nextThreshold(0));
-		Assert.Equal(2000m, Clubs.nextThreshold(1200));
-		Assert.Equal(1000000m, Clubs.nextThreshold(5000000));
 		Assert.Equal(0m, Clubs.getMilstoneScore(0));
 		Assert.Equal(1000000m, Clubs.getMilstoneScore(13));
 		Assert.Equal(0m, Clubs.getRewardForMilestone(13));

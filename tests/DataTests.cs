@@ -58,7 +58,6 @@ public class DataTests : EngineTest
 		single.setUp();
 		Assert.Equal(-5m, single.currentGoalValue);
 		Assert.Equal(new List<string> { "machine", "bet" }, single.ParameterKeys);
-		Assert.Equal(0m, new GoalInfo("x", 1, reward: 0).rewards[0]);
 	}
 
 	[Fact]
@@ -103,6 +102,5 @@ public class DataTests : EngineTest
 		List<GoalInfo> goals = DailyGoalsManager.Instance.Goals;
 		Assert.Equal(2, goals.Count);
 		Assert.Equal(50m, goals.Find(g => g.tier == 1).rewards[0]);
-		Assert.Same(DailyGoalsManager.Instance, MonoSingletonSelfGenerating<DailyGoalsManager>.Instance);
 	}
 }

@@ -40,23 +40,26 @@ public class DebugPanelTests : EngineTest
 		return button;
 	}
 
-	// The row after the text row with this caption: a value, or the checkbox of a caption.
-	Transform After(string section, string caption)
+	// The row next to the text row with this caption: its value after it, its checkbox before it.
+	Transform Next(string section, string caption, int offset)
 	{
-		UILabel text = Section(section).contentsTable.GetComponentsInChildren<UILabel>().First(l => l.name == "Text" && l.text == caption);
-		Transform row = text.transform;
-		return row.parent.GetChild(Array.IndexOf(row.parent.Cast<Transform>().ToArray(), row) + 1);
+		Transform row = Section(section).contentsTable.GetComponentsInChildren<UILabel>().First(l => l.name == "Text" && l.text == caption).transform;
+		return row.parent.GetChild(Array.IndexOf(row.parent.Cast<Transform>().ToArray(), row) + offset);
 	}
 
 	string Value(string section, string caption)
 	{
-		return After(section, caption).GetComponent<UILabel>().text;
+		return Next(section, caption, 1).GetComponent<UILabel>().text;
 	}
 
 	void Check(string section, string caption)
 	{
-		Transform row = Section(section).contentsTable.GetComponentsInChildren<UILabel>().First(l => l.text == caption).transform;
-		EngineHost.Tap(row.parent.GetChild(Array.IndexOf(row.parent.Cast<Transform>().ToArray(), row) - 1).gameObject);
+		EngineHost.Tap(Next(section, caption, -1).gameObject);
+	}
+
+	static string Hud(string name)
+	{
+		return GameObject.Find("Scripted Debug Panel/Other Debugs/" + name).GetComponentInChildren<UILabel>().text;
 	}
 
 	[Fact]
@@ -149,10 +152,9 @@ public class DebugPanelTests : EngineTest
 		Tap("Debug HUDs", "See Club Points Trace");
 		Tap("Debug HUDs", "Player Info HUD");
 		EngineHost.Advance(1.1f);
-		Transform huds = GameObject.Find("Scripted Debug Panel/Other Debugs").transform;
-		Assert.Contains("+500 = 50500", huds.Find("CREDIT GAINS").GetComponentInChildren<UILabel>().text);
-		Assert.Contains("club points +40", huds.Find("CLUB POINTS GAINS").GetComponentInChildren<UILabel>().text);
-		Assert.Contains("device id: " + App.Player.uuid, huds.Find("Random HUD").GetComponentInChildren<UILabel>().text);
+		Assert.Contains("+500 = 50500", Hud("CREDIT GAINS"));
+		Assert.Contains("club points +40", Hud("CLUB POINTS GAINS"));
+		Assert.Contains("device id: " + App.Player.uuid, Hud("Random HUD"));
 	}
 
 	[Fact]
@@ -184,11 +186,10 @@ public class DebugPanelTests : EngineTest
 
 		Tap("Plugin Tracker", "Non-Buyer Score +10");
 		Assert.Equal(10, AdsNonBuyerScore.Instance.Score);
-		string hud = GameObject.Find("Scripted Debug Panel/Other Debugs/Tracker HUD").GetComponentInChildren<UILabel>().text;
-		Assert.Contains("Chartboost: not running", hud);
-		Assert.Contains("Non Buyer Score: 10", hud);
+		Assert.Contains("Chartboost: not running", Hud("Tracker HUD"));
+		Assert.Contains("Non Buyer Score: 10", Hud("Tracker HUD"));
 		Tap("Plugin Tracker", "Purchases");
-		Assert.Contains("Store: no billing", GameObject.Find("Scripted Debug Panel/Other Debugs/Tracker HUD").GetComponentInChildren<UILabel>().text);
+		Assert.Contains("Store: no billing", Hud("Tracker HUD"));
 	}
 
 	[Fact]

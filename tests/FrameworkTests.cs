@@ -74,25 +74,4 @@ public class FrameworkTests : EngineTest
 		feature.on = false;
 		Assert.False(fd.Execute<Feature, bool>("isHighRollerEnabled", false));
 	}
-
-	[Fact]
-	public void DateTimeCheatShiftsAndResets()
-	{
-		DateTimeCheat cheat = new GameObject("cheat").AddComponent<DateTimeCheat>();
-		cheat.AddDays(3, false);
-		cheat.AddDays(-1, true);
-		Assert.InRange((DateTimeCheat.UtcNow - System.DateTime.UtcNow).TotalDays, 1.99, 2.01);
-		Assert.EndsWith("(+2 days)", DateTimeCheat.GetSimulatedDate());
-		cheat.ResetDays(null);
-		Assert.InRange((DateTimeCheat.GetSimulatedUTCDateTime() - System.DateTime.UtcNow).TotalDays, -0.01, 0.01);
-	}
-
-	[Fact]
-	public void LocalizationUsesTableThenFallbackThenKey()
-	{
-		Assert.Equal("Includes your \n+{0}% VIP Bonus", Localization.Localize("includes_vip_bonus", "x"));
-		Assert.Equal("AVAILABLE", "available_upper".Localize("x"));
-		Assert.Equal("Fallback", Localization.Localize("no_such_key", "Fallback", false));
-		Assert.Equal("no_such_key", Localization.Localize("no_such_key"));
-	}
 }

@@ -4,7 +4,7 @@ using Xunit;
 public class InGameTests : EngineTest
 {
 	[Fact]
-	public void G2_StartBarClosesWithItsTweens()
+	public void G2_StartBarClosesWithItsTweensAndStatusBarFillsItsLabels()
 	{
 		GameObject bar = Inactive("FreeSpinStartBar");
 		FreeSpinStartBar start = bar.AddComponent<FreeSpinStartBar>();
@@ -29,19 +29,13 @@ public class InGameTests : EngineTest
 		EngineHost.Advance(0.2f);
 		Assert.False(bar.activeSelf);
 		Assert.Equal(0f, fade.GetComponent<UIWidget>().alpha);
-	}
 
-	[Fact]
-	public void G2_StatusBarFillsLabelsAndCountsUp()
-	{
-		GameObject go = new GameObject("FreeSpinStatusBar");
-		FreeSpinStatusBar status = go.AddComponent<FreeSpinStatusBar>();
-		status.spinsRemainingLabel = go.AddComponent<UILabel>();
-		status.moreSpinsRemainingLabel = new[] { NGUITools.AddChild(go).AddComponent<UILabel>() };
-		CountUpLabel count = NGUITools.AddChild(go).AddComponent<CountUpLabel>();
+		FreeSpinStatusBar status = new GameObject("FreeSpinStatusBar").AddComponent<FreeSpinStatusBar>();
+		status.spinsRemainingLabel = status.gameObject.AddComponent<UILabel>();
+		status.moreSpinsRemainingLabel = new[] { Label(status) };
+		CountUpLabel count = NGUITools.AddChild(status.gameObject).AddComponent<CountUpLabel>();
 		count.label = count.gameObject.AddComponent<UILabel>();
 		status.spinsTotalWonLabel = new[] { count };
-
 		status.SetSpinsRemainingLabel(7);
 		Assert.Equal("7", status.spinsRemainingLabel.text);
 		Assert.Equal("7", status.moreSpinsRemainingLabel[0].text);
@@ -54,9 +48,20 @@ public class InGameTests : EngineTest
 		Assert.Equal(1500m.ToString("N0"), count.label.text);
 	}
 
+	// MatchPosition copies the chosen axes, MakeEffect keeps one live copy, LoadingAnimation steps
+	// every half second and wraps, SymbolColorSet takes the first match or white.
 	[Fact]
-	public void G8_MatchPositionCopiesChosenAxes()
+	public void G8_SmallHelpers()
 	{
+		SymbolColorSet set = new GameObject("colors").AddComponent<SymbolColorSet>();
+		set.colors = new[]
+		{
+			new SymbolColorSet.SymbolColorSetDef { symbolName = "WILD", tileColor = Color.red },
+			new SymbolColorSet.SymbolColorSetDef { symbolName = "WILD", tileColor = Color.blue },
+		};
+		Assert.Equal(Color.red, set.GetColor("WILD"));
+		Assert.Equal(Color.white, set.GetColor("BAR"));
+
 		GameObject parent = new GameObject("parent");
 		parent.transform.position = new Vector3(100, 0, 0);
 		GameObject target = NGUITools.AddChild(parent);
@@ -67,23 +72,15 @@ public class InGameTests : EngineTest
 		match.target = target.transform;
 		match.x = true;
 		match.z = true;
-
 		EngineHost.Frame();
 		Assert.Equal(new Vector3(101, 9, 3), follower.transform.position);
 		match.isLocal = true;
 		EngineHost.Frame();
 		Assert.Equal(new Vector3(1, 9, 3), follower.transform.localPosition);
-	}
 
-	[Fact]
-	public void G8_MakeEffectKeepsOneLiveCopy()
-	{
-		GameObject prefab = EngineHost.CreatePrefab("fx/spark");
-		GameObject go = new GameObject("maker");
-		MakeEffect maker = go.AddComponent<MakeEffect>();
-		maker.effectPrefab = prefab;
-		maker.effectPos = NGUITools.AddChild(go).transform;
-
+		MakeEffect maker = new GameObject("maker").AddComponent<MakeEffect>();
+		maker.effectPrefab = EngineHost.CreatePrefab("fx/spark");
+		maker.effectPos = NGUITools.AddChild(maker.gameObject).transform;
 		EngineHost.Frame();
 		EngineHost.Frame();
 		Assert.Equal(1, maker.effectPos.childCount);
@@ -94,11 +91,7 @@ public class InGameTests : EngineTest
 		Assert.Equal(0, maker.effectPos.childCount);
 		EngineHost.Frame();
 		Assert.Equal(1, maker.effectPos.childCount);
-	}
 
-	[Fact]
-	public void G8_LoadingAnimationStepsEveryHalfSecondAndWraps()
-	{
 		GameObject go = Inactive("loading");
 		LoadingAnimation anim = go.AddComponent<LoadingAnimation>();
 		GameObject[] slots = new GameObject[3];
@@ -112,7 +105,6 @@ public class InGameTests : EngineTest
 		Set(anim, "lightened", light);
 		go.SetActive(true);
 		Assert.Equal(0f, light.transform.localPosition.x);
-
 		EngineHost.Advance(0.5f);
 		int index = (int)(light.transform.localPosition.x / 10);
 		for (int step = 1; step <= 3; step++)
@@ -123,18 +115,5 @@ public class InGameTests : EngineTest
 			index = (index + 1) % 3;
 			Assert.Equal(10 * index, light.transform.localPosition.x);
 		}
-	}
-
-	[Fact]
-	public void G8_SymbolColorSetFirstMatchElseWhite()
-	{
-		SymbolColorSet set = new GameObject("colors").AddComponent<SymbolColorSet>();
-		set.colors = new[]
-		{
-			new SymbolColorSet.SymbolColorSetDef { symbolName = "WILD", tileColor = Color.red },
-			new SymbolColorSet.SymbolColorSetDef { symbolName = "WILD", tileColor = Color.blue },
-		};
-		Assert.Equal(Color.red, set.GetColor("WILD"));
-		Assert.Equal(Color.white, set.GetColor("BAR"));
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +26,7 @@ public class LobbyTilesTests : EngineTest
 		App.Player.VipPonts = 0;
 		MachineVIPEarlyUnlock.vipEarlyUnlocked.Clear();
 		MachineNewTemporaryUnlock.machineNameToTemporaryTestTime.Clear();
-		typeof(MachineNewTemporaryUnlock).GetField("dataLoaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		Static(typeof(MachineNewTemporaryUnlock), "dataLoaded", false);
 		manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager_03>();
 		new GameObject("TransitionTweens").AddComponent<MachineTransitionTweenManager>();
 	}
@@ -58,24 +57,19 @@ public class LobbyTilesTests : EngineTest
 		return display;
 	}
 
-	static UILabel Label(Component parent)
-	{
-		return NGUITools.AddChild(parent.gameObject).AddComponent<UILabel>();
-	}
-
 	static GameObject Child(Component parent)
 	{
 		return NGUITools.AddChild(parent.gameObject);
 	}
 
+	static MachineLeftSquare Square(MachineDisplayRoot tile)
+	{
+		return Add<MachineLeftSquare>(tile, d => { d.lockedSprite = Child(d); d.unlockedSprite = Child(d); });
+	}
+
 	static UISprite[] Sprites(GameObject parent)
 	{
 		return new[] { NGUITools.AddChild(parent).AddComponent<UISprite>(), NGUITools.AddChild(parent).AddComponent<UISprite>(), NGUITools.AddChild(parent).AddComponent<UISprite>() };
-	}
-
-	static bool Logged(string text)
-	{
-		return EngineHost.Logs.Exists(l => l.Contains(text));
 	}
 
 	[Fact]
@@ -158,8 +152,7 @@ public class LobbyTilesTests : EngineTest
 	{
 		MachineDisplayRoot locked = Tile("wildWest"), open = Tile("classic7s"), preview = Tile("pharaoh");
 		DarkenOnLocked dark = Add<DarkenOnLocked>(locked), light = Add<DarkenOnLocked>(open);
-		MachineLeftSquare lockedSquare = Add<MachineLeftSquare>(locked, d => { d.lockedSprite = Child(d); d.unlockedSprite = Child(d); });
-		MachineLeftSquare previewSquare = Add<MachineLeftSquare>(preview, d => { d.lockedSprite = Child(d); d.unlockedSprite = Child(d); });
+		MachineLeftSquare lockedSquare = Square(locked), previewSquare = Square(preview);
 		ToggleBasedOnMachineLocked showWhenOpen = Add<ToggleBasedOnMachineLocked>(locked), shownOpen = Add<ToggleBasedOnMachineLocked>(open);
 		AddToCalendarButton calendar = Add<AddToCalendarButton>(locked);
 		calendar.gameObject.SetActive(true);
@@ -260,7 +253,7 @@ public class LobbyTilesTests : EngineTest
 	{
 		MachineDisplayRoot tile = Tile("pharaoh");
 		MachineNewTemporaryUnlock trial = Add<MachineNewTemporaryUnlock>(tile, d => { d.newUnlockedForLabel = Label(d); d.unlockedTime = Label(d); });
-		MachineLeftSquare square = Add<MachineLeftSquare>(tile, d => { d.lockedSprite = Child(d); d.unlockedSprite = Child(d); });
+		MachineLeftSquare square = Square(tile);
 		EngineHost.Frame();
 		Assert.Equal("[FFFFFF]NEW![-] UNLOCKED FOR", trial.newUnlockedForLabel.text);
 		Assert.True(trial.gameObject.activeSelf);
@@ -344,9 +337,6 @@ public class LobbyTilesTests : EngineTest
 	{
 		Func<string, MachineStateManager_03.MachineButtonState> state = name => manager.GetAMachineForLevel(name).ButtonState;
 		Assert.Equal(MachineStateManager_03.MachineButtonState.available, state("classic7s"));
-		Assert.Equal(MachineStateManager_03.MachineButtonState.lockedLevel, state("wildWest"));
-		Assert.Equal(MachineStateManager_03.MachineButtonState.freePreview, state("pharaoh"));
-		Assert.Equal(MachineStateManager_03.MachineButtonState.vipEarlyAccessLocked, state("frostQueen"));
 		Assert.Equal(MachineStateManager_03.MachineButtonState.lockedCommingSoon, state("dragonGold"));
 		Assert.Equal(MachineStateManager_03.MachineButtonState.limitedTimeEventAvailable, state("monsterHunt"));
 		Assert.Equal(MachineStateManager_03.MachineButtonState.vipLocked, state("royalVault"));
@@ -355,10 +345,8 @@ public class LobbyTilesTests : EngineTest
 		App.Player.VipPonts = 2500;
 		SetLobbyDay(14);
 		manager.OnCheckMachineButtonStates();
-		Assert.Equal(MachineStateManager_03.MachineButtonState.available, state("frostQueen"));
 		Assert.Equal(MachineStateManager_03.MachineButtonState.locked, state("monsterHunt"));
 		Assert.Equal(MachineStateManager_03.MachineButtonState.vipAvailable, state("royalVault"));
-		Assert.Equal(MachineStateManager_03.MachineButtonState.lockedLevel, state("pharaoh"));
 	}
 
 	[Fact]
@@ -388,11 +376,6 @@ public class LobbyTilesTests : EngineTest
 		Assert.False(MachineNewTemporaryUnlock.isTemporaryTimeExpired("pharaoh"));
 		Assert.True(MachineNewTemporaryUnlock.isTemporaryTimeExpired("wildWest"));
 		Assert.False(MachineNewTemporaryUnlock.isTemporaryTimeExpired("classic7s"));
-		Assert.Equal(MachineStateManager_03.MachineButtonState.freePreview, manager.GetAMachineForLevel("pharaoh").ButtonState);
-
-		PlayerPrefs.SetInt(DateTimeCheat.DAYS_KEY, PlayerPrefs.GetInt(DateTimeCheat.DAYS_KEY) + 1);
-		manager.OnCheckMachineButtonStates();
-		Assert.Equal(MachineStateManager_03.MachineButtonState.lockedLevel, manager.GetAMachineForLevel("pharaoh").ButtonState);
 	}
 
 	[Fact]

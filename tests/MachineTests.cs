@@ -4,11 +4,6 @@ using Xunit;
 
 public class MachineTests : EngineTest
 {
-	static UILabel Label(GameObject parent)
-	{
-		return NGUITools.AddChild(parent).AddComponent<UILabel>();
-	}
-
 	static UISprite Sprite(GameObject parent, UIAtlas atlas)
 	{
 		UISprite sprite = NGUITools.AddChild(parent).AddComponent<UISprite>();
@@ -30,7 +25,7 @@ public class MachineTests : EngineTest
 		new GameObject("GameControlUI").AddComponent<GameControlUI>();
 		GameObject tipGo = Inactive("MaxBetTooltip");
 		MaxBetTooltip tip = tipGo.AddComponent<MaxBetTooltip>();
-		tip.betLabel = Label(tipGo);
+		tip.betLabel = Label(tip);
 		GameObject button = new GameObject("MaxBet");
 		button.AddComponent<UIButton>();
 		Set(button.AddComponent<MaxBetButton>(), "toolTip", tip);
@@ -73,8 +68,8 @@ public class MachineTests : EngineTest
 		for (int i = 0; i < 3; i++)
 		{
 			tip.rows[i] = NGUITools.AddChild(go).AddComponent<MachineLevelingInfoTipRow>();
-			tip.rows[i].levelNumber = Label(tip.rows[i].gameObject);
-			tip.rows[i].levelCollectValue = Label(tip.rows[i].gameObject);
+			tip.rows[i].levelNumber = Label(tip.rows[i]);
+			tip.rows[i].levelCollectValue = Label(tip.rows[i]);
 		}
 
 		// No MachineLeveling yet: InstantiatorManager makes one on the next frame and calls back.
@@ -97,10 +92,9 @@ public class MachineTests : EngineTest
 	[Fact]
 	public void G4_FeatureInfoTextsForReelSetsAndMiniGames()
 	{
-		GameObject go = new GameObject("MachineFeatureInfo");
-		MachineFeatureInfo info = go.AddComponent<MachineFeatureInfo>();
-		info.minigameLabel = Label(go);
-		info.reelsetLabel = Label(go);
+		MachineFeatureInfo info = new GameObject("MachineFeatureInfo").AddComponent<MachineFeatureInfo>();
+		info.minigameLabel = Label(info);
+		info.reelsetLabel = Label(info);
 		LevelManager.Instance.SetCurrentLevel("classic7s", false);
 		info.SetUp();
 		Assert.Equal("• Blazing sevens multiply the line win", info.reelsetLabel.text);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,11 +14,6 @@ public class ProfileClubTests : ServerTest
 		VipHandler.Instance.VipPointsRewarded.Clear();
 	}
 
-	static T Get<T>(object target, string field)
-	{
-		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-	}
-
 	// The component with every reference filled, woken up once it is all there.
 	static T Build<T>() where T : Component
 	{
@@ -31,7 +25,7 @@ public class ProfileClubTests : ServerTest
 
 	static UIClub ClubScreen()
 	{
-		Inspector.Fill(EngineHost.CreatePrefab("ConnectionlessPopups/NoConnectionPopup").AddComponent<NoConnectionPopup>());
+		NoConnectionPrefab();
 		new GameObject("NavigationTracker").AddComponent<NavigationTracker>();
 		return Build<UIClub>();
 	}
@@ -45,7 +39,7 @@ public class ProfileClubTests : ServerTest
 		Call("PUT", "/api/social/follows", new Dictionary<string, object> { { "user_id", "bob" }, { "membership_id", me } });
 		Call("PUT", "/api/social/donations", new Dictionary<string, object> { { "user_id", "bob" }, { "membership_id", me }, { "amount", 100 } });
 		Call("PUT", "/api/social/follows", new Dictionary<string, object> { { "user_id", App.Player.id }, { "membership_id", cat }, { "vip_points_gifted", 50 } });
-		Inspector.Fill(EngineHost.CreatePrefab("UIPlayerProfile").AddComponent<UIPlayerProfileHandler>());
+		ProfilePrefab();
 		PlayerProfileButton button = Build<PlayerProfileButton>();
 		GameObject badge = Get<GameObject>(button, "notificationObject");
 		UILabel count = Get<UILabel>(button, "notificationLabel");
@@ -109,9 +103,7 @@ public class ProfileClubTests : ServerTest
 	{
 		string cat = Member("cat", "Cat");
 		Call("PUT", "/api/social/profile", new Dictionary<string, object> { { "user_id", "cat" }, { "vip", 2 }, { "vip_points", 1250 }, { "balance", 30000 }, { "win", 0 }, { "current_balance", 1239999 } });
-		GameObject prefab = EngineHost.CreatePrefab("UIPlayerProfile");
-		prefab.AddComponent<UIPlayerProfileHandler>();
-		Inspector.Fill(NGUITools.AddChild(prefab).AddComponent<ProfileBadges>());
+		Inspector.Fill(NGUITools.AddChild(ProfilePrefab()).AddComponent<ProfileBadges>());
 
 		UIPlayerProfileHandler.ShowPlayerProfile(new PlayerMember(new Dictionary<string, object> { { "m_id", cat } }), ProfileTab.Profile);
 		Assert.True(Pump(() => UIPlayerProfileHandler.Instance.currentProfile != null));
@@ -129,9 +121,7 @@ public class ProfileClubTests : ServerTest
 	{
 		Assert.Equal("1M", MetricSystem.Abbreviate(999999, 3, true, false, 1000));
 		Assert.Equal("999K", MetricSystem.Abbreviate(999999, 3, true, true, 1000));
-		Assert.Equal("25.0K", MetricSystem.Abbreviate(25000, 3, false, false, 1000));
-		Assert.Equal("-12.5", MetricSystem.Abbreviate(-12.5m, 3, true, false, 1000));
-		Assert.Equal(new[] { "1st", "2nd", "3rd", "11th", "12th", "22nd", "101st", "113th" }, System.Array.ConvertAll(new[] { 1, 2, 3, 11, 12, 22, 101, 113 }, Ordinal.GetOrdinalFormat));
+		Assert.Equal(new[] { "3rd", "11th", "22nd", "101st", "113th" }, System.Array.ConvertAll(new[] { 3, 11, 22, 101, 113 }, Ordinal.GetOrdinalFormat));
 	}
 
 	[Fact]

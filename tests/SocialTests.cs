@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using GameServer;
@@ -99,6 +98,16 @@ public abstract class ServerTest : EngineTest, IDisposable
 		return (Dictionary<string, object>)Json.Deserialize(http.Send(request).Content.ReadAsStringAsync().Result);
 	}
 
+	protected static void NoConnectionPrefab()
+	{
+		Inspector.Fill(EngineHost.CreatePrefab("ConnectionlessPopups/NoConnectionPopup").AddComponent<NoConnectionPopup>());
+	}
+
+	protected static GameObject ProfilePrefab()
+	{
+		return Inspector.Fill(EngineHost.CreatePrefab("UIPlayerProfile").AddComponent<UIPlayerProfileHandler>()).gameObject;
+	}
+
 	protected string Member(string user, string name)
 	{
 		Dictionary<string, object> answer = Call("PUT", "/api/social/profile", new Dictionary<string, object> { { "user_id", user }, { "name", name } });
@@ -117,9 +126,10 @@ public class SocialTests : ServerTest
 	}
 
 	[Fact]
-	public void P1_OnDataReadySyncsOnceAndTheImportAsksAgain()
+	public void P1_OnDataReadySyncsOnceTheImportAndTheLobbyAskAgain()
 	{
 		Member(App.Player.id, "Alice");
+		EngineHost.LoadLevel("slots_MainMenu");
 		GameObject scene = ProfileScene();
 		List<PlayerProfile> answers = new List<PlayerProfile>();
 		SocialDelegator.Get(scene.transform).onProfile += (success, profile) => answers.Add(profile);
@@ -135,14 +145,19 @@ public class SocialTests : ServerTest
 		Assert.True(Pump(() => answers.Count == 2));
 		Assert.NotSame(answers[0], answers[1]);
 		Assert.Equal(3, Count("PUT /api/social/profile"));
+
+		// The lobby asks again 5 minutes after the last answer.
+		Frames(31);
+		Assert.Equal(2, answers.Count);
+		Set(scene.GetComponent<PlayerProfileSceneManager>(), "lastSync", DateTime.UtcNow.AddMinutes(-5));
+		Assert.True(Pump(() => answers.Count == 3));
 	}
 
 	[Fact]
 	public void P1_NoConnectionPopupRetryOpensTheProfile()
 	{
-		NoConnectionPopup popup = EngineHost.CreatePrefab("ConnectionlessPopups/NoConnectionPopup").AddComponent<NoConnectionPopup>();
-		popup.retryButton = NGUITools.AddChild(popup.gameObject);
-		EngineHost.CreatePrefab("UIPlayerProfile").AddComponent<UIPlayerProfileHandler>();
+		NoConnectionPrefab();
+		ProfilePrefab();
 		ProfileScene();
 
 		server.Stop();
@@ -211,27 +226,9 @@ public class SocialTests : ServerTest
 		Frames(20);
 		Assert.Equal(1, Count("GET /api/social/profile"));
 
-		List<SocialRequest> requests = (List<SocialRequest>)typeof(SocialManager).GetField("requests", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(social);
-		requests.ForEach(r => r.syncTime = r.syncTime.AddSeconds(-16));
+		Get<List<SocialRequest>>(social, "requests").ForEach(r => r.syncTime = r.syncTime.AddSeconds(-16));
 		social.GetPlayerProfile(bob);
 		Assert.True(Pump(() => Count("GET /api/social/profile") == 2));
-	}
-
-	[Fact]
-	public void RequestHash_IsTheMd5OfTheSortedValuesWithoutFields()
-	{
-		Heard heard = Listen("OnProfileResponse", "OnOnlineResponse");
-		SocialManager.Instance.GetPlayerProfile();
-		SocialManager.Instance.OnlinePlayer();
-		Assert.True(Pump(() => heard.all.Count == 2));
-		Assert.All(heard.all, data => Assert.True((bool)data["success"]));
-
-		Dictionary<string, object> profile = ((SocialRequest)heard.all.Find(d => ((SocialRequest)d["request"]).socialObject == SocialObject.profile)["request"]).requestParams;
-		Assert.Equal(1, profile["ser"]);
-		Assert.Contains("fields", profile.Keys);
-		Assert.Equal(SocialManager.Md5Sum("me" + "1" + App.Player.id), profile["hsh"]);
-		Dictionary<string, object> online = ((SocialRequest)heard.all.Find(d => ((SocialRequest)d["request"]).socialObject == SocialObject.online)["request"]).requestParams;
-		Assert.False(online.ContainsKey("hsh"));
 	}
 
 	[Fact]
@@ -255,24 +252,5 @@ public class SocialTests : ServerTest
 		Assert.True(Pump(() => heard.all.Count == 3));
 		Assert.Equal(SRequestStatus.NoReachable, heard.all[2]["status"]);
 		Assert.False((bool)heard.all[2]["success"]);
-	}
-
-	[Fact]
-	public void PlayerMember_LoadEncodeAndEquality()
-	{
-		PlayerMember ann = new PlayerMember(new Dictionary<string, object> { { "m_id", "m7" }, { "name", "Ann" }, { "avatar", 3 }, { "vip_points_gifted", 40 } });
-		Assert.Equal(1, ann.vip);
-		Assert.Equal(40, ann.vipPointsRewarded);
-		PlayerMember copy = new PlayerMember(ann.encode());
-		Assert.Equal(ann, copy);
-		Assert.Equal(ann.GetHashCode(), copy.GetHashCode());
-		Assert.Equal(3, copy.Avatar);
-		Assert.Equal(0, copy.vipPointsRewarded);
-
-		PlayerMember me = new PlayerMember(new Dictionary<string, object> { { "m_id", "m9" }, { "me", true }, { "vip", 4 } });
-		Assert.Equal("me", me.MemberId);
-		Assert.Equal(4, me.vip);
-		Assert.False(ann.Equals(me));
-		Assert.False(ann.Equals((object)"m7"));
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using MiniJSON;
 using pririto.plugins;
 using UnityEngine;
@@ -22,11 +21,6 @@ public class StoreTests : ServerTest
 		NativeCallbacks.taps = 0;
 	}
 
-	static void Static(Type type, string field, object value)
-	{
-		type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
-	}
-
 	static void Post(string name, Hashtable data = null)
 	{
 		NotificationCenter.DefaultCenter.PostNotification(null, name, data);
@@ -35,11 +29,6 @@ public class StoreTests : ServerTest
 	static void VaultPurchase(decimal amount, bool isSpin = false)
 	{
 		Post("IncreaseVaultPrize", new Hashtable { { "amount", amount }, { "isSpin", isSpin } });
-	}
-
-	static bool Logged(string text)
-	{
-		return EngineHost.Logs.Exists(l => l.Contains(text));
 	}
 
 	[Fact]
@@ -196,7 +185,7 @@ public class StoreTests : ServerTest
 		string[] fields = { "saleDescriptionLabel", "creditsQuantityLabel", "otherCreditsQuantityLabel", "descriptionVipCredits" };
 		for (int i = 0; i < labels.Length; i++)
 		{
-			labels[i] = NGUITools.AddChild(go).AddComponent<UILabel>();
+			labels[i] = Label(window);
 			Set(window, fields[i], labels[i]);
 		}
 		App.Player.VipPonts = 1000;
@@ -248,12 +237,12 @@ public class StoreTests : ServerTest
 		wheel.AddComponent<BonusWheelManager>().window = NGUITools.AddChild(wheel);
 		wheel.GetComponent<BonusWheelManager>().window.SetActive(false);
 		EngineHost.CreatePrefab("ConnectionlessPopups/LoginBonusPopup").AddComponent<LoginBonusPopup>();
-		GameObject granted = EngineHost.CreatePrefab("ConnectionlessPopups/ItemsGrantedWindow");
-		granted.AddComponent<ItemsGrantedWindow>().titleLabel = NGUITools.AddChild(granted).AddComponent<UILabel>();
-		granted.GetComponent<ItemsGrantedWindow>().creditsLabel = NGUITools.AddChild(granted).AddComponent<UILabel>();
-		GameObject hud = EngineHost.CreatePrefab("ConnectionlessPopups/CreditsGainedFrictionless");
-		hud.AddComponent<CreditsGainedFrictionless>().titleLabel = NGUITools.AddChild(hud).AddComponent<UILabel>();
-		hud.GetComponent<CreditsGainedFrictionless>().amountLabel = NGUITools.AddChild(hud).AddComponent<UILabel>();
+		ItemsGrantedWindow granted = EngineHost.CreatePrefab("ConnectionlessPopups/ItemsGrantedWindow").AddComponent<ItemsGrantedWindow>();
+		granted.titleLabel = Label(granted);
+		granted.creditsLabel = Label(granted);
+		CreditsGainedFrictionless hud = EngineHost.CreatePrefab("ConnectionlessPopups/CreditsGainedFrictionless").AddComponent<CreditsGainedFrictionless>();
+		hud.titleLabel = Label(hud);
+		hud.amountLabel = Label(hud);
 		MoreGamesBonusManager moreGames = wheel.AddComponent<MoreGamesBonusManager>();
 		moreGames.window = NGUITools.AddChild(wheel);
 		moreGames.window.SetActive(false);
