@@ -4,6 +4,7 @@ using UnityEngine;
 
 // The debug panel in the machine scene: the scene's instantiator makes it, a tap on DEBUG opens it,
 // then a few of its buttons are tapped and what the labels, the player and the HUD show is printed.
+// Last, a button that dispatches an event on a tap.
 public static class DebugPanelScene
 {
 	static ScriptedDebugPanelContent content;
@@ -37,6 +38,12 @@ public static class DebugPanelScene
 		string hud = GameObject.Find("Scripted Debug Panel/Other Debugs/Random HUD").GetComponentInChildren<UILabel>().text;
 		Console.WriteLine("player info HUD:\n  " + string.Join("\n  ", hud.Split('\n').Where(l => l.Length > 0).Take(6)));
 		Tap("Date & Time", "RESET");
+
+		GameObject button = new GameObject("GoalsButton");
+		OnClickDispatchEvent click = button.AddComponent<OnClickDispatchEvent>();
+		Program.Set(click, "eventName", "OpenGoals");
+		click.AddEventListener("OpenGoals", button, e => Console.WriteLine("event " + e.eventName + " from " + e.dispatcher.name));
+		EngineHost.Tap(button);
 	}
 
 	// Opens the section when closed and taps its button with this text.

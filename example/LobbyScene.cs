@@ -45,12 +45,12 @@ public static class LobbyScene
 		Add<MachineButton>(go);
 		Add<MachineTransitionTweenPushAway>(go);
 		Add<DarkenOnLocked>(go);
-		t.levelLocked = Add<MachineLevelLocked>(go, d => BasicsScene.Set(d, "levelLabel", t.level = Label(d))).gameObject;
+		t.levelLocked = Add<MachineLevelLocked>(go, d => Program.Set(d, "levelLabel", t.level = Label(d))).gameObject;
 		t.comingSoon = Add<MachineComingSoon>(go, d => { d.showActualDate = false; d.releaseDateLabel = t.release = Label(d); d.availableLabel = t.available = Label(d); }).gameObject;
 		t.isNew = Add<MachineNew>(go).gameObject;
 		t.vipEarly = Add<MachineVIPEarlyUnlock>(go, d => { d.vipLevelRequirementLabel = Label(d); d.releaseDateLabel = Label(d); }).gameObject;
 		t.trial = Add<MachineNewTemporaryUnlock>(go, d => { d.newUnlockedForLabel = Label(d); d.unlockedTime = t.countdown = Label(d); }).gameObject;
-		Add<MachineJackpot>(go, d => BasicsScene.Set(d, "uiJackPot", Add<UIJackpot>(d.gameObject, p => t.jackpot = p.label = Label(p))));
+		Add<MachineJackpot>(go, d => Program.Set(d, "uiJackPot", Add<UIJackpot>(d.gameObject, p => t.jackpot = p.label = Label(p))));
 		return t;
 	}
 

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 // A machine: max bet with its tooltip, the machine level tip, the feature info, special symbol
-// effects on a reel cell, symbol positions and a win box lit by the flashing line.
+// effects on a reel cell, symbol positions, a win box lit by the flashing line, the free spins bar
+// and the loading animation.
 public static class MachineScene
 {
 	public static void Run()
@@ -20,7 +21,7 @@ public static class MachineScene
 		tooltip.betLabel = tipGo.AddComponent<UILabel>();
 		GameObject maxBet = NGUITools.AddChild(hud);
 		maxBet.AddComponent<UIButton>();
-		BasicsScene.Set(maxBet.AddComponent<MaxBetButton>(), "toolTip", tooltip);
+		Program.Set(maxBet.AddComponent<MaxBetButton>(), "toolTip", tooltip);
 		EngineHost.Tap(maxBet);
 		Console.WriteLine("credits " + App.Player.credits + ", max bet tapped: bet label " + controls.betLabel.text + ", tooltip " + tooltip.betLabel.text + " (shown: " + tipGo.activeSelf + ")");
 
@@ -121,11 +122,43 @@ public static class MachineScene
 		WinBoxParticleEffect effect = box.AddComponent<WinBoxParticleEffect>();
 		effect.useColor = true;
 		ParticleSystem boxParticles = NGUITools.AddChild(box).AddComponent<ParticleSystem>();
-		BasicsScene.Set(effect, "particleSystems", new[] { boxParticles });
+		Program.Set(effect, "particleSystems", new[] { boxParticles });
 		for (int line = 0; line < 3; line++)
 		{
 			lines.FlashLine(line);
 			Console.WriteLine("win box on layer " + LayerMask.LayerToName(box.layer) + ", line " + line + " particles " + boxParticles.startColor);
+		}
+
+		FreeSpinStatusBar status = new GameObject("FreeSpinStatusBar").AddComponent<FreeSpinStatusBar>();
+		status.spinsRemainingLabel = status.gameObject.AddComponent<UILabel>();
+		status.moreSpinsRemainingLabel = new UILabel[0];
+		CountUpLabel won = NGUITools.AddChild(status.gameObject).AddComponent<CountUpLabel>();
+		won.label = won.gameObject.AddComponent<UILabel>();
+		status.spinsTotalWonLabel = new[] { won };
+		status.SetSpinsRemainingLabel(10);
+		status.SetTotalWinLabel(2500m);
+		EngineHost.Advance(0.5f);
+		Console.WriteLine("free spins left: " + status.spinsRemainingLabel.text + ", won so far: " + won.label.text);
+		EngineHost.Advance(1f);
+		Console.WriteLine("won at the end: " + won.label.text);
+
+		GameObject loading = new GameObject("Loading");
+		loading.SetActive(false);
+		LoadingAnimation dots = loading.AddComponent<LoadingAnimation>();
+		GameObject[] slots = new GameObject[4];
+		for (int i = 0; i < slots.Length; i++)
+		{
+			slots[i] = NGUITools.AddChild(loading);
+			slots[i].transform.localPosition = new Vector3(i * 20, 0, 0);
+		}
+		GameObject light = NGUITools.AddChild(loading);
+		Program.Set(dots, "darkened", slots);
+		Program.Set(dots, "lightened", light);
+		loading.SetActive(true);
+		for (int step = 0; step < 3; step++)
+		{
+			EngineHost.Advance(0.5f);
+			Console.WriteLine("loading highlight at x = " + light.transform.localPosition.x);
 		}
 	}
 }

@@ -1,28 +1,14 @@
 using System;
-using System.Threading;
-using GameServer;
 using UnityEngine;
+using static SocialClubScene;
 
 // The lobby's profile button with its activity badge, and the club screen, against the game server
-// stand-in (port GAME_SERVER_PORT). Inspector.Fill gives each screen its child objects.
+// stand-in. Inspector.Fill gives each screen its child objects.
 public static class ProfileClubScene
 {
 	public static void Run()
 	{
-		Server server = new Server(Server.PortSetting());
-		server.Start();
-		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
-		{
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + server.port);
-		}
-		try
-		{
-			Play();
-		}
-		finally
-		{
-			server.Stop();
-		}
+		WithServer(server => Play());
 	}
 
 	static void Play()
@@ -81,15 +67,5 @@ public static class ProfileClubScene
 		Console.WriteLine("club screen: " + club.clubNameLabel.text + ", " + club.xpLabel.label.text + " points, milestone " + club.milestoneLevel.text
 			+ " (" + club.xpStartRangeLabel.text + " to " + club.xpEndRangeLabel.text + "), rank " + club.transform.Find("clubRankNumberLabels0").GetComponent<UILabel>().text
 			+ ", members: " + club.GetComponentInChildren<UIClubsBoard>().grid.transform.GetChild(0).GetComponent<UILabel>().text);
-	}
-
-	// Runs frames until the condition holds (at most 5 s): the answers come over HTTP.
-	static void Wait(Func<bool> done)
-	{
-		for (int i = 0; i < 500 && !done(); i++)
-		{
-			EngineHost.Frame();
-			Thread.Sleep(10);
-		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 // Plays the engine's part: builds each scene in code, runs its frames and taps, prints what it shows.
@@ -6,7 +7,6 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Run("basics", BasicsScene.Run);
 		Run("machine", MachineScene.Run);
 		Run("lobby", LobbyScene.Run);
 		Run("profile and club", SocialClubScene.Run);
@@ -20,5 +20,11 @@ public static class Program
 		Console.WriteLine("== " + name);
 		EngineHost.Reset();
 		scene();
+	}
+
+	// Sets a [SerializeField] private field, as the inspector does.
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 	}
 }

@@ -9,6 +9,11 @@ public static class SocialClubScene
 {
 	public static void Run()
 	{
+		WithServer(Play);
+	}
+
+	public static void WithServer(Action<Server> play)
+	{
 		Server server = new Server(Server.PortSetting());
 		server.Start();
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
@@ -17,7 +22,7 @@ public static class SocialClubScene
 		}
 		try
 		{
-			Play(server);
+			play(server);
 		}
 		finally
 		{
@@ -67,7 +72,7 @@ public static class SocialClubScene
 	}
 
 	// Runs frames until the condition holds (at most 5 s): the answers come over HTTP.
-	static void Wait(Func<bool> done)
+	public static void Wait(Func<bool> done)
 	{
 		for (int i = 0; i < 500 && !done(); i++)
 		{

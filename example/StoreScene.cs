@@ -12,8 +12,8 @@ public static class StoreScene
 		vaultButton.SetActive(false);
 		TheVaultButton button = vaultButton.AddComponent<TheVaultButton>();
 		GameObject exclamation = NGUITools.AddChild(vaultButton);
-		BasicsScene.Set(button, "vaultExclamationIcon", exclamation);
-		BasicsScene.Set(button, "shakeComponent", vaultButton.AddComponent<shake>());
+		Program.Set(button, "vaultExclamationIcon", exclamation);
+		Program.Set(button, "shakeComponent", vaultButton.AddComponent<shake>());
 		vaultButton.SetActive(true);
 		TheVaultController vault = MonoSingletonSelfGenerating<TheVaultController>.Instance;
 		Console.WriteLine("vault: $" + vault.GetVaultPricePoint() + " for " + vault.GetVaultPrize().ToString("##,##0") + " credits, ! shown: " + exclamation.activeSelf);
