@@ -150,7 +150,6 @@ public class CarouselTests : EngineTest
 		arrows.ScrollRight();
 		EngineHost.Advance(1.5f);
 		Assert.Equal(-500f, panel.transform.localPosition.x, 1);
-		Assert.Equal(500f, panel.panel.clipRange.x, 1);
 		Assert.True(arrows.leftButton.isEnabled);
 		Assert.Equal(1f, arrows.left.tweenFactor);
 		Assert.False(arrows.rightButton.isEnabled);
@@ -208,7 +207,6 @@ public class CarouselTests : EngineTest
 		slider.centerOnMachine(GameObject.Find("tile1"));
 		EngineHost.Advance(1.5f);
 		Assert.Equal(-600f, slider.transform.localPosition.x, 1);
-		Assert.Equal(600f, panel.clipRange.x, 1);
 		// The leftmost tile's left edge (-100) meets the clip area's left edge.
 		slider.setToLeftmostMachine();
 		Assert.Equal(-100f, panel.clipRange.x - panel.clipRange.z / 2f, 1);

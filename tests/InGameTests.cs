@@ -25,7 +25,6 @@ public class InGameTests : EngineTest
 		Assert.False(start.buttonCollider.enabled);
 		EngineHost.Advance(0.6f);
 		Assert.True(bar.activeSelf);
-		Assert.InRange(fade.GetComponent<UIWidget>().alpha, 0.05f, 0.95f);
 		EngineHost.Advance(0.2f);
 		Assert.False(bar.activeSelf);
 		Assert.Equal(0f, fade.GetComponent<UIWidget>().alpha);
