@@ -253,4 +253,40 @@ public class SocialTests : ServerTest
 		Assert.Equal(SRequestStatus.NoReachable, heard.all[2]["status"]);
 		Assert.False((bool)heard.all[2]["success"]);
 	}
+
+	[Fact]
+	public void RequestHash_IsTheMd5OfTheSortedValuesWithoutFields()
+	{
+		Heard heard = Listen("OnProfileResponse", "OnOnlineResponse");
+		SocialManager.Instance.GetPlayerProfile();
+		SocialManager.Instance.OnlinePlayer();
+		Assert.True(Pump(() => heard.all.Count == 2));
+		Assert.All(heard.all, data => Assert.True((bool)data["success"]));
+
+		Dictionary<string, object> profile = ((SocialRequest)heard.all.Find(d => ((SocialRequest)d["request"]).socialObject == SocialObject.profile)["request"]).requestParams;
+		Assert.Equal(1, profile["ser"]);
+		Assert.Contains("fields", profile.Keys);
+		Assert.Equal(SocialManager.Md5Sum("me" + "1" + App.Player.id), profile["hsh"]);
+		Dictionary<string, object> online = ((SocialRequest)heard.all.Find(d => ((SocialRequest)d["request"]).socialObject == SocialObject.online)["request"]).requestParams;
+		Assert.False(online.ContainsKey("hsh"));
+	}
+
+	[Fact]
+	public void PlayerMember_LoadEncodeAndEquality()
+	{
+		PlayerMember ann = new PlayerMember(new Dictionary<string, object> { { "m_id", "m7" }, { "name", "Ann" }, { "avatar", 3 }, { "vip_points_gifted", 40 } });
+		Assert.Equal(1, ann.vip);
+		Assert.Equal(40, ann.vipPointsRewarded);
+		PlayerMember copy = new PlayerMember(ann.encode());
+		Assert.Equal(ann, copy);
+		Assert.Equal(ann.GetHashCode(), copy.GetHashCode());
+		Assert.Equal(3, copy.Avatar);
+		Assert.Equal(0, copy.vipPointsRewarded);
+
+		PlayerMember me = new PlayerMember(new Dictionary<string, object> { { "m_id", "m9" }, { "me", true }, { "vip", 4 } });
+		Assert.Equal("me", me.MemberId);
+		Assert.Equal(4, me.vip);
+		Assert.False(ann.Equals(me));
+		Assert.False(ann.Equals((object)"m7"));
+	}
 }
