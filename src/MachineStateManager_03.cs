@@ -31,6 +31,7 @@ public class MachineStateManager_03 : MonoSingleton<MachineStateManager_03>
 	void Start()
 	{
 		NotificationCenter.DefaultCenter.AddObserver(this, "OnDataReady");
+		NotificationCenter.DefaultCenter.AddObserver(this, "OnLTOPurchased");
 		OnCheckMachineButtonStates();
 		InvokeRepeating("SoftCheckMachineButtonStates", softUpdateInterval, softUpdateInterval);
 	}
@@ -41,6 +42,17 @@ public class MachineStateManager_03 : MonoSingleton<MachineStateManager_03>
 	void OnDataReady()
 	{
 		checkPending = true;
+	}
+
+	/// <summary>
+	/// A granted limited time offer resets the tiles' jackpots.
+	/// </summary>
+	void OnLTOPurchased()
+	{
+		foreach (MachineDisplayRoot tile in FindObjectsOfType<MachineDisplayRoot>())
+		{
+			tile.UpdateMachineDisplays(UpdateCondition.LTOPurchased);
+		}
 	}
 
 	void Update()

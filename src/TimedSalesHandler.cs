@@ -24,7 +24,7 @@ public class TimedSalesHandler : DefaultHandler<TimedSalesHandler>
 
 	/// <summary>
 	/// Starts an offer of this type for LimitedTimePerksManager.TotalHours, replacing a running one
-	/// of the same type.
+	/// of the same type, and tells the lobby (OnLTOPurchased).
 	/// </summary>
 	public void GrantSale(SaleType saleType, int packageIndex, float pricePoint)
 	{
@@ -45,6 +45,7 @@ public class TimedSalesHandler : DefaultHandler<TimedSalesHandler>
 		PlayerPrefs.SetString(SALES_KEY, Json.Serialize(encoded));
 		PlayerPrefs.Save();
 		Debug.Log("TimedSalesHandler: granted " + sale);
+		NotificationCenter.DefaultCenter.PostNotification(null, "OnLTOPurchased");
 	}
 
 	public void QAHACK_resetAllLTO()

@@ -208,7 +208,7 @@ public class LobbyTilesTests : EngineTest
 		SetLobbyDay(1);
 		EngineHost.Frame();
 		Assert.Equal("550,000", pot.label.text);
-		open.UpdateMachineDisplays(UpdateCondition.LTOPurchased);
+		TimedSalesHandler.Instance.GrantSale(SaleType.TimedSale1_Jackpot, 0, 0f);
 		Assert.Equal("250,000", pot.label.text);
 
 		HighRollerManager.Instance.SetHighRollerMode(true);
