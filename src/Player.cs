@@ -94,6 +94,7 @@ public class Player
 	internal void LoadState()
 	{
 		bool isNew = !PlayerPrefs.HasKey(PREFIX + "id");
+		LoginManager.firstSession = isNew;
 		id = isNew ? Guid.NewGuid().ToString("N") : PlayerPrefs.GetString(PREFIX + "id");
 		uuid = PlayerPrefs.GetString(PREFIX + "uuid", string.Empty);
 		if (uuid.Length == 0)

@@ -18,6 +18,19 @@ public class SaleWindowManager : MonoSingleton<SaleWindowManager>
 		}
 	}
 
+	/// <summary>
+	/// On entering the lobby: works out the sale on offer when none runs, and shows it.
+	/// </summary>
+	void Start()
+	{
+		SalesHandler sales = DefaultHandler<SalesHandler>.Instance;
+		if (sales.currentSale == null || !sales.currentSale.Valid)
+		{
+			sales.Reset();
+		}
+		UpdateProgression();
+	}
+
 	public void HideAll(object sender)
 	{
 		NGUITools.SetActive(saleWindow.gameObject, false);

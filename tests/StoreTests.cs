@@ -201,6 +201,22 @@ public class StoreTests : ServerTest
 	}
 
 	[Fact]
+	public void S3_EnteringTheLobbyShowsTheDaysSale()
+	{
+		Static(typeof(DefaultHandler<SalesHandler>), "instance", null);
+		SaleWindowManager manager = new GameObject("Sales").AddComponent<SaleWindowManager>();
+		manager.saleWindow = Inactive("Sale Window").AddComponent<SaleWindow>();
+		UILabel price = Label(manager.saleWindow);
+		Set(manager.saleWindow, "saleDescriptionLabel", price);
+		EngineHost.Frame();
+		Sale sale = DefaultHandler<SalesHandler>.Instance.currentSale;
+		Assert.Contains(sale.saleType, SalesHandler.progression);
+		Assert.Equal(DateTimeCheat.UtcNow.Date.AddDays(1), sale.expirationTime);
+		Assert.True(manager.saleWindow.gameObject.activeSelf);
+		Assert.Equal("$1.99", price.text);
+	}
+
+	[Fact]
 	public void S4_GiftPopupShutPastItsDayCollectSavesAndFlushesUnlessALevelLoads()
 	{
 		GameObject go = new GameObject("Valentines");
@@ -233,6 +249,9 @@ public class StoreTests : ServerTest
 	GameObject LoginScene(string collectType)
 	{
 		Static(typeof(App), "configuration", new AppConfiguration(new Dictionary<string, object> { { "app", new Dictionary<string, object> { { "bonus_collect_type", collectType } } } }));
+		// The lobby loads the player (a new one when none is saved) before its bonus windows open.
+		App.ForgetPlayer();
+		Assert.NotNull(App.Player);
 		GameObject wheel = new GameObject("BonusWheel");
 		wheel.AddComponent<BonusWheelManager>().window = NGUITools.AddChild(wheel);
 		wheel.GetComponent<BonusWheelManager>().window.SetActive(false);
@@ -269,6 +288,7 @@ public class StoreTests : ServerTest
 	public void S5_EachBonusCollectTypeOpensItsWindowOneAndAHalfSecondsAfterStart(string collectType, string expected)
 	{
 		NativeCallbacks.taps = 30;
+		PlayerPrefs.SetString("player_id", "returning");
 		PlayerPrefs.SetInt(MoreGamesBonusManager.PENDING_KEY, 500);
 		GameObject wheel = LoginScene(collectType);
 		EngineHost.Advance(1.4f);
@@ -276,6 +296,18 @@ public class StoreTests : ServerTest
 		EngineHost.Advance(0.2f);
 		Assert.Equal(expected, Shown(wheel));
 		Assert.Equal(0, NativeCallbacks.getTaps());
+	}
+
+	[Fact]
+	public void S5_ANewPlayersFirstSessionKeepsTheWheelShut()
+	{
+		GameObject wheel = LoginScene("BonusWheel");
+		EngineHost.Advance(1.6f);
+		Assert.Equal("", Shown(wheel));
+		EngineHost.LoadLevel("slots_MainMenu");
+		wheel = LoginScene("BonusWheel");
+		EngineHost.Advance(1.6f);
+		Assert.Equal("wheel", Shown(wheel));
 	}
 
 	[Fact]
