@@ -142,12 +142,20 @@ public class CarouselTests : EngineTest
 		arrows.right = arrows.rightButton.gameObject.AddComponent<TweenAlpha>();
 		arrows.left.enabled = arrows.right.enabled = false;
 		arrows.left.duration = arrows.right.duration = 0.2f;
+		arrows.leftButton.gameObject.AddComponent<BoxCollider>();
+		arrows.rightButton.gameObject.AddComponent<BoxCollider>();
+		UIEventListener.Get(arrows.leftButton.gameObject).onClick += b => arrows.ScrollLeft();
+		UIEventListener.Get(arrows.rightButton.gameObject).onClick += b => arrows.ScrollRight();
 		go.SetActive(true);
 		EngineHost.Advance(0.3f);
 		Assert.False(arrows.leftButton.isEnabled);
 		Assert.True(arrows.rightButton.isEnabled);
 
-		arrows.ScrollRight();
+		// The hidden left arrow takes no tap.
+		EngineHost.Tap(arrows.leftButton.gameObject);
+		EngineHost.Advance(1.5f);
+		Assert.Equal(0f, panel.transform.localPosition.x);
+		EngineHost.Tap(arrows.rightButton.gameObject);
 		EngineHost.Advance(1.5f);
 		Assert.Equal(-500f, panel.transform.localPosition.x, 1);
 		Assert.True(arrows.leftButton.isEnabled);
@@ -155,7 +163,7 @@ public class CarouselTests : EngineTest
 		Assert.False(arrows.rightButton.isEnabled);
 		Assert.Equal(0f, arrows.right.tweenFactor);
 
-		arrows.ScrollLeft();
+		EngineHost.Tap(arrows.leftButton.gameObject);
 		EngineHost.Advance(1.5f);
 		Assert.Equal(0f, panel.transform.localPosition.x, 1);
 		Assert.False(arrows.leftButton.isEnabled);

@@ -127,7 +127,7 @@ namespace UnityEngine
 
 		public static void Tap(GameObject go)
 		{
-			if (ReferenceEquals(go, null) || !go.IsLive)
+			if (ReferenceEquals(go, null) || !go.IsLive || Unhit(go))
 			{
 				return;
 			}
@@ -141,12 +141,27 @@ namespace UnityEngine
 
 		public static void Press(GameObject go, bool pressed)
 		{
+			if (Unhit(go))
+			{
+				return;
+			}
 			RunEvent(delegate { Send(go, "OnPress", true, pressed, SendMessageOptions.DontRequireReceiver, false); });
 		}
 
 		public static void Drag(GameObject go, Vector2 delta)
 		{
+			if (Unhit(go))
+			{
+				return;
+			}
 			RunEvent(delegate { Send(go, "OnDrag", true, delta, SendMessageOptions.DontRequireReceiver, false); });
+		}
+
+		// NGUI's raycast hits only an enabled collider; an object without one still takes the event.
+		static bool Unhit(GameObject go)
+		{
+			Collider col = ReferenceEquals(go, null) || go.destroyed ? null : go.GetComponent<Collider>();
+			return col != null && !col.enabled;
 		}
 
 		// Inside a frame the load happens at its end, as Application.LoadLevel does in Unity.
