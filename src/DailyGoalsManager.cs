@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using MiniJSON;
 
 /// <summary>
 /// Holds the daily goal definitions that the goal sets add. A goal with the identifier and tier of
 /// one already held replaces it, so loading a set again does not duplicate its goals. Each day the
 /// player has one goal per tier, drawn by weight; the QAHACK members are the debug panel's cheats.
+/// Today's goals are saved in PlayerPrefs with the end of their day and come back while it lasts.
 /// </summary>
 public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 {
@@ -13,6 +15,41 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 	private List<GoalInfo> todaysGoals = new List<GoalInfo>();
 
 	private DateTime dayEnd;
+
+	private const string GOALS_KEY = "daily_goals_today";
+	private const string DAY_END_KEY = "daily_goals_day_end";
+
+	/// <summary>
+	/// Loads the game's goal set and restores the saved goals while their day lasts; a saved goal
+	/// without a definition of its id and tier is dropped.
+	/// </summary>
+	void Awake()
+	{
+		new DailyGoalSet().LoadDefinition();
+		DateTime savedDayEnd = new DateTime(long.Parse(PlayerPrefs.GetString(DAY_END_KEY, "0")));
+		List<object> saved = Json.Deserialize(PlayerPrefs.GetString(GOALS_KEY, "[]")) as List<object>;
+		if (saved == null || DateTimeCheat.UtcNow >= savedDayEnd)
+		{
+			return;
+		}
+		dayEnd = savedDayEnd;
+		foreach (Dictionary<string, object> data in saved)
+		{
+			GoalInfo goal = goals.Find(g => g.identifier == data[GoalInfo.goal_id_key].ToString() && g.tier.ToString() == data[GoalInfo.goal_tier_key].ToString());
+			if (goal != null)
+			{
+				goal.parseSerializableObject(data);
+				todaysGoals.Add(goal);
+			}
+		}
+	}
+
+	private void Save()
+	{
+		PlayerPrefs.SetString(DAY_END_KEY, dayEnd.Ticks.ToString());
+		PlayerPrefs.SetString(GOALS_KEY, Json.Serialize(todaysGoals.ConvertAll(g => g.getSerializableObject())));
+		PlayerPrefs.Save();
+	}
 
 	/// <summary>
 	/// Once the goals' day has ended (game clock), a new day's goals are drawn first.
@@ -72,6 +109,7 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 		if (open.Count > 0)
 		{
 			open[UnityEngine.Random.Range(0, open.Count)].completed = true;
+			Save();
 		}
 	}
 
@@ -84,6 +122,7 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 		if (open != null)
 		{
 			todaysGoals.FindAll(g => g.tier == open.tier).ForEach(g => g.completed = true);
+			Save();
 		}
 	}
 
@@ -134,5 +173,6 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager>
 			pick.setUp();
 			todaysGoals.Add(pick);
 		}
+		Save();
 	}
 }

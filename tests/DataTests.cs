@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MiniJSON;
 using UnityEngine;
 using Xunit;
@@ -85,22 +86,20 @@ public class DataTests : EngineTest
 		Assert.Contains(EngineHost.Logs, l => l.Contains("does not coincide"));
 	}
 
-	class TestGoals : GoalSet
-	{
-		public override void LoadDefinition()
-		{
-			AddGoal(new GoalInfo("win_big", 1));
-			AddGoal(new GoalInfo("win_big", 2));
-			AddGoal(new GoalInfo("win_big", 1, reward: 50));
-		}
-	}
-
 	[Fact]
-	public void S8_GoalSetFillsTheManager()
+	public void S8_TodaysGoalsLastTheirDayOverARestart()
 	{
-		new TestGoals().LoadDefinition();
-		List<GoalInfo> goals = DailyGoalsManager.Instance.Goals;
-		Assert.Equal(2, goals.Count);
-		Assert.Equal(50m, goals.Find(g => g.tier == 1).rewards[0]);
+		Func<GoalInfo, string> shown = g => g.identifier + g.currentGoalValue + "/" + g.currentReward + g.completed;
+		List<GoalInfo> today = new List<GoalInfo>(DailyGoalsManager.Instance.TodaysGoals);
+		Assert.Equal(new[] { 1, 2, 3 }, today.Select(g => g.tier));
+		DailyGoalsManager.Instance.QAHACKCompleteARandomGoal();
+		Assert.Single(today, g => g.completed);
+
+		UnityEngine.Object.Destroy(DailyGoalsManager.Instance.gameObject);
+		EngineHost.Frame();
+		Assert.Equal(today.Select(shown), DailyGoalsManager.Instance.TodaysGoals.Select(shown));
+
+		PlayerPrefs.SetInt(DateTimeCheat.DAYS_KEY, 1);
+		Assert.Empty(DailyGoalsManager.Instance.TodaysGoals.Select(g => g.identifier).Intersect(today.Select(g => g.identifier)));
 	}
 }

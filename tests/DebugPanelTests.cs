@@ -227,14 +227,13 @@ public class DebugPanelTests : EngineTest
 	{
 		Open("slots_MainMenu");
 		DailyGoalsManager goals = MonoSingletonSelfGenerating<DailyGoalsManager>.Instance;
-		goals.AddGoal(new GoalInfo("spin_times", 1, range: "10"));
-		goals.AddGoal(new GoalInfo("win_times", 2, range: "3"));
-		EngineHost.CreatePrefab("ConnectionlessPopups/DailyGoalsPopup").AddComponent<DailyGoalsPopup>();
+		DailyGoalsPopup popup = EngineHost.CreatePrefab("ConnectionlessPopups/DailyGoalsPopup").AddComponent<DailyGoalsPopup>();
+		popup.goalLabels = new[] { Label(popup), Label(popup), Label(popup) };
 		Tap("Daily Goals", "New Day");
-		Assert.Equal(new[] { "spin_times", "win_times" }, goals.TodaysGoals.Select(g => g.identifier));
-		Assert.True(UnityEngine.Object.FindObjectOfType<DailyGoalsPopup>());
+		Assert.Equal(goals.TodaysGoals.Select(g => g.defaultDescription + ": " + g.currentGoalValue + ", reward " + g.currentReward),
+			UnityEngine.Object.FindObjectOfType<DailyGoalsPopup>().goalLabels.Select(l => l.text));
 		Tap("Daily Goals", "Complete A Tier");
-		Assert.Equal(new[] { true, false }, goals.TodaysGoals.Select(g => g.completed));
+		Assert.Equal(new[] { true, false, false }, goals.TodaysGoals.Select(g => g.completed));
 
 		Tap("Achievement Levels", "Advance Day");
 		Tap("Achievement Levels", "Do Login");
