@@ -70,6 +70,11 @@ public class UIPlayerProfileHandler : MonoBehaviour
 		}
 		NGUITools.SetActive(handler.gameObject, true);
 		handler.currentProfile = null;
+		if (App.ApiRequester == null || !App.ApiRequester.Reachable())
+		{
+			handler.OnProfile(false, null);
+			return;
+		}
 		SocialDelegator social = SocialDelegator.Get(handler);
 		social.onProfile = handler.OnProfile;
 		social.GetProfile(member == null ? null : member.MemberId);

@@ -154,23 +154,21 @@ public class SocialTests : ServerTest
 	}
 
 	[Fact]
-	public void P1_NoConnectionPopupRetryOpensTheProfile()
+	public void P1_OfflineTheProfileClosesIntoTheNoConnectionPopupWhoseRetryOpensIt()
 	{
 		NoConnectionPrefab();
 		ProfilePrefab();
 		ProfileScene();
 
-		server.Stop();
+		EngineHost.SetReachability(NetworkReachability.NotReachable);
 		UIPlayerProfileHandler.ShowPlayerProfile(null, ProfileTab.Profile);
-		Assert.True(Pump(() => UnityEngine.Object.FindObjectOfType<NoConnectionPopup>() != null));
 		NoConnectionPopup shown = UnityEngine.Object.FindObjectOfType<NoConnectionPopup>();
+		Assert.True(shown.gameObject.activeSelf);
 		Assert.False(UIPlayerProfileHandler.Instance.gameObject.activeSelf);
 
-		Server again = new Server(server.port);
-		again.Start();
+		EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		EngineHost.Tap(shown.retryButton);
 		Assert.True(Pump(() => UIPlayerProfileHandler.Instance.currentProfile != null));
-		again.Stop();
 		Assert.False(shown.gameObject.activeSelf);
 		Assert.True(UIPlayerProfileHandler.Instance.gameObject.activeSelf);
 	}
