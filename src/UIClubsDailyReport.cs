@@ -18,7 +18,7 @@ public class UIClubsDailyReport : ConnectionlessPopupSingleton<UIClubsDailyRepor
 		SetText(clubNameLabel, club.name);
 		SetText(scoreLabel, club.prevScore.ToString("N0"));
 		SetText(rankLabel, MonoSingletonSelfGenerating<ClubManager>.Instance.clubPrevLeaderboardRank.ToString());
-		SetText(contributionLabel, MonoSingletonSelfGenerating<ClubManager>.Instance.clubPrevUserContribution.ToString("N0"));
+		SetText(contributionLabel, (club.userMemberInfo == null ? 0 : club.userMemberInfo.prevContribution).ToString("N0"));
 	}
 
 	private static void SetText(UILabel label, string text)

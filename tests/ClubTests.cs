@@ -32,6 +32,7 @@ public class ClubTests : ServerTest
 	{
 		UIClubsDailyReport prefab = EngineHost.CreatePrefab("ConnectionlessPopups/UIClubsDailyReport").AddComponent<UIClubsDailyReport>();
 		prefab.scoreLabel = prefab.gameObject.AddComponent<UILabel>();
+		prefab.contributionLabel = prefab.gameObject.AddComponent<UILabel>();
 		GameObject scene = new GameObject("ClubSceneManager");
 		scene.AddComponent<FrameSkipper>();
 		scene.AddComponent<ClubSceneManager>();
@@ -73,6 +74,7 @@ public class ClubTests : ServerTest
 		UIClubsDailyReport report = UnityEngine.Object.FindObjectOfType<UIClubsDailyReport>();
 		Assert.NotNull(report);
 		Assert.Equal("600", report.scoreLabel.text);
+		Assert.Equal("600", report.contributionLabel.text);
 	}
 
 	[Fact]

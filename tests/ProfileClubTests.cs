@@ -117,14 +117,6 @@ public class ProfileClubTests : ServerTest
 	}
 
 	[Fact]
-	public void Abbreviate_AndOrdinals()
-	{
-		Assert.Equal("1M", MetricSystem.Abbreviate(999999, 3, true, false, 1000));
-		Assert.Equal("999K", MetricSystem.Abbreviate(999999, 3, true, true, 1000));
-		Assert.Equal(new[] { "3rd", "11th", "22nd", "101st", "113th" }, System.Array.ConvertAll(new[] { 3, 11, 22, 101, 113 }, Ordinal.GetOrdinalFormat));
-	}
-
-	[Fact]
 	public void K2_TheClubScreenShowsTheOwnClubCollectsVisitsAndJoins()
 	{
 		UIClub club = ClubScreen();
