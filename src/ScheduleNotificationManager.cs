@@ -1,8 +1,10 @@
-// Stands in for the game's QA notification scheduling: the friend-bonus and machine-offer
-// notifications, due two seconds from now, handed to the local notifications plug-in stand-in.
 using System;
 using pririto.plugins;
 
+/// <summary>
+/// QA notification scheduling: the friend-bonus and machine-offer notifications, due two seconds
+/// from now, handed to the local notifications plug-in.
+/// </summary>
 public class ScheduleNotificationManager
 {
 	public static void ScheduleHackedNotifications()
