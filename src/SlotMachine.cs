@@ -1,3 +1,5 @@
+// Stands in for the game's reel machine: its type, symbols and bet levels are kept, but it plays no
+// spins, so nothing fills debugBreakdown and sampling only counts the plays.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,3 +1,5 @@
+// Stands in for the game's reel engine: it keeps the machine, the bet level and the debug panel's
+// spin cheats, but plays no spins: SampleSpins only counts, and the last-spin figures stay "-".
 using UnityEngine;
 
 /// <summary>
