@@ -6,13 +6,13 @@ using UnityEngine;
 public class DebugGame
 {
 	/// <summary>
-	/// Wipes everything saved, so the player starts over as a new player.
+	/// Wipes everything saved, so the next start is a new player; the running player stays as it
+	/// is until the app quits.
 	/// </summary>
 	public static void ResetPlayer()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.Save();
-		App.ForgetPlayer();
-		Debug.Log("DebugGame: player reset, new player " + App.Player.id);
+		Debug.Log("DebugGame: saved data wiped, player " + App.Player.id + " is new on the next start");
 	}
 }

@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The debug panel as the game makes it: the scene's instantiator creates the panel, a tap on DEBUG
 // generates the content, and each test taps the panel's own buttons.
-public class DebugPanelTests : EngineTest
+public class DebugPanelTests : ServerTest
 {
 	ScriptedDebugPanelContent content;
 
@@ -79,10 +80,15 @@ public class DebugPanelTests : EngineTest
 		Tap("Store", " + ");
 		Assert.Equal("2", Value("Store", "Vip Level : "));
 		string id = App.Player.id;
+		Call("PUT", "/api/social/wall_posts", new Dictionary<string, object> { { "user_id", "bob" }, { "membership_id", Member(id, "Alice") }, { "message", "Hi" } });
+		SocialManager.Instance.GetPlayerProfile();
 		Tap("Player", "Reset Player");
-		Assert.NotEqual(id, App.Player.id);
+		Assert.Equal(id, App.Player.id);
+		Assert.True(Pump(() => ((List<object>)Call("GET", "/api/social/profile", new Dictionary<string, object> { { "user_id", id } })["wall_posts"]).Count == 0));
 		EngineHost.Advance(3.1f);
 		Assert.True(EngineHost.QuitRequested);
+		App.ForgetPlayer();
+		Assert.NotEqual(id, App.Player.id);
 	}
 
 	[Fact]
