@@ -93,7 +93,7 @@ public static class LobbyScene
 		new GameObject("MachineStateManager").AddComponent<MachineStateManager_03>();
 		new GameObject("TransitionTweens").AddComponent<MachineTransitionTweenManager>();
 		List<Tile> tiles = new List<Tile>();
-		string[] machines = { "classic7s", "wildWest", "pharaoh", "frostQueen", "dragonGold", "monsterHunt", "royalVault" };
+		string[] machines = { "classic7s", "wildWest", "pharaoh", "frostQueen", "dragonGold", "monsterHunt", "royalVault", "blazingFactory", "theFruit" };
 		for (int i = 0; i < machines.Length; i++)
 		{
 			tiles.Add(Build(machines[i], i * 300));

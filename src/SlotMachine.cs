@@ -47,6 +47,11 @@ public class SlotMachine
 	public SlotMachine(MachineType type)
 	{
 		this.type = type;
+		// These machines have free spins, landed by the free spin symbol.
+		if (type == MachineType.TheFruit || type == MachineType.ThunderBuffalo)
+		{
+			specialSymbols.Add(SYMBOL_FREESPIN);
+		}
 	}
 
 	public decimal currentPlayPrice

@@ -10,9 +10,10 @@ public class DebugPanelTests : ServerTest
 {
 	ScriptedDebugPanelContent content;
 
-	void Open(string scene)
+	void Open(string scene, string machine = "classic7s")
 	{
 		App.ForgetPlayer();
+		LevelManager.Instance.SetCurrentLevel(machine, false);
 		ScriptedDebugPanelInstantiator.SetDontShow(false);
 		EngineHost.LoadLevel(scene);
 		UIAtlas symbols = new GameObject("Symbols").AddComponent<UIAtlas>();
@@ -109,7 +110,7 @@ public class DebugPanelTests : ServerTest
 	[Fact]
 	public void D4_ReelCheatsForceFlagsAndSampling()
 	{
-		Open("SlotMachine");
+		Open("SlotMachine", "theFruit");
 		SlotsEngine engine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
 		NiceButton reel = Tap("Reel Cheats", "??");
 		Assert.Equal("h1", reel.label.text);
@@ -121,6 +122,8 @@ public class DebugPanelTests : ServerTest
 		Assert.Equal("bo", reel.label.text);
 		Assert.False(reel.background.gameObject.activeSelf);
 		EngineHost.Tap(reel.gameObject);
+		Assert.Equal("fs", reel.label.text);
+		EngineHost.Tap(reel.gameObject);
 		Assert.Equal("??", reel.label.text);
 		EngineHost.Tap(reel.gameObject);
 		Check("Reel Cheats", "Use Fixed Line");
@@ -129,6 +132,11 @@ public class DebugPanelTests : ServerTest
 		Check("Reel Cheats", "Big Wins");
 		Check("Reel Cheats", "Get Jackpot Symbols");
 		Assert.True(engine.debugGetBigWins && engine.debugGuaranteeJackpotSymbols);
+		Check("Reel Cheats", "Get Free Spins (fs)");
+		Assert.True(engine.debugForceFreespin);
+		Tap("Reel Cheats", "Make All Fruit Scatter");
+		Assert.Equal(engine.debugFixedResults, Get<List<NiceButton>>(content, "reelButtons").Select(b => b.label.text));
+		Assert.All(engine.debugFixedResults, s => Assert.Contains(s, new[] { "02", "03", "04", "05", "06" }));
 
 		Tap("Sampling", "Sample 10k Plays");
 		Assert.False(content.SectionsTable.gameObject.activeSelf);
@@ -149,18 +157,22 @@ public class DebugPanelTests : ServerTest
 	}
 
 	[Fact]
-	public void D5_HudsShowCreditAndClubTracesAndPlayerInfo()
+	public void D5_HudsShowTracesPlayerInfoAndBlazingFactory()
 	{
-		Open("slots_MainMenu");
+		Open("SlotMachine", "blazingFactory");
 		App.Player.AddCredits(500);
 		MonoSingletonSelfGenerating<ClubManager>.Instance.DebugTraceClubPoints.Enqueue("club points +40");
 		Tap("Debug HUDs", "See Added Credits Trace");
 		Tap("Debug HUDs", "See Club Points Trace");
 		Tap("Debug HUDs", "Player Info HUD");
+		Tap("Blazing Factory", "Blazing HUD");
+		Tap("Blazing Factory", "PARS sheet calc");
 		EngineHost.Advance(1.1f);
 		Assert.Contains("+500 = 50500", Hud("CREDIT GAINS"));
 		Assert.Contains("club points +40", Hud("CLUB POINTS GAINS"));
 		Assert.Contains("device id: " + App.Player.uuid, Hud("Random HUD"));
+		Assert.Contains("37.50%", Hud("Blazing HUD"));
+		Assert.True(Logged("PARS cycle 15625, hits 645, RTP 37.50%"));
 	}
 
 	[Fact]
