@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class OtherWindowsManager : MonoSingletonSelfGenerating<OtherWindowsManager>
 {
-	Queue<GameObject> queue = new Queue<GameObject>();
+	public Queue<GameObject> queue = new Queue<GameObject>();
 	GameObject current;
 
 	public void ShowWindow(GameObject window)

@@ -118,8 +118,11 @@ public class ScriptedDebugPanel : MonoBehaviour
 		c.debugInfoPanel = Part("Debug Info").AddComponent<DebugInfoPanel>();
 		c.debugInfoPanel.label = NGUITools.AddChild(c.debugInfoPanel.gameObject).AddComponent<UILabel>();
 		c.debugSlotsEngine = Part("Slots Engine").AddComponent<DebugSlotsEngine>();
+		c.debugSlotsEngine.label = NGUITools.AddChild(c.debugSlotsEngine.gameObject).AddComponent<UILabel>();
 		c.debugLastHit = Part("Last Hit").AddComponent<DebugLastHit>();
+		c.debugLastHit.label = NGUITools.AddChild(c.debugLastHit.gameObject).AddComponent<UILabel>();
 		c.debugQueuedWindowsPanel = Part("Queued Windows").AddComponent<DebugQueuedWindows>();
+		c.debugQueuedWindowsPanel.label = NGUITools.AddChild(c.debugQueuedWindowsPanel.gameObject).AddComponent<UILabel>();
 		c.debugCameraEventsPanel = Part("Camera Events").AddComponent<DebugCameraEvents>();
 		c.debugRateRecommendPanel = Part("Rate Recommend").AddComponent<DebugRateRecommendPanel>();
 		c.debugQueuedTutorialsPanel = Part("Queued Tutorials").AddComponent<DebugTutorialQueueEvents>();

@@ -157,7 +157,7 @@ public class DebugPanelTests : ServerTest
 	}
 
 	[Fact]
-	public void D5_HudsShowTracesPlayerInfoAndBlazingFactory()
+	public void D5_HudsShowTracesPlayerInfoBlazingFactoryAndSlotsEngine()
 	{
 		Open("SlotMachine", "blazingFactory");
 		App.Player.AddCredits(500);
@@ -167,12 +167,14 @@ public class DebugPanelTests : ServerTest
 		Tap("Debug HUDs", "Player Info HUD");
 		Tap("Blazing Factory", "Blazing HUD");
 		Tap("Blazing Factory", "PARS sheet calc");
+		Tap("Debug HUDs", "Slots Engine");
 		EngineHost.Advance(1.1f);
 		Assert.Contains("+500 = 50500", Hud("CREDIT GAINS"));
 		Assert.Contains("club points +40", Hud("CLUB POINTS GAINS"));
 		Assert.Contains("device id: " + App.Player.uuid, Hud("Random HUD"));
 		Assert.Contains("37.50%", Hud("Blazing HUD"));
 		Assert.True(Logged("PARS cycle 15625, hits 645, RTP 37.50%"));
+		Assert.StartsWith("machine: BlazingFactory\nbet level: 0\nplay price: 100", content.debugSlotsEngine.label.text);
 	}
 
 	[Fact]
