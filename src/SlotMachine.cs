@@ -1,3 +1,5 @@
+// Stands in for the game's reel machine: its type, symbols and bet levels are kept, but it plays no
+// spins, so nothing fills debugBreakdown and sampling only counts the plays.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -45,6 +47,11 @@ public class SlotMachine
 	public SlotMachine(MachineType type)
 	{
 		this.type = type;
+		// These machines have free spins, landed by the free spin symbol.
+		if (type == MachineType.TheFruit || type == MachineType.ThunderBuffalo)
+		{
+			specialSymbols.Add(SYMBOL_FREESPIN);
+		}
 	}
 
 	public decimal currentPlayPrice

@@ -1,17 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The debug panel as the game makes it: the scene's instantiator creates the panel, a tap on DEBUG
 // generates the content, and each test taps the panel's own buttons.
-public class DebugPanelTests : EngineTest
+public class DebugPanelTests : ServerTest
 {
 	ScriptedDebugPanelContent content;
 
-	void Open(string scene)
+	void Open(string scene, string machine = "classic7s")
 	{
 		App.ForgetPlayer();
+		LevelManager.Instance.SetCurrentLevel(machine, false);
 		ScriptedDebugPanelInstantiator.SetDontShow(false);
 		EngineHost.LoadLevel(scene);
 		UIAtlas symbols = new GameObject("Symbols").AddComponent<UIAtlas>();
@@ -79,10 +81,15 @@ public class DebugPanelTests : EngineTest
 		Tap("Store", " + ");
 		Assert.Equal("2", Value("Store", "Vip Level : "));
 		string id = App.Player.id;
+		Call("PUT", "/api/social/wall_posts", new Dictionary<string, object> { { "user_id", "bob" }, { "membership_id", Member(id, "Alice") }, { "message", "Hi" } });
+		SocialManager.Instance.GetPlayerProfile();
 		Tap("Player", "Reset Player");
-		Assert.NotEqual(id, App.Player.id);
+		Assert.Equal(id, App.Player.id);
+		Assert.True(Pump(() => ((List<object>)Call("GET", "/api/social/profile", new Dictionary<string, object> { { "user_id", id } })["wall_posts"]).Count == 0));
 		EngineHost.Advance(3.1f);
 		Assert.True(EngineHost.QuitRequested);
+		App.ForgetPlayer();
+		Assert.NotEqual(id, App.Player.id);
 	}
 
 	[Fact]
@@ -103,7 +110,7 @@ public class DebugPanelTests : EngineTest
 	[Fact]
 	public void D4_ReelCheatsForceFlagsAndSampling()
 	{
-		Open("SlotMachine");
+		Open("SlotMachine", "theFruit");
 		SlotsEngine engine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
 		NiceButton reel = Tap("Reel Cheats", "??");
 		Assert.Equal("h1", reel.label.text);
@@ -115,6 +122,8 @@ public class DebugPanelTests : EngineTest
 		Assert.Equal("bo", reel.label.text);
 		Assert.False(reel.background.gameObject.activeSelf);
 		EngineHost.Tap(reel.gameObject);
+		Assert.Equal("fs", reel.label.text);
+		EngineHost.Tap(reel.gameObject);
 		Assert.Equal("??", reel.label.text);
 		EngineHost.Tap(reel.gameObject);
 		Check("Reel Cheats", "Use Fixed Line");
@@ -123,6 +132,11 @@ public class DebugPanelTests : EngineTest
 		Check("Reel Cheats", "Big Wins");
 		Check("Reel Cheats", "Get Jackpot Symbols");
 		Assert.True(engine.debugGetBigWins && engine.debugGuaranteeJackpotSymbols);
+		Check("Reel Cheats", "Get Free Spins (fs)");
+		Assert.True(engine.debugForceFreespin);
+		Tap("Reel Cheats", "Make All Fruit Scatter");
+		Assert.Equal(engine.debugFixedResults, Get<List<NiceButton>>(content, "reelButtons").Select(b => b.label.text));
+		Assert.All(engine.debugFixedResults, s => Assert.Contains(s, new[] { "02", "03", "04", "05", "06" }));
 
 		Tap("Sampling", "Sample 10k Plays");
 		Assert.False(content.SectionsTable.gameObject.activeSelf);
@@ -143,18 +157,24 @@ public class DebugPanelTests : EngineTest
 	}
 
 	[Fact]
-	public void D5_HudsShowCreditAndClubTracesAndPlayerInfo()
+	public void D5_HudsShowTracesPlayerInfoBlazingFactoryAndSlotsEngine()
 	{
-		Open("slots_MainMenu");
+		Open("SlotMachine", "blazingFactory");
 		App.Player.AddCredits(500);
 		MonoSingletonSelfGenerating<ClubManager>.Instance.DebugTraceClubPoints.Enqueue("club points +40");
 		Tap("Debug HUDs", "See Added Credits Trace");
 		Tap("Debug HUDs", "See Club Points Trace");
 		Tap("Debug HUDs", "Player Info HUD");
+		Tap("Blazing Factory", "Blazing HUD");
+		Tap("Blazing Factory", "PARS sheet calc");
+		Tap("Debug HUDs", "Slots Engine");
 		EngineHost.Advance(1.1f);
 		Assert.Contains("+500 = 50500", Hud("CREDIT GAINS"));
 		Assert.Contains("club points +40", Hud("CLUB POINTS GAINS"));
 		Assert.Contains("device id: " + App.Player.uuid, Hud("Random HUD"));
+		Assert.Contains("37.50%", Hud("Blazing HUD"));
+		Assert.True(Logged("PARS cycle 15625, hits 645, RTP 37.50%"));
+		Assert.StartsWith("machine: BlazingFactory\nbet level: 0\nplay price: 100", content.debugSlotsEngine.label.text);
 	}
 
 	[Fact]
