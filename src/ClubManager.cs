@@ -296,12 +296,13 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
 
         Action<string, Dictionary<string, object>> onResponse = onRequestResponse;
 
-        // Only a positive queued total is sent; on its response the queue is cleared. Points added
-        // while the request is in flight are cleared with it.
+        // Only a positive queued total is sent; a successful response takes the sent points off the
+        // queue, so points added while the request is in flight stay queued.
         if (contributionToSync > 0) {
 			outgoingData.Add("contribution", contributionToSync);
 
-            onResponse = onContributedWithServer;
+            int sent = contributionToSync;
+            onResponse = (method, clubData) => onContributedWithServer(method, clubData, sent);
 		}
 
         MonoSingletonSelfGenerating<ChallengeManager>.Instance.AddChallengeContribution(ref outgoingData);
@@ -311,11 +312,13 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
 		responseSuccessSync = false;
 	}
 
-	private void onContributedWithServer(string method, Dictionary<string,object> clubData) {
+	private void onContributedWithServer(string method, Dictionary<string,object> clubData, int sent) {
 		this.onRequestResponse (method, clubData);
 
-		// the server is up-to-date now with our score
-		contributionToSync = 0;
+		// the server is up-to-date now with the score it was sent
+		if (this.responseSuccessSync) {
+			contributionToSync -= sent;
+		}
 	}
 
 	private void onRequestResponse(string method, Dictionary<string,object> clubData) {
@@ -562,9 +565,9 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
     }
     public void collectClubMilestoneBonus(int milestoneLevel) {
         decimal newMilestone = this.getMilstoneScore(milestoneLevel);
-		// A level above the current score is ignored; collecting sets the collected score to that
-		// level's threshold, so lower levels count as taken.
-		if ( newMilestone > this.curr_total_milestone ) {
+		// A level above the current score, or one already taken, is ignored; collecting sets the
+		// collected score to that level's threshold, so lower levels count as taken.
+		if ( newMilestone > this.curr_total_milestone || newMilestone <= this.curr_collected_milestone ) {
 			return;
 		}
         this.ClubsTodayMilestoneCollect(this.getRewardForMilestone(milestoneLevel));
@@ -574,7 +577,7 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
     }
     public void collectYesterdayClubMilestoneBonus(int milestoneLevel) {
         decimal newMilestone = this.getMilstoneScore(milestoneLevel);
-		if ( newMilestone > this.prev_total_milestone ) {
+		if ( newMilestone > this.prev_total_milestone || newMilestone <= this.prev_collected_milestone ) {
 			return;
 		}
         this.ClubsYesterdayMilestoneCollect(this.getRewardForMilestone(milestoneLevel));
@@ -751,7 +754,7 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
 				                    rank,
 				                    (string)clubData ["name"],
 				                    (int)clubData ["previous_score"],
-				                    rank == userClubInfo.rank,
+				                    (string)clubData ["public_id"] == userClubInfo.publicId,
                                     prevbonus
 			                    );
             

@@ -40,6 +40,7 @@ public class CurrencyTracker : Tracker
 		if (lastEconomyVersion != ECONOMY_VERSION)
 		{
 			tracking.Clear();
+			dataStoring.SaveData(tracking, fileName);
 			saveEconomyVersion();
 		}
 	}
@@ -251,6 +252,9 @@ public class CurrencyTracker : Tracker
 		var param = new Dictionary<string, object>();
 		param.Add("user_public_id", App.Player.id);
 		param.Add("data", tracking);
+		// The sent totals are handed to this request, so totals added before its response stay
+		// for the next upload.
+		tracking = new Dictionary<string, object>();
 		param.Add("bucket", App.Player.playerBucket);
 		if (ECONOMY_VERSION != "0.0") {
 			param.Add ("economy", ECONOMY_VERSION);		
@@ -269,7 +273,7 @@ public class CurrencyTracker : Tracker
 	}
 
 	void onRequestResponse(string method, Dictionary<string, object> response){
-		// The response content is ignored; any callback clears the totals.
+		// The response content is ignored; any callback drops the totals it sent.
 		synching = false;
 		cleanup();
 	}
@@ -279,7 +283,6 @@ public class CurrencyTracker : Tracker
 		lastUpdate = DateTime.UtcNow;
 		// Persisted so the upload interval holds across restarts.
 		PlayerPrefs.SetString("CurrencyTrackerLastUpdate", lastUpdate.ToString());		
-		tracking.Clear();
 		// A failed save is logged rather than thrown, so the callback completes.
 		try{
 			dataStoring.SaveData(tracking, fileName);

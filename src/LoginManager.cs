@@ -18,8 +18,7 @@ public class LoginManager : MonoBehaviour
 			Debug.LogWarning("CS:::null");
 			return;
 		}
-        // Static flag that is never cleared here, so once a forced show is requested every later
-        // ShowLogin and TryShowTapsHud acts as forced.
+        // Static flag, cleared once ShowLogin has run, so only the next show acts as forced.
         simulateForceShow = forceShow;
         _instance.DoAsync();
     }
@@ -92,7 +91,7 @@ public class LoginManager : MonoBehaviour
 				}
                 break;
         }
-
+        simulateForceShow = false;
 	}
 
     protected void DoShowLogin()

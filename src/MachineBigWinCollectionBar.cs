@@ -85,13 +85,11 @@ public class MachineBigWinCollectionBar : MachineDisplay
 
 	void doBigWinUICheck(string theMachineName)
 	{
-		if (!hasChecked)
-		{
-			setupUI();
-			hasChecked = true;
-		}
+		// Every check starts from the empty bar, so icons lit for an earlier machine or level go
+		// out and machines with no collection entry show none.
+		setupUI();
+		hasChecked = true;
 
-		// Machines with no collection entry keep whatever icons are already showing.
 		if (BigWinCollectionsManager.machineNameToCollectedNumber.ContainsKey(theMachineName))
 		{
 			int level = BigWinCollectionsManager.getClosestLevelFromAmount(theMachineName, BigWinCollectionsManager.machineNameToCollectedNumber[theMachineName]);
@@ -102,8 +100,6 @@ public class MachineBigWinCollectionBar : MachineDisplay
 			{
 				starHolderGroup.SetActive(false);
 				diamondHolderGroup.SetActive(true);
-				// Icons are only switched on here, so a lower level after a higher one leaves
-				// extra icons lit.
 				for (int i = 0, iLen = level - 2; i < iLen; i++)
 				{
 					diamonds[i].enabled = true;

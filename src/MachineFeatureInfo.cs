@@ -131,8 +131,8 @@ public class MachineFeatureInfo : MonoBehaviour
             case LevelManager.MiniGame.Match:
                 minGameText = "• " + Localization.Localize("minigame_match_info", string.Empty, false);
                 break;
-            // Scratch sets nothing, so it returns the "minigame_info_error" starting value.
             case LevelManager.MiniGame.Scratch:
+                minGameText = "";
                 break;
             case LevelManager.MiniGame.Stairway:
                 minGameText = "• " + Localization.Localize("minigame_stairway_info", string.Empty, false);

@@ -76,8 +76,8 @@ public class MachineLevelingInfoTip : MonoBehaviour
     public void AnimateInfoTip()
     {
         Debug.Log("Animate info tip!");
-        OtherWindowsManager.Instance.ShowWindow(gameObject);
         showPreviousLevels = true;
+        OtherWindowsManager.Instance.ShowWindow(gameObject);
         tweenPosition.Play(true);
     }
 }

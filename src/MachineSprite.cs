@@ -19,6 +19,7 @@ public class MachineSprite : MachineDisplay
 
 	[SerializeField]
 	bool disableIfEmpty = true;
+	bool titleDepthRaised = false;
 	
 	public override void onUpdate(MachineStateManager_03.MachineButtonState state)
 	{
@@ -37,16 +38,21 @@ public class MachineSprite : MachineDisplay
 	void loadTexture(string unlockedGame)
 	{
 		NGUITools.SetActive(machineSprite.gameObject, true);
+		machineSprite.enabled = true;
 		if (isTitle)
 		{
 			UIAtlas atlas = machineSprite.atlas;
 
-			// Title art is looked up as "<machine>_title"; if it is found, the depth goes up by
-			// one, and that happens on every call.
+			// Title art is looked up as "<machine>_title"; the first time it is found, the depth
+			// goes up by one.
 			if (atlas.GetSprite(unlockedGame + "_title") != null)
 			{
 				machineSprite.spriteName = unlockedGame + "_title";
-				machineSprite.depth = machineSprite.depth + 1;
+				if (!titleDepthRaised)
+				{
+					machineSprite.depth = machineSprite.depth + 1;
+					titleDepthRaised = true;
+				}
 			}
 			else if (disableIfEmpty )
 			{

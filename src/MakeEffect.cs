@@ -31,7 +31,7 @@ public class MakeEffect : MonoBehaviour
 	public void DestroyEffect()
 	{
 		print("destroy effect");
-		reset = false;
+		reset = true;
 		if(previousEffect)
 			NGUITools.Destroy(previousEffect);
 	}

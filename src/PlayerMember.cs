@@ -78,12 +78,10 @@ public class PlayerMember : IProfileCellData {
 
     protected void LoadData(PlayerMember otherMember) {
         Avatar = otherMember.avatar;
-        // string.Copy throws on null, so copying a member whose fbid, memberId or name is null
-        // fails here.
-        fbid = string.Copy(otherMember.fbid);
+        fbid = otherMember.fbid;
         me = otherMember.me;
-        memberId = string.Copy(otherMember.memberId);
-        name = string.Copy(otherMember.name);
+        memberId = otherMember.memberId;
+        name = otherMember.name;
         vip = otherMember.vip;
         vipPointsRewarded = otherMember.vipPointsRewarded;
     }
@@ -133,10 +131,10 @@ public class PlayerMember : IProfileCellData {
     public virtual PlayerMember Clone() {
         return new PlayerMember {
             Avatar = Avatar,
-            fbid = string.Copy(fbid),
+            fbid = fbid,
             me = me,
-            memberId = string.Copy(memberId),
-            name = string.Copy(name),
+            memberId = memberId,
+            name = name,
             vip = vip
         };
     }
@@ -151,20 +149,18 @@ public class PlayerMember : IProfileCellData {
         if (member == null) {
             return false;
         }
-        // Throws when this member has neither an id nor the "me" flag, because MemberId is then
-        // null.
-        return MemberId.Equals(member.MemberId);
+        return string.Equals(MemberId, member.MemberId);
     }
 
     public bool Equals(PlayerMember member) {
         if (member == null) {
             return false;
         }
-        return MemberId.Equals(member.MemberId);
+        return string.Equals(MemberId, member.MemberId);
     }
 
     public override int GetHashCode() {
-        return (this.MemberId).GetHashCode();
+        return this.MemberId == null ? 0 : this.MemberId.GetHashCode();
     }
 
     public override string ToString() {

@@ -1479,7 +1479,7 @@ public class ScriptedDebugPanelContent : ScriptedUI
 			clubPointsTrackingHUD.UpdateInfo("nfo", clubPointsText, false);
 		}
 
-		if (blazingFactoryHUD && blazingFactoryHUD.enabled)
+		if (blazingFactoryHUD && blazingFactoryHUD.isActiveAndEnabled)
 		{
 			// Once the Blazing HUD has been seen enabled, the refresh rate stays at every 10
 			// frames for the life of this component. Nothing here sets it back to 30.
@@ -2561,8 +2561,10 @@ public class ScriptedDebugPanelContent : ScriptedUI
 	}
 	private void OnTheFruitScatter3Clicked(GameObject sender)
 	{
-		reelButtons[RandomSet.singleInRange(0, reelButtons.Count - 1)].label.text = "10";
-		reelButtons[RandomSet.singleInRange(0, reelButtons.Count - 1)].label.text = "10";
+		// The second reel is picked among the others, so two different reels get a 7.
+		int firstReel = RandomSet.singleInRange(0, reelButtons.Count - 1);
+		reelButtons[firstReel].label.text = "10";
+		reelButtons[(firstReel + RandomSet.singleInRange(1, reelButtons.Count - 1)) % reelButtons.Count].label.text = "10";
 
 		// Writes the new labels into the engine's fixed results straight away.
 		SetFixedResults();

@@ -45,6 +45,7 @@ public class TheVaultController : MonoSingletonSelfGenerating<TheVaultController
 		// Only the first instance survives scene loads; later copies destroy themselves.
 		if(!_initialized)
 		{
+			_initialized = true;
 			DontDestroyOnLoad(gameObject);
 			transform.parent = null;
 

@@ -50,6 +50,7 @@ public class ClubTests : ServerTest
 		Assert.Equal(1, Clubs.availableClubMilestoneBonus);
 		decimal credits = App.Player.credits;
 		Clubs.collectClubMilestoneBonus(1);
+		Clubs.collectClubMilestoneBonus(1);
 		Assert.Equal(credits + 15, App.Player.credits);
 		Assert.Equal(0, Clubs.availableClubMilestoneBonus);
 		Clubs.ClubsWelcomeBonusCollect();
@@ -102,7 +103,24 @@ public class ClubTests : ServerTest
 		ClubStat yesterdayTop = Clubs.getLeaderboardPrev(1)[0];
 		Assert.Equal(900, yesterdayTop.score);
 		Assert.Equal(today[1].publicId, yesterdayTop.publicId);
+		Assert.False(yesterdayTop.isUserClub);
 		Assert.Equal(2, Clubs.clubPrevLeaderboardRank);
+	}
+
+	[Fact]
+	public void Sync_PointsOfAFailedSyncOrAddedInFlightStayQueued()
+	{
+		Heard heard = Listen("OnClubSyncResponse");
+		server.Stop();
+		ClubManager.contribute(300, ContributionCondition.LEVEL_UP);
+		Assert.True(Pump(() => heard.all.Count == 1));
+		server.Start();
+		ClubManager.contribute(200, ContributionCondition.LEVEL_UP);
+		ClubManager.contribute(100, ContributionCondition.LEVEL_UP);
+		Assert.True(Pump(() => heard.all.Count == 2));
+		Clubs.sync(true);
+		Assert.True(Pump(() => heard.all.Count == 3));
+		Assert.Equal(600m, ClubManager.userClubInfo.score);
 	}
 
 	[Fact]

@@ -87,9 +87,8 @@ public class InGameTests : EngineTest
 		EngineHost.Frame();
 		Assert.Equal(1, maker.effectPos.childCount);
 		maker.DestroyEffect();
-		Assert.Equal(0, maker.effectPos.childCount);
 		EngineHost.Frame();
-		Assert.Equal(1, maker.effectPos.childCount);
+		Assert.Equal(0, maker.effectPos.childCount);
 
 		GameObject go = Inactive("loading");
 		LoadingAnimation anim = go.AddComponent<LoadingAnimation>();

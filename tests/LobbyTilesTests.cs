@@ -186,6 +186,9 @@ public class LobbyTilesTests : EngineTest
 		Assert.Equal("classic7s_title", title.spriteName);
 		Assert.False(none.enabled);
 		Assert.Equal(LevelManager.getLevelDefinition("classic7s").buttons, tint.GetComponent<UIWidget>().color);
+		missing.MachineName = "classic7s";
+		missing.UpdateMachineDisplays(UpdateCondition.OnDefault);
+		Assert.True(none.enabled);
 	}
 
 	[Fact]

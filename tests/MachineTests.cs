@@ -103,7 +103,7 @@ public class MachineTests : EngineTest
 		Assert.Equal("• At full moon wilds turn sticky", info.SetReelSetInfo(SlotMachine.MachineType.Werewolf2));
 		Assert.Equal("• 'reel_thunder_buffalo_info' key not found", info.SetReelSetInfo(SlotMachine.MachineType.ThunderBuffalo));
 		Assert.Equal("", info.SetMinGameInfo(LevelManager.MiniGame.None));
-		Assert.Equal("minigame_info_error", info.SetMinGameInfo(LevelManager.MiniGame.Scratch));
+		Assert.Equal("", info.SetMinGameInfo(LevelManager.MiniGame.Scratch));
 
 		UIAtlas atlas = new GameObject("CatchRomanceAtlas").AddComponent<UIAtlas>();
 		new GameObject("MinigameHolder").AddComponent<MinigameHolder>().attributes = new[] { new MinigameAttribute { name = "Catch", themedAtlas = atlas } };

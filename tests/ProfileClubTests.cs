@@ -12,6 +12,7 @@ public class ProfileClubTests : ServerTest
 	{
 		App.Player.level = 5;
 		VipHandler.Instance.VipPointsRewarded.Clear();
+		SocialManager.stats.ClearStats();
 	}
 
 	// The component with every reference filled, woken up once it is all there.

@@ -286,5 +286,8 @@ public class SocialTests : ServerTest
 		Assert.Equal(4, me.vip);
 		Assert.False(ann.Equals(me));
 		Assert.False(ann.Equals((object)"m7"));
+		PlayerMember anonymous = new PlayerMember(new Dictionary<string, object> { { "name", "Bo" } });
+		Assert.False(anonymous.Equals((object)ann));
+		Assert.Contains(anonymous, new HashSet<PlayerMember> { ann, anonymous });
 	}
 }

@@ -17,6 +17,7 @@ public class StoreTests : ServerTest
 		Static(typeof(App), "tracker", null);
 		Static(typeof(App), "configuration", null);
 		Static(typeof(LoginManager), "simulateForceShow", false);
+		Static(typeof(TheVaultController), "_initialized", false);
 		LocalNotificationsPlugin.Pending.Clear();
 		NativeCallbacks.taps = 0;
 	}
@@ -38,7 +39,9 @@ public class StoreTests : ServerTest
 		Assert.Equal(2.99f, vault.GetVaultPricePoint());
 		Assert.Equal("slots_vault_0299", vault.GetVaultPurchaseId());
 		Assert.Equal(90000m, vault.GetVaultPrize());
+		TheVaultController reloaded = new GameObject("TheVaultController").AddComponent<TheVaultController>();
 		EngineHost.Advance(5.1f);
+		Assert.True(reloaded == null);
 		Assert.Equal(2, LocalNotificationsPlugin.Pending.Count);
 		Assert.Equal(LocalNotificationsPlugin.Pending[0].fireDate.AddHours(-24), LocalNotificationsPlugin.Pending[1].fireDate);
 
@@ -339,11 +342,12 @@ public class StoreTests : ServerTest
 		EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		string stamp = PlayerPrefs.GetString("CurrencyTrackerLastUpdate");
 		App.Tracker.trackEvent(Events.PERIODIC_CREDITS, "amount", "1000");
+		App.Tracker.trackEvent("Slots Spin Spend", "amount", "5");
 		Pump(() => PlayerPrefs.GetString("CurrencyTrackerLastUpdate") != stamp);
 		Dictionary<string, object> sent = Json.Deserialize(Assert.Single(server.events)) as Dictionary<string, object>;
 		Assert.Equal("[{\"Slots Spin Spend\":100,\"Slots Spin Win\":150,\"Slots Free Spin Win\":70,\"PERIODIC_CREDITS\":1000},\"1.0\",false]", Json.Serialize(new object[] { sent["data"], sent["economy"], sent["purchaser"] }));
 		Assert.Equal("{\"Slots Weighted Spin RTP\":{\"weight\":2,\"f_amount\":3},\"Average Bonus Collect\":{\"weight\":1,\"amount\":1000}}", Json.Serialize(sent["weighted_data"]));
-		Assert.Empty(new DataStoring().LoadData("CurrencyTracker") as Dictionary<string, object>);
+		Assert.Equal("{\"Slots Spin Spend\":5}", Json.Serialize(new DataStoring().LoadData("CurrencyTracker")));
 
 		App.Tracker.trackEvent(Events.OUT_OF_CREDITS, "amount", "0");
 		EngineHost.Advance(1f);
