@@ -97,9 +97,9 @@ public class ScriptedDebugPanelContent : ScriptedUI
 	/// = 246/255 ≈ 0.965. The parameter is a float, so the division is never truncated as an
 	/// integer division would be.
 	/// </summary>
-	public static float To(float _255)
+	public static float To(float channel)
 	{
-		return _255 / 255;
+		return channel / 255;
 	}
 
 	private List<Texture2D> wastedMemory = new List<Texture2D>();
@@ -412,68 +412,68 @@ public class ScriptedDebugPanelContent : ScriptedUI
 			ScriptedCollapsibleSection reelCheatsSection = GenerateCollapsibleSection(section_orange, "Reel Cheats");
 			// One variable is reused for every checkbox. Each checkbox starts with the engine's
 			// current flag, so reopening the panel shows the active cheats.
-			ScriptedCheckbox foo;
+			ScriptedCheckbox checkbox;
 
 			ScriptedTable reelCheatsTable = reelCheatsSection.GenerateTable(2, UITable.Direction.Down, 10, 10, false, true);
 
 			// Freespin
 			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.freespinSymbolInfo != string.Empty)
 			{
-				foo = reelCheatsTable.GenerateCheckbox(false);
-				foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceFreespin;
-				foo.Checkbox.onStateChange += OnForceFreespinClicked;
+				checkbox = reelCheatsTable.GenerateCheckbox(false);
+				checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceFreespin;
+				checkbox.Checkbox.onStateChange += OnForceFreespinClicked;
 				reelCheatsTable.GenerateLabel(MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.freespinSymbolInfo, 325);
-				foo.gameObject.SetActive(true);
+				checkbox.gameObject.SetActive(true);
 			}
 
 			// Minigame
 			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.minigameSymbolInfo != string.Empty)
 			{
-				foo = reelCheatsTable.GenerateCheckbox(false);
-				foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceMinigame;
-				foo.Checkbox.onStateChange += OnForceMinigameClicked;
+				checkbox = reelCheatsTable.GenerateCheckbox(false);
+				checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceMinigame;
+				checkbox.Checkbox.onStateChange += OnForceMinigameClicked;
 				reelCheatsTable.GenerateLabel(MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.minigameSymbolInfo, 325);
-				foo.gameObject.SetActive(true);
+				checkbox.gameObject.SetActive(true);
 			}
 
 			//scatter
-			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.IsSymbolAvailable("sc"))
+			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.IsSymbolAvailable(SlotMachine.SYMBOL_SCATTER))
 			{
-				foo = reelCheatsTable.GenerateCheckbox(false);
-				foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceScatter;
-				foo.Checkbox.onStateChange += OnForceScatterClicked;
+				checkbox = reelCheatsTable.GenerateCheckbox(false);
+				checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceScatter;
+				checkbox.Checkbox.onStateChange += OnForceScatterClicked;
 				reelCheatsTable.GenerateLabel("Get a Scatter", 275);
-				foo.gameObject.SetActive(true);
+				checkbox.gameObject.SetActive(true);
 			}
 
 			//jackpot
-			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.IsSymbolAvailable("jp"))
+			if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.IsSymbolAvailable(SlotMachine.SYMBOL_JACKPOT))
 			{
-				foo = reelCheatsTable.GenerateCheckbox(false);
-				foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceJackpot;
-				foo.Checkbox.onStateChange += OnForceJackpotClicked;
-				foo.gameObject.SetActive(true);
+				checkbox = reelCheatsTable.GenerateCheckbox(false);
+				checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceJackpot;
+				checkbox.Checkbox.onStateChange += OnForceJackpotClicked;
+				checkbox.gameObject.SetActive(true);
 				reelCheatsTable.GenerateLabel("Get the Jackpot", 275);
 
-				foo = reelCheatsTable.GenerateCheckbox(false);
-				foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugGuaranteeJackpotSymbols;
-				foo.Checkbox.onStateChange += OnGuaranteeJackpotSymbolsClicked;
-				foo.gameObject.SetActive(true);
+				checkbox = reelCheatsTable.GenerateCheckbox(false);
+				checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugGuaranteeJackpotSymbols;
+				checkbox.Checkbox.onStateChange += OnGuaranteeJackpotSymbolsClicked;
+				checkbox.gameObject.SetActive(true);
 				reelCheatsTable.GenerateLabel("Get Jackpot Symbols", 275);
 			}
 
 			// cheat: force line
-			foo = reelCheatsTable.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceFixed;
-			foo.Checkbox.onStateChange += OnCheatEnabledCheckboxClicked;
+			checkbox = reelCheatsTable.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceFixed;
+			checkbox.Checkbox.onStateChange += OnCheatEnabledCheckboxClicked;
 			reelCheatsTable.GenerateLabel("Use Fixed Line", 275);
 
 			//row for each reel
 			int reels = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.numberOfReels;
 			// Nine or more reels are laid out three per row, for example a 3×3 grid for nine.
 			// Fewer reels sit in one row.
-			int reelcount = (reels >= 9) ? 3 : reels;
-			ScriptedGrid reelTable = reelCheatsSection.GenerateGrid(UIGrid.Arrangement.Horizontal, UIGrid.Center.Middle, reelcount, 100, 100, false, true);
+			int reelsPerRow = (reels >= 9) ? 3 : reels;
+			ScriptedGrid reelTable = reelCheatsSection.GenerateGrid(UIGrid.Arrangement.Horizontal, UIGrid.Center.Middle, reelsPerRow, 100, 100, false, true);
 
 			for (int i = 0; i < reels; ++i)
 			{
@@ -497,39 +497,39 @@ public class ScriptedDebugPanelContent : ScriptedUI
 			// 2nd column
 			ScriptedTable extras = reelCheatsSection.GenerateTable(2, UITable.Direction.Down, 10, 10, false, true);
 			// Ludicrous Exp
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = PlayerScore.Instance.forceFastExp;
-			foo.Checkbox.onStateChange += OnEarnFastExperienceClicked;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = PlayerScore.Instance.forceFastExp;
+			checkbox.Checkbox.onStateChange += OnEarnFastExperienceClicked;
 			extras.GenerateLabel("Ludicrous EXP", 275);
 
 			// No Exp
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = PlayerScore.Instance.forceNoExp;
-			foo.Checkbox.onStateChange += OnEarnNoExperienceClicked;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = PlayerScore.Instance.forceNoExp;
+			checkbox.Checkbox.onStateChange += OnEarnNoExperienceClicked;
 			extras.GenerateLabel("No EXP", 275);
 
 			// Big Wins
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugGetBigWins;
-			foo.Checkbox.onStateChange += OnGetBigWinsClicked;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugGetBigWins;
+			checkbox.Checkbox.onStateChange += OnGetBigWinsClicked;
 			extras.GenerateLabel("Big Wins", 275);
 
 			// Rubies
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceRubies;
-			foo.Checkbox.onStateChange += OnForceRubiesClicked;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceRubies;
+			checkbox.Checkbox.onStateChange += OnForceRubiesClicked;
 			extras.GenerateLabel("Force Rubies", 275);
 
 			// Force Loss
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceLoss;
-			foo.Checkbox.onStateChange += OnForceLossClicked;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceLoss;
+			checkbox.Checkbox.onStateChange += OnForceLossClicked;
 			extras.GenerateLabel("Force Loss", 275);
 
 			// ForceWin double up
-			foo = extras.GenerateCheckbox(false);
-			foo.Checkbox.isChecked = Game.DubZilch.cheat;
-			foo.Checkbox.onStateChange += ToggleDoubleUpWinHack;
+			checkbox = extras.GenerateCheckbox(false);
+			checkbox.Checkbox.isChecked = Game.DubZilch.cheat;
+			checkbox.Checkbox.onStateChange += ToggleDoubleUpWinHack;
 			extras.GenerateLabel("Force Win Double Up", 275);
 
 			reelCheatsSection.GenerateSpace(10.0f, 40.0f);
@@ -663,14 +663,14 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		ScriptedButton clubPointsButton = hudDebugSection.GenerateButton("See Club Points Trace", Color.cyan);
 		UIEventListener.Get(clubPointsButton.gameObject).onClick += ShowClubPointsDebug;
 
-		ScriptedButton playerInfoButton = hudDebugSection.GenerateButton("Debug Info Panel", Color.grey);
-		UIEventListener.Get(playerInfoButton.gameObject).onClick += OnClickDebugInfoPanel;
+		ScriptedButton debugInfoPanelButton = hudDebugSection.GenerateButton("Debug Info Panel", Color.grey);
+		UIEventListener.Get(debugInfoPanelButton.gameObject).onClick += OnClickDebugInfoPanel;
 
 		ScriptedButton randomHudButton = hudDebugSection.GenerateButton("Player Info HUD", Color.yellow);
 		UIEventListener.Get(randomHudButton.gameObject).onClick += OnClickRandomHud;
 
-		ScriptedButton roundSummaryButton = hudDebugSection.GenerateButton("See Queued Windows", Color.grey);
-		UIEventListener.Get(roundSummaryButton.gameObject).onClick += OnClickDebugQueuedWindows;
+		ScriptedButton queuedWindowsButton = hudDebugSection.GenerateButton("See Queued Windows", Color.grey);
+		UIEventListener.Get(queuedWindowsButton.gameObject).onClick += OnClickDebugQueuedWindows;
 
 		ScriptedButton cameraEventTraceButton = hudDebugSection.GenerateButton("Camera Event Trace", button_periwinkleblue);
 		UIEventListener.Get(cameraEventTraceButton.gameObject).onClick += OnClickDebugCameraEvents;
@@ -852,9 +852,9 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		#region Date & Time
 		ScriptedCollapsibleSection dateTimeSection = GenerateCollapsibleSection(section_blue, "Date & Time");
 
-		ScriptedTable daysTable3 = dateTimeSection.GenerateTable(2, UITable.Direction.Down, 10, 10, false, true);
-		daysTable3.GenerateLabel("Simulated Date:", 300);
-		currentDate = daysTable3.GenerateLabel(DateTimeCheat.GetSimulatedDate(), 300);
+		ScriptedTable simulatedDateTable = dateTimeSection.GenerateTable(2, UITable.Direction.Down, 10, 10, false, true);
+		simulatedDateTable.GenerateLabel("Simulated Date:", 300);
+		currentDate = simulatedDateTable.GenerateLabel(DateTimeCheat.GetSimulatedDate(), 300);
 
 		ScriptedTable daysTable = dateTimeSection.GenerateTable(3, UITable.Direction.Down, 10, 10, false, true);
 		minus21days = daysTable.GenerateButton("-21", Color.blue);
@@ -872,8 +872,8 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		minus1days = daysTable.GenerateButton("-1", Color.blue);
 		UIEventListener.Get(minus1days.gameObject).onClick += AddDays;
 
-		ScriptedButton resetButton3 = daysTable.GenerateButton("RESET", Color.red);
-		UIEventListener.Get(resetButton3.gameObject).onClick += OnResetDays;
+		ScriptedButton resetDaysButton = daysTable.GenerateButton("RESET", Color.red);
+		UIEventListener.Get(resetDaysButton.gameObject).onClick += OnResetDays;
 
 		plus1days = daysTable.GenerateButton("+1", Color.blue);
 		UIEventListener.Get(plus1days.gameObject).onClick += AddDays;
@@ -886,15 +886,15 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		minus1daysQuiet = daysTable.GenerateButton("-1", Color.blue);
 		UIEventListener.Get(minus1daysQuiet.gameObject).onClick += AddDays;
 
-		ScriptedButton resetButton2 = daysTable.GenerateButton("RESET", Color.red);
-		UIEventListener.Get(resetButton2.gameObject).onClick += OnResetDays;
+		ScriptedButton resetDaysQuietButton = daysTable.GenerateButton("RESET", Color.red);
+		UIEventListener.Get(resetDaysQuietButton.gameObject).onClick += OnResetDays;
 
 		plus1daysQuiet = daysTable.GenerateButton("+1", Color.blue);
 		UIEventListener.Get(plus1daysQuiet.gameObject).onClick += AddDays;
 
 
-		ScriptedButton spawnThreeMinuteSaleQUIETButton = dateTimeSection.GenerateButton("RESTART GAME", Color.red);
-		UIEventListener.Get(spawnThreeMinuteSaleQUIETButton.gameObject).onClick += doExitApp;
+		ScriptedButton restartGameButton = dateTimeSection.GenerateButton("RESTART GAME", Color.red);
+		UIEventListener.Get(restartGameButton.gameObject).onClick += doExitApp;
 
 		ScriptedTable timeScaleTable = dateTimeSection.GenerateTable(2, UITable.Direction.Down, 10, 10, false, true);
 		timeScaleTable.GenerateLabel("TimeScale ", 300);
@@ -946,20 +946,20 @@ public class ScriptedDebugPanelContent : ScriptedUI
 
 	void doControlsForDLogSection()
 	{
-		ScriptedTable daysTable3 = dLogSection.GenerateTable(1, UITable.Direction.Down, 20, 20, false, true);
+		ScriptedTable filtersTable = dLogSection.GenerateTable(1, UITable.Direction.Down, 20, 20, false, true);
 		// An empty value is shown as the prompt text in the field.
 		dLogTextFieldValue = (dLogTextFieldValue == string.Empty) ? "Write your filter here" : dLogTextFieldValue;
-		dLogTextField = daysTable3.GenerateTextField(dLogTextFieldValue, 0, 0);
-		ScriptedButton addFilterButton = daysTable3.GenerateButton("Add Filter", button_lightYellow);
+		dLogTextField = filtersTable.GenerateTextField(dLogTextFieldValue, 0, 0);
+		ScriptedButton addFilterButton = filtersTable.GenerateButton("Add Filter", button_lightYellow);
 		UIEventListener.Get(addFilterButton.gameObject).onClick += AddDLogFilter;
-		ScriptedButton removeFilterButton = daysTable3.GenerateButton("Remove Filter", button_lightYellow);
+		ScriptedButton removeFilterButton = filtersTable.GenerateButton("Remove Filter", button_lightYellow);
 		UIEventListener.Get(removeFilterButton.gameObject).onClick += RemoveDLogFilter;
-		daysTable3.GenerateSpace(10, 10);
-		daysTable3.GenerateLabel("D.Log Existing Filters:", 275);	
+		filtersTable.GenerateSpace(10, 10);
+		filtersTable.GenerateLabel("D.Log Existing Filters:", 275);	
 
 		for (int i = 0, max = D.typeList.Length; i < max; i++)
 		{
-			daysTable3.GenerateLabel(D.typeList[i], 275);	
+			filtersTable.GenerateLabel(D.typeList[i], 275);	
 		}	
 	}
 
@@ -972,18 +972,18 @@ public class ScriptedDebugPanelContent : ScriptedUI
 	{
 		// The filter array is rebuilt through a list. Add allows duplicates, and Remove takes out
 		// only the first exact match, leaving the array unchanged when there is none.
-		var foo = new List<string>(D.typeList);
-		foo.Add(dLogTextField.Label.text);
-		D.typeList = foo.ToArray();
+		var filters = new List<string>(D.typeList);
+		filters.Add(dLogTextField.Label.text);
+		D.typeList = filters.ToArray();
 		// Rebuilds the D.Log section so the filter list below the field shows the change.
 		updateSection(dLogSection);
 	}
 
 	public void RemoveDLogFilter(GameObject sender)
 	{
-		var foo = new List<string>(D.typeList);
-		foo.Remove(dLogTextField.Label.text);
-		D.typeList = foo.ToArray();
+		var filters = new List<string>(D.typeList);
+		filters.Remove(dLogTextField.Label.text);
+		D.typeList = filters.ToArray();
 		updateSection(dLogSection);
 	}
 
@@ -996,7 +996,7 @@ public class ScriptedDebugPanelContent : ScriptedUI
 		section.CollapsableSection.ClearContent();
 		if(section == dLogSection)
 			doControlsForDLogSection();
-		section.CollapsableSection.contentsTable.transform.transform.GetChild(0).localPosition = localPos;
+		section.CollapsableSection.contentsTable.transform.GetChild(0).localPosition = localPos;
 		// Asks the UITable to lay out the rebuilt rows again on its next update.
 		section.CollapsableSection.contentsTable.repositionNow = true;
 	}
@@ -1315,11 +1315,11 @@ public class ScriptedDebugPanelContent : ScriptedUI
 	private void ForceAllPushNotifs(GameObject sender)
 	{
 		// bonus credits:
-		var dungusData = new Dictionary<string, object>();
-		dungusData.Add("notification_type", "1");
+		var bonusCreditsData = new Dictionary<string, object>();
+		bonusCreditsData.Add("notification_type", "1");
 		// Scheduled 1 second out. The VIP Friday notification follows at 2 seconds, which gives
 		// the delays shown on the button.
-		pririto.plugins.LocalNotificationsPlugin.PostNotification(pririto.plugins.NotificationType.BONUS_CREDITS, DateTime.UtcNow.AddSeconds(1), null, dungusData);
+		pririto.plugins.LocalNotificationsPlugin.PostNotification(pririto.plugins.NotificationType.BONUS_CREDITS, DateTime.UtcNow.AddSeconds(1), null, bonusCreditsData);
 
 		// VIP friday!
 		var friData = new Dictionary<string, object>();
@@ -1542,9 +1542,9 @@ public class ScriptedDebugPanelContent : ScriptedUI
 				blazMach.CalcAndPrintRTP(false);
 				blazingFactoryHUD.UpdateInfo("cycle", blazMach.totalCycle.ToString(), true);
 				blazingFactoryHUD.UpdateInfo("hits", blazMach.totalHitCycle.ToString(), true);
-				blazingFactoryHUD.UpdateInfo("hitrate", blazMach.perc((decimal)blazMach.totalHitCycle, (decimal)blazMach.totalCycle) + " (every " + blazMach.div((decimal)blazMach.totalCycle, (decimal)blazMach.totalHitCycle) + ")", true);
+				blazingFactoryHUD.UpdateInfo("hitrate", blazMach.perc(blazMach.totalHitCycle, blazMach.totalCycle) + " (every " + blazMach.div(blazMach.totalCycle, blazMach.totalHitCycle) + ")", true);
 				blazingFactoryHUD.UpdateInfo("total pay", blazMach.totalRTP.ToString(), true);
-				blazingFactoryHUD.UpdateInfo("RTP", blazMach.perc(blazMach.totalRTP, (decimal)blazMach.totalCycle), true);
+				blazingFactoryHUD.UpdateInfo("RTP", blazMach.perc(blazMach.totalRTP, blazMach.totalCycle), true);
 			}
 		}
 
@@ -1813,11 +1813,11 @@ public class ScriptedDebugPanelContent : ScriptedUI
 
 
 			// close the no thanks from both here and the sub discount window which flickers if you spam the button
-			SubscriptionWindow hm = ConnectionlessPopupManager.GetWindow<SubscriptionWindow>();
+			SubscriptionWindow subscriptionWindow = ConnectionlessPopupManager.GetWindow<SubscriptionWindow>();
 			// Hides the subscription window if it is still open before the sale is expired again.
-			if(hm.gameObject.activeSelf)
+			if(subscriptionWindow.gameObject.activeSelf)
 			{
-				NGUITools.SetActive(hm.gameObject, false);
+				NGUITools.SetActive(subscriptionWindow.gameObject, false);
 			}
 			MonoSingleton<SaleWindowManager>.Instance.SaleExpired();
 		}
