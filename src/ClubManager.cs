@@ -37,15 +37,14 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
 
 	/// <summary>
 	/// Returns the threshold just below the next one for this score; 0 while fewer than two
-	/// milestones have been reached. With 1200 points the milestone is 3, so this returns 500
-	/// (index 1 would be 1000; index 3-2=1... here index 1 gives 1000).
+	/// milestones have been reached. With 1200 points the milestone is 3, so this returns 1000.
 	/// </summary>
 	public decimal lastThreshold(decimal clubScore ) {
-		int nextMilestoneIdx = getMilestoneFromClubsScore(clubScore)- 2;
-		if (nextMilestoneIdx < 0) {
+		int lastMilestoneIdx = getMilestoneFromClubsScore(clubScore)- 2;
+		if (lastMilestoneIdx < 0) {
 			return 0;
 		}
-		return _milestoneThresholds[nextMilestoneIdx];
+		return _milestoneThresholds[lastMilestoneIdx];
 	}
 
 	/// <summary>
@@ -128,20 +127,20 @@ public class ClubManager : MonoSingletonSelfGenerating<ClubManager> {
 		};
 
 		// Reward per milestone, indexed in step with _milestoneThresholds, so both lists must keep
-		// the same length. short.Parse caps each entry at 32767.
+		// the same length.
 		_milestoneRewards = new List<int> {
-			short.Parse("15"),
-			short.Parse("25"),
-			short.Parse("50"),
-			short.Parse("75"),
-			short.Parse("125"),
-			short.Parse("250"),
-			short.Parse("750"),
-			short.Parse("1250"),
-			short.Parse("2500"),
-			short.Parse("7500"),
-			short.Parse("12500"),
-			short.Parse("25000")
+			15,
+			25,
+			50,
+			75,
+			125,
+			250,
+			750,
+			1250,
+			2500,
+			7500,
+			12500,
+			25000
 		};
 
 		// Base credit reward for leaderboard ranks 1 to 10; ranks past the list earn nothing.

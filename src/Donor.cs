@@ -22,10 +22,10 @@ public class Donor : PlayerMember {
 	/// collected.
 	/// </summary>
 	public override void LoadData(JsonDictionary data) {
-        string memberId = data.getString(Donor.donorKey, string.Empty);
-        if (memberId != null)
+        string donorId = data.getString(Donor.donorKey, string.Empty);
+        if (donorId != null)
 		{
-            LoadData((PlayerMember)SocialManager.Instance.GetCachedMember(memberId,true));
+            LoadData(SocialManager.Instance.GetCachedMember(donorId,true));
 		}
 
         if(data.Contains(lifetimeKey)) {
@@ -44,8 +44,7 @@ public class Donor : PlayerMember {
 	/// </summary>
 	public void LoadFromLocal(JsonDictionary data) {
 		if (data.Contains(donorKey)) {
-			PlayerMember pm = SocialManager.Instance.AddPlayerMember(data.getJsonDictionary(donorKey));
-			LoadData(pm);
+			LoadData(SocialManager.Instance.AddPlayerMember(data.getJsonDictionary(donorKey)));
 		}
         if(data.Contains(lifetimeKey)) {
             donation = data.getDecimal(Donor.lifetimeKey, 0);
