@@ -314,10 +314,10 @@ public class PlayerProfile : PlayerMember {
 	/// </summary>
 	private List<PlayerMember> CalculateList(RelationEvaluation evaluation, PlayerProfile viewer = null) {
 		var relativesList = relations.Where(r => evaluation(r.Value));
-        var friends = new List<PlayerMember>();
+        var members = new List<PlayerMember>();
 
         relativesList.Select(r => r.Key).ToList().ForEach(memberId => {
-            var friend = SocialManager.Instance.GetCachedMember(memberId,true);
+            var member = SocialManager.Instance.GetCachedMember(memberId,true);
 
             if (viewer != null)
             {
@@ -326,9 +326,9 @@ public class PlayerProfile : PlayerMember {
                     return;
             }
 
-            friends.Add(friend);
+            members.Add(member);
         });
-        return friends;
+        return members;
 	}
 
 	#endregion

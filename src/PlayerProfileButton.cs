@@ -37,9 +37,9 @@ public class PlayerProfileButton : MonoBehaviour {
     private void UpdateActivityCounter() {
         // The badge sums unread social activity, club rewards, received donations, unread VIP gift
         // history and pending VIP rewards; the badge hides at 0.
-        int num = SocialManager.stats.NewActivity + ClubManager.numRewards + SocialManager.Donations.DonationsReceivedCount + VipHandler.Instance.UnreadVipGiftHistoryCount + VipHandler.Instance.VipPointsRewarded.Count;
-        NGUITools.SetActive(notificationObject, num > 0);
-        notificationLabel.text = num.ToString();
+        int activityCount = SocialManager.stats.NewActivity + ClubManager.numRewards + SocialManager.Donations.DonationsReceivedCount + VipHandler.Instance.UnreadVipGiftHistoryCount + VipHandler.Instance.VipPointsRewarded.Count;
+        NGUITools.SetActive(notificationObject, activityCount > 0);
+        notificationLabel.text = activityCount.ToString();
     }
 
 	void OnDataReady (Notification n) {

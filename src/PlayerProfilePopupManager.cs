@@ -44,10 +44,10 @@ public class PlayerProfilePopupManager : MonoBehaviour
     {
         // Inactive children are searched too, so a hidden popup is reused rather than loaded
         // again.
-        var window = gameObject.GetComponentsInChildren<T>(true);
-        if (window.Length > 0)
+        var windows = gameObject.GetComponentsInChildren<T>(true);
+        if (windows.Length > 0)
         {
-            return window[0] as T;
+            return windows[0];
         }
         var prefab = prefabsFromFolder.LoadStrictlyTypeNamedPrefab<T>();
         if (prefab == null)

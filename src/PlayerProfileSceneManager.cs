@@ -56,7 +56,7 @@ public class PlayerProfileSceneManager : MonoBehaviour {
 		}
 
         // Refreshes at most once every 5 minutes, and only in the lobby once a sync has started.
-        if ((DateTime.UtcNow - lastSync).TotalMinutes >= 5.0) {
+        if ((DateTime.UtcNow - lastSync).TotalMinutes >= SocialManager.TimeBetweenUpdateProfile) {
             lastSync = DateTime.UtcNow;
             SocialDelegator.Get(this).GetProfile(null);
         }

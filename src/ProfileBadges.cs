@@ -53,9 +53,9 @@ public class ProfileBadges : MonoBehaviour {
 
         //VIP Status
         amountLabels[0].text = profile.vip.ToString();
-        float requiredPointsVarsyByLevel = DefaultHandler<VipHandler>.Instance.GetRequiredPointsByIndex(profile.vip, 2);
+        float requiredPoints = DefaultHandler<VipHandler>.Instance.GetRequiredPointsByIndex(profile.vip, 2);
         // Floored at 0.01 so the bar never shows fully empty.
-        VIPProgressBar.sliderValue = Mathf.Max(profile.vipPoints/requiredPointsVarsyByLevel, 0.01f);
+        VIPProgressBar.sliderValue = Mathf.Max(profile.vipPoints/requiredPoints, 0.01f);
 
         //Chips
         UpdateChipSprite(profile.bestBalance, BestBalanceChipSprite, 1, 2);

@@ -136,7 +136,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		{
 			if (IsAvailable)
 			{
-				List<string> list = new List<string>
+				List<string> fields = new List<string>
 				{
 					"followers",
 					"following",
@@ -145,11 +145,11 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 				};
 				if (memberId == "me")
 				{
-					list.Add("blocked");
-					list.Add("blockers");
-					list.Add("rewardable_players");
+					fields.Add("blocked");
+					fields.Add("blockers");
+					fields.Add("rewardable_players");
 				}
-				requestParams.Add("fields", list);
+				requestParams.Add("fields", fields);
 			}
 		}
 		SocialRequest socialRequest = new SocialRequest();
@@ -171,7 +171,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		}
 		requests.Add(socialRequest);
 		StringBuilder stringBuilder = new StringBuilder();
-		stringBuilder.Append("/api/social/").Append(sobject.ToString());
+		stringBuilder.Append(SocialUrl).Append(sobject.ToString());
 		switch (action)
 		{
 		case SocialAction.GET:
@@ -216,12 +216,12 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 				{
 					if (current.memberId == socialRequest.memberId)
 					{
-						TimeSpan timeSpan = socialRequest.syncTime - current.syncTime;
+						TimeSpan elapsed = socialRequest.syncTime - current.syncTime;
 						if (current.pending)
 						{
 							return false;
 						}
-						if (current.success && timeSpan.TotalSeconds < 15.0)
+						if (current.success && elapsed.TotalSeconds < TimeBetweenRequests)
 						{
 							return false;
 						}
@@ -233,19 +233,19 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 	}
 	private void AddSerializerParams(Dictionary<string, object> requestParams)
 	{
-		if (!requestParams.ContainsKey("ser"))
+		if (!requestParams.ContainsKey(SerializerKey))
 		{
-			requestParams.Add("ser", ++this.serializerRequest);
+			requestParams.Add(SerializerKey, ++this.serializerRequest);
 		}
-		List<string> list = new List<string>(
+		List<string> hashedKeys = new List<string>(
 			from param in requestParams.Keys
 			where !this.excludedHashParams.Contains(param)
 			select param);
-		list.Sort();
+		hashedKeys.Sort();
 		StringBuilder stringBuilder = new StringBuilder();
-		foreach (string current in list)
+		foreach (string key in hashedKeys)
 		{
-			stringBuilder.Append(requestParams[current].ToString());
+			stringBuilder.Append(requestParams[key].ToString());
 		}
 		requestParams.Add("hsh", SocialManager.Md5Sum(stringBuilder.ToString()));
 	}
@@ -330,9 +330,9 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 					break;
 				}
 			}
-			if (responseData.ContainsKey("ser"))
+			if (responseData.ContainsKey(SerializerKey))
 			{
-				this.serializerRequest = (int)responseData["ser"];
+				this.serializerRequest = (int)responseData[SerializerKey];
 			}
 		}
 		socialRequest.success = true;
@@ -340,21 +340,21 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 	}
 	private void CachePlayerMembers<T>(List<object> memberDictionaries) where T : PlayerMember, new()
 	{
-		foreach (Dictionary<string, object> current in memberDictionaries)
+		foreach (Dictionary<string, object> memberData in memberDictionaries)
 		{
-			if (current != null)
+			if (memberData != null)
 			{
-				T t = Activator.CreateInstance<T>();
-				t.LoadData(current);
-				if (!t.me)
+				T member = new T();
+				member.LoadData(memberData);
+				if (!member.me)
 				{
-					if (!this.members.ContainsKey(t.MemberId))
+					if (!this.members.ContainsKey(member.MemberId))
 					{
-						this.members[t.MemberId] = t;
+						this.members[member.MemberId] = member;
 					}
 					else
 					{
-						this.members[t.MemberId].LoadData(current);
+						this.members[member.MemberId].LoadData(memberData);
 					}
 				}
 			}
@@ -416,19 +416,19 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		{
 			return;
 		}
-		Dictionary<string, object> dictionary = data["objectionables"] as Dictionary<string, object>;
-		bool flag = false;
-		if (dictionary.ContainsKey("name"))
+		Dictionary<string, object> objectionables = data["objectionables"] as Dictionary<string, object>;
+		bool changed = false;
+		if (objectionables.ContainsKey("name"))
 		{
-			App.Player.Properties.profile_name = (string)dictionary["name"];
-			flag = true;
+			App.Player.Properties.profile_name = (string)objectionables["name"];
+			changed = true;
 		}
-		if (dictionary.ContainsKey("location"))
+		if (objectionables.ContainsKey("location"))
 		{
-			App.Player.Properties.profile_location = (string)dictionary["location"];
-			flag = true;
+			App.Player.Properties.profile_location = (string)objectionables["location"];
+			changed = true;
 		}
-		if (flag)
+		if (changed)
 		{
 			App.Player.SaveState();
 		}
@@ -458,8 +458,8 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 			{
 				while (enumerator.MoveNext())
 				{
-					object current = enumerator.Current;
-					profile.SetBlocked(current.ToString(), true);
+					object blockedId = enumerator.Current;
+					profile.SetBlocked(blockedId.ToString(), true);
 				}
 			}
 		}
@@ -475,7 +475,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		this.onlinePlayers = (
 			from onlinePlayer in this.onlinePlayers
 			where profile.IsVisible(onlinePlayer.MemberId)
-			select onlinePlayer).ToList<PlayerMember>();
+			select onlinePlayer).ToList();
 	}
 	private void AppendBlockers(Dictionary<string, object> data)
 	{
@@ -484,9 +484,9 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		{
 			return;
 		}
-		foreach (object current in ((List<object>)data["blockers"]))
+		foreach (object blockerId in ((List<object>)data["blockers"]))
 		{
-			playerProfile.SetIsBlockingMe(current.ToString(), true);
+			playerProfile.SetIsBlockingMe(blockerId.ToString(), true);
 		}
 	}
 	private void ProcessFollows(PlayerProfile profile, Dictionary<string, object> data)
@@ -494,28 +494,28 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		if (data.ContainsKey("followers"))
 		{
 			profile.ClearFollowers();
-			List<object> list = (List<object>)data["followers"];
-			list.Reverse();
-			using (List<object>.Enumerator enumerator = list.GetEnumerator())
+			List<object> followerIds = (List<object>)data["followers"];
+			followerIds.Reverse();
+			using (List<object>.Enumerator enumerator = followerIds.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					object current = enumerator.Current;
-					profile.SetIsFollowingMe(current.ToString(), true);
+					object followerId = enumerator.Current;
+					profile.SetIsFollowingMe(followerId.ToString(), true);
 				}
 			}
 		}
 		if (data.ContainsKey("following"))
 		{
 			profile.ClearFollowing();
-			List<object> list2 = (List<object>)data["following"];
-			list2.Reverse();
-			using (List<object>.Enumerator enumerator2 = list2.GetEnumerator())
+			List<object> followingEntries = (List<object>)data["following"];
+			followingEntries.Reverse();
+			using (List<object>.Enumerator enumerator = followingEntries.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					object current2 = enumerator2.Current;
-					JsonDictionary jsonDictionary = new JsonDictionary(current2 as Dictionary<string, object>);
+					object followingEntry = enumerator.Current;
+					JsonDictionary jsonDictionary = new JsonDictionary(followingEntry as Dictionary<string, object>);
 					string followedId = jsonDictionary.getString("following", string.Empty);
 					profile.SetFollowing(followedId, true);
 					DefaultHandler<VipHandler>.Instance.SetVipPointsRewarded(followedId, jsonDictionary.getInt("vip_points_gifted", 0));
@@ -557,36 +557,36 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		{
 			return;
 		}
-		IEnumerable<string> enumerable = 
+		IEnumerable<string> playerIds = 
 			from rawId in (List<object>)data["rewardable_players"]
 			select rawId.ToString();
 		SocialManager.NewPlayerGifts.PlayersToGift = (
-			from playerId in enumerable
-			select this.members[playerId]).ToList<PlayerMember>();
+			from playerId in playerIds
+			select this.members[playerId]).ToList();
 	}
 	private List<T> ProcessMemberList<T>(List<object> memberDataList) where T : PlayerMember, new()
 	{
-		List<T> list = new List<T>();
-		foreach (Dictionary<string, object> current in memberDataList)
+		List<T> memberList = new List<T>();
+		foreach (Dictionary<string, object> memberData in memberDataList)
 		{
-			if (current != null)
+			if (memberData != null)
 			{
-				T t = Activator.CreateInstance<T>();
-				t.LoadData(current);
-				if (t.me)
+				T member = new T();
+				member.LoadData(memberData);
+				if (member.me)
 				{
-					this.SetPlayerProperties(t);
+					this.SetPlayerProperties(member);
 				}
-				if (!string.IsNullOrEmpty(t.MemberId))
+				if (!string.IsNullOrEmpty(member.MemberId))
 				{
-					if (this.IsVisiblePlayer(t.MemberId))
+					if (this.IsVisiblePlayer(member.MemberId))
 					{
-						list.Add(t);
+						memberList.Add(member);
 					}
 				}
 			}
 		}
-		return list;
+		return memberList;
 	}
 	private void UpdateFromServer()
 	{
@@ -664,12 +664,12 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 			memberId = "me";
 		}
 		PlayerProfile playerProfile = null;
-		bool flag = !PlayerPrefs.HasKey(SocialManager.KEY_PROFILE_CONNECTED);
+		bool profileNotConnected = !PlayerPrefs.HasKey(SocialManager.KEY_PROFILE_CONNECTED);
 		if (this.members.ContainsKey(memberId) && this.members[memberId] is PlayerProfile)
 		{
 			playerProfile = (this.members[memberId] as PlayerProfile);
-			TimeSpan timeSpan = DateTime.UtcNow - playerProfile.LastUpdate;
-			if (!playerProfile.needToUpdate && timeSpan.TotalMinutes < 5.0)
+			TimeSpan sinceUpdate = DateTime.UtcNow - playerProfile.LastUpdate;
+			if (!playerProfile.needToUpdate && sinceUpdate.TotalMinutes < TimeBetweenUpdateProfile)
 			{
 				if (memberId == "me")
 				{
@@ -719,7 +719,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 					dictionary.Add("total_received_donations", playerProfile.lifetimeDonationReceivedByPlayer);
 				}
 			}
-			this.NewSocialRequest(flag ? SocialAction.UPDATE : SocialAction.CREATE, SocialObject.profile, memberId, dictionary);
+			this.NewSocialRequest(profileNotConnected ? SocialAction.UPDATE : SocialAction.CREATE, SocialObject.profile, memberId, dictionary);
 		}
 		else
 		{
@@ -766,7 +766,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 				message
 			}
 		});
-		new DailyAverageAggregateCalculator("Average Wall Posts Made Per Day").Calculate(new decimal(1));
+		new DailyAverageAggregateCalculator("Average Wall Posts Made Per Day").Calculate(1m);
 	}
 	public void DeleteWallPost(string memberId, int timestamp)
 	{
@@ -921,8 +921,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		}
 		if (!this.members.ContainsKey(memberId))
 		{
-			PlayerMember value = new PlayerMember(memberData);
-			this.members.Add(memberId, value);
+			this.members.Add(memberId, new PlayerMember(memberData));
 		}
 		return this.members[memberId];
 	}
@@ -939,7 +938,7 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 		{
 			return 0;
 		}
-		return this.GetCachedProfile("me").friends.Count<PlayerMember>();
+		return this.GetCachedProfile("me").friends.Count();
 	}
 	private void OnServerImportResponded()
 	{
@@ -948,17 +947,16 @@ public class SocialManager : MonoSingletonSelfGenerating<SocialManager>, IFeatur
 	}
 	public static string Md5Sum(string strToEncrypt)
 	{
-		UTF8Encoding uTF8Encoding = new UTF8Encoding();
-		byte[] bytes = uTF8Encoding.GetBytes(strToEncrypt);
+		byte[] bytes = new UTF8Encoding().GetBytes(strToEncrypt);
 		if (SocialManager.md5Provider == null)
 		{
 			SocialManager.md5Provider = new MD5CryptoServiceProvider();
 		}
-		byte[] array = SocialManager.md5Provider.ComputeHash(bytes);
+		byte[] hash = SocialManager.md5Provider.ComputeHash(bytes);
 		StringBuilder stringBuilder = new StringBuilder();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < hash.Length; i++)
 		{
-			stringBuilder.Append(Convert.ToString(array[i], 16).PadLeft(2, '0'));
+			stringBuilder.Append(Convert.ToString(hash[i], 16).PadLeft(2, '0'));
 		}
 		return stringBuilder.ToString().PadLeft(32, '0');
 	}

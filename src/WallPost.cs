@@ -18,9 +18,9 @@ public class WallPost : PlayerMember {
     /// default makes the null check pass for a missing poster too.
     /// </summary>
     public override void LoadData(JsonDictionary data) {
-        string memberId = data.getString(WallPost.posterKey, string.Empty);
-        if (memberId != null) {
-            LoadData((PlayerMember)SocialManager.Instance.GetCachedMember(memberId,true));
+        string posterId = data.getString(WallPost.posterKey, string.Empty);
+        if (posterId != null) {
+            LoadData(SocialManager.Instance.GetCachedMember(posterId,true));
         }
         message = data.getString(WallPost.messageKey, string.Empty);
         timestamp = data.getInt(WallPost.timestampKey, 0);
