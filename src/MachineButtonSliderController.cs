@@ -32,7 +32,7 @@ public class MachineButtonSliderController : MonoSingleton<MachineButtonSliderCo
 	// Use this for initialization
 	void Start () 
 	{
-		NotificationCenter.DefaultCenter.PostNotification(this, "OnMachineButtonSliderControllerReady");
+		NotificationCenter.DefaultCenter.PostNotification(this, OnMachineButtonSliderControllerReady);
 
 		if (mpanel == null)
 		{
@@ -106,17 +106,17 @@ public class MachineButtonSliderController : MonoSingleton<MachineButtonSliderCo
 			pixelSizeAdjustment = mroot.pixelSizeAdjustment;
 		}
 
-		float themntop = rect.width;
-		float themnbottom = rect.height;
+		float clipWidth = rect.width;
+		float pixelHeight = rect.height;
 		
-		if (pixelSizeAdjustment != 1f && themnbottom > 1f)
+		if (pixelSizeAdjustment != 1f && pixelHeight > 1f)
 		{
-			float newAdjustment = mroot.activeHeight / themnbottom; 
-			themntop *= newAdjustment;
+			float newAdjustment = mroot.activeHeight / pixelHeight; 
+			clipWidth *= newAdjustment;
 		}
 		
 		Vector4 newRange = mpanel.clipRange;
-		newRange.z = themntop;
+		newRange.z = clipWidth;
 		mpanel.clipRange = newRange;
 	}
 }

@@ -67,7 +67,7 @@ public class MachineComingSoon : MachineDisplay
 				releaseTime = level.releaseDateTime;
 			}
 			TimeSpan difference = releaseTime.Date.Subtract(DateTimeCheat.GetSimulatedUTCDateTime().Date);
-			int differenceDays = (int)difference.Days;
+			int differenceDays = difference.Days;
 
 			// Within a week, past dates too, the weekday is shown instead of a count.
 			if (differenceDays <= 7)

@@ -50,13 +50,10 @@ public class MachineLockedInfo
 	/// </summary>
 	public override string ToString ()
 	{
-		string baseStr =
-			string.Format("[MachineLockedInfo] ComingSoon={0}, TimedRelease={1}, ReleaseDate={2}, IsExpired={3}, LimitedRelease={4}, " +
+		return string.Format("[MachineLockedInfo] ComingSoon={0}, TimedRelease={1}, ReleaseDate={2}, IsExpired={3}, LimitedRelease={4}, " +
 			              "ExpirationDate={5}, DownloadOnly={6}, Downloaded={7}, UnlockLevel={8},",
 			              ComingSoon, TimedRelease, ReleaseDate, IsExpired, LimitedRelease, ExpirationDate,
 			              DownloadOnly, Downloaded, UnlockLevel);
-
-		return baseStr;
 	}
 
 }
