@@ -61,7 +61,7 @@ public class MainMenuCarouselPath : MonoBehaviour
         float tempDelay = extraDelay;
         // Centres the dots on x = 0; with 9 points and 33 spacing the first is at -132 and the
         // last at 132.
-        float i = 0.0f - (xDist * (numOfPathPoints / 2));
+        float x = 0.0f - (xDist * (numOfPathPoints / 2));
 
         // Both counters are reduced by one before the loop, so the comparison with > 0 lights one
         // fewer than the stored value.
@@ -79,17 +79,17 @@ public class MainMenuCarouselPath : MonoBehaviour
             pathDot.gameObject.name = "PathPoint_" + j;
             if (pathCreationMethod == PathCreationMethod.GenerateFromCode)
             {
-                pathDot.gameObject.transform.localPosition = new Vector3(i, UnityEngine.Random.Range(randomY.x, randomY.y), 0);
+                pathDot.transform.localPosition = new Vector3(x, UnityEngine.Random.Range(randomY.x, randomY.y), 0);
             }
             else if (pathCreationMethod == PathCreationMethod.UsePresetPaths)
             {
                 // The chosen preset must have at least numOfPathPoints children.
-                pathDot.gameObject.transform.localPosition = GetPointFromChosenPath(j);
+                pathDot.transform.localPosition = GetPointFromChosenPath(j);
             }
 
-            i += xDist;
+            x += xDist;
             pathDot.gameObject.GetComponentInChildren<UISprite>().spriteName = currSpriteName;
-            pathDot.mainParent = gameObject.transform.parent.gameObject;
+            pathDot.mainParent = transform.parent.gameObject;
             pathPointsList.Add(pathDot);
 
             if (useGradientColor)
@@ -142,7 +142,7 @@ public class MainMenuCarouselPath : MonoBehaviour
         }
 
         float tempDelay = extraDelay;
-        float i = 0.0f - (xDist * (numOfPathPoints/2));
+        float x = 0.0f - (xDist * (numOfPathPoints/2));
 
         numLighted--;
         bool noDelayDidShow = (numLightedNoDelay > 0) ? true : false;
@@ -229,7 +229,7 @@ public class MainMenuCarouselPath : MonoBehaviour
         {
             // Goes from pure cyan at the first dot toward magenta; the last dot stops one step
             // short of pure magenta.
-            float lerpValue = 1f - ((float)i / (float)numOfPathPoints);
+            float lerpValue = 1f - ((float)i / numOfPathPoints);
             colors[i] = Color.Lerp(endColor, startColor, lerpValue);
         }
     }

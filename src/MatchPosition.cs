@@ -23,15 +23,15 @@ public class MatchPosition : MonoBehaviour {
         {
             // Local mode copies local coordinates, which line up only when both objects have
             // matching parents.
-            transform.localPosition = new Vector3(x ? target.transform.localPosition.x : transform.localPosition.x,
-                                    y ? target.transform.localPosition.y : transform.localPosition.y,
-                                    z ? target.transform.localPosition.z : transform.localPosition.z);
+            transform.localPosition = new Vector3(x ? target.localPosition.x : transform.localPosition.x,
+                                    y ? target.localPosition.y : transform.localPosition.y,
+                                    z ? target.localPosition.z : transform.localPosition.z);
         }
         else
         {
-            transform.position = new Vector3(x ? target.transform.position.x : transform.position.x,
-                                    y ? target.transform.position.y : transform.position.y,
-                                    z ? target.transform.position.z : transform.position.z);
+            transform.position = new Vector3(x ? target.position.x : transform.position.x,
+                                    y ? target.position.y : transform.position.y,
+                                    z ? target.position.z : transform.position.z);
         }
     }
 }

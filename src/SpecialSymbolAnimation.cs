@@ -262,7 +262,7 @@ public class SpecialSymbolAnimation : MonoBehaviour
 	public Color GetSymbolColor(string symbolName)
 	{
 		// Symbols not listed fall back to white.
-		Color tweenFromColor = new Color();;
+		Color tweenFromColor = new Color();
 		
 		if (symbolName == SlotMachine.SYMBOL_JACKPOT)
 		{

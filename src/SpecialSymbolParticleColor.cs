@@ -46,7 +46,6 @@ public class SpecialSymbolParticleColor : MonoBehaviour
 		// SetupCustomMachineColors apply here too.
 		string symbolName = reelSymbol.sprite.spriteName;
 		
-		Color c = specialSymbolAnimation.GetSymbolColor(symbolName);
-		particles.startColor = c;
+		particles.startColor = specialSymbolAnimation.GetSymbolColor(symbolName);
 	}
 }

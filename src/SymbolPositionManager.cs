@@ -42,10 +42,10 @@ public class SymbolPositionManager : MonoSingleton<SymbolPositionManager> {
 	/// <summary>
 	/// Must run before SetItem or GetPosition, which index these arrays.
 	/// </summary>
-	public void Init(int length1, int length2)
+	public void Init(int columnCount, int rowCount)
 	{
-		reelPositions = new Vector3[length1, length2];
-		gamePositions = new Vector3[length1, length2];
+		reelPositions = new Vector3[columnCount, rowCount];
+		gamePositions = new Vector3[columnCount, rowCount];
 	}
 
 	public void SetItem(int column, int row, Vector3 worldPosition)
@@ -54,12 +54,12 @@ public class SymbolPositionManager : MonoSingleton<SymbolPositionManager> {
 
 		// Projects through screen space: reels camera world point to screen point, then back to
 		// world under the game camera.
-		Vector3 app = CalculateWorldToScreenSpace(reelsCamera, gameCamera, worldPosition);
-		gamePositions[column, row] = app;
+		Vector3 gamePosition = CalculateWorldToScreenSpace(reelsCamera, gameCamera, worldPosition);
+		gamePositions[column, row] = gamePosition;
 		GameObject item = NGUITools.AddChild(this.gameObject);
 		item.name = "point";
 		item.AddComponent<GizmoPoint>();
-		item.transform.position = app;
+		item.transform.position = gamePosition;
 
 		// Ready is set once the last cell holds a non-zero position, so filling cells in any other
 		// order, or a last cell that maps to the origin, changes when this turns true.
@@ -103,10 +103,9 @@ public class SymbolPositionManager : MonoSingleton<SymbolPositionManager> {
 		return reelPositions[column, row] + lineOffset;
 	}
 
-	Vector3 CalculateWorldToScreenSpace(Camera world, Camera screen, Vector3 worldPoint)
+	Vector3 CalculateWorldToScreenSpace(Camera fromCamera, Camera toCamera, Vector3 worldPoint)
 	{
-		Vector3 app = world.WorldToScreenPoint(worldPoint);
-		return screen.ScreenToWorldPoint(app);
+		return toCamera.ScreenToWorldPoint(fromCamera.WorldToScreenPoint(worldPoint));
 	}
 
 	public void RecursivelyChangeLayer(E_CAMERA_SPACE cameraSpace, Transform t)

@@ -33,7 +33,7 @@ public class WinBoxParticleEffect : MonoBehaviour
 				resetTweens.ResetAndPlay();
 			}
 		}
-		if ((bool)animationToPlay)
+		if (animationToPlay)
 		{
 			animationToPlay.Play();
 		}
