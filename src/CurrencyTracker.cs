@@ -87,11 +87,11 @@ public class CurrencyTracker : Tracker
             {
                 decimal spend = _lastSpend;
                 decimal win = decimal.Parse(propertyValue);
-                decimal tempCalc = win / spend;
+                decimal rtp = win / spend;
 
                 // The name keeps its prefix; for example, "Slots Spin Win" becomes "Slots Weighted
                 // Spin RTP".
-                trackWeighted(eventName.Replace("Spin Win", "Weighted Spin RTP").Replace("Hand Win", "Weighted Hand RTP"), 1, 0, tempCalc, false, true);
+                trackWeighted(eventName.Replace("Spin Win", "Weighted Spin RTP").Replace("Hand Win", "Weighted Hand RTP"), 1, 0, rtp, false, true);
 
             }
         }

@@ -53,9 +53,9 @@ public class DailyEventComponent
     // load the daily component
     void Load()
     {
-        var cc = new JsonDictionary(Json.Deserialize(PlayerPrefs.GetString(name)) as Dictionary<string, object>);
+        var saved = new JsonDictionary(Json.Deserialize(PlayerPrefs.GetString(name)) as Dictionary<string, object>);
         // A missing or empty updatedAt makes DateTime.Parse throw.
-        updatedAt = DateTime.Parse(cc.getString("updatedAt", string.Empty));
+        updatedAt = DateTime.Parse(saved.getString("updatedAt", string.Empty));
     }
 
     /// <summary>

@@ -247,19 +247,19 @@ public class GoalInfo {
 	/// </summary>
 	public Dictionary<string, object> getSerializableObject() {
 
-		Dictionary<string, object> list = new Dictionary<string, object>();
+		Dictionary<string, object> serialized = new Dictionary<string, object>();
 
-		list.Add(goal_id_key, identifier);
-		list.Add(goal_tier_key, tier);
-		list.Add(goal_challenge_id_key, challengeId.ToString());
-		list.Add(goal_goalvalue_key, _goalValue.ToString());
-		list.Add(goal_reward_key, _currentReward.ToString());
-		list.Add(goal_completed_key, completed);
+		serialized.Add(goal_id_key, identifier);
+		serialized.Add(goal_tier_key, tier);
+		serialized.Add(goal_challenge_id_key, challengeId.ToString());
+		serialized.Add(goal_goalvalue_key, _goalValue.ToString());
+		serialized.Add(goal_reward_key, _currentReward.ToString());
+		serialized.Add(goal_completed_key, completed);
 		if (_parameters != null) {
-			list.Add(goal_parameters_key, _parameters);
+			serialized.Add(goal_parameters_key, _parameters);
 		}
 
-		return list;
+		return serialized;
 	}
 
 	/// <summary>

@@ -122,7 +122,7 @@ public class LoginManager : MonoBehaviour
     {
         if(NativeCallbacks.getTaps() > 0 || simulateForceShow)
         {
-            ConnectionlessPopupSingleton<CreditsGainedFrictionless>.Instance.Show(Localization.Localize("tap_for_chips", "TAP FOR CHIPS", false), (decimal)(simulateForceShow ? 65 : NativeCallbacks.getTaps()), 117);
+            ConnectionlessPopupSingleton<CreditsGainedFrictionless>.Instance.Show(Localization.Localize("tap_for_chips", "TAP FOR CHIPS", false), simulateForceShow ? 65 : NativeCallbacks.getTaps(), 117);
             NativeCallbacks.tapsCollected = true;
         }
     }
