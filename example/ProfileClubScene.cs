@@ -19,13 +19,13 @@ public static class ProfileClubScene
 		Inspector.Fill(EngineHost.CreatePrefab("ConnectionlessPopups/NoConnectionPopup").AddComponent<NoConnectionPopup>());
 		new GameObject("NavigationTracker").AddComponent<NavigationTracker>();
 
-		GameObject lobby = Build<PlayerProfileButton>().gameObject;
-		UILabel badge = lobby.transform.Find("notificationLabel").GetComponent<UILabel>();
+		GameObject profileButton = Build<PlayerProfileButton>().gameObject;
+		UILabel badge = profileButton.transform.Find("notificationLabel").GetComponent<UILabel>();
 		MonoSingletonSelfGenerating<ClubManager>.Instance.sync();
 		SocialManager.Instance.GetPlayerProfile();
 		Wait(() => badge.text != "0");
 		Console.WriteLine("profile button badge: " + badge.text + " (the clubs' welcome bonus)");
-		EngineHost.Tap(lobby);
+		EngineHost.Tap(profileButton);
 		Wait(() => UIPlayerProfileHandler.Instance.currentProfile != null);
 		Console.WriteLine("tapped: the profile of " + UIPlayerProfileHandler.Instance.currentProfile.name + " is open");
 		EngineHost.Tap(UIPlayerProfileHandler.Instance.closeButton);

@@ -7,7 +7,7 @@ using pririto.plugins;
 using UnityEngine;
 using Xunit;
 
-// Store and bonuses (S1-S6): the vault, limited time perks, sales, the Valentine's gift, the login
+// Store and bonuses: the vault, limited time perks, sales, the Valentine's gift, the login
 // bonus and the currency analytics.
 public class StoreTests : ServerTest
 {

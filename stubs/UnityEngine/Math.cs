@@ -24,8 +24,8 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Vector2 && ((Vector2)other).x == x && ((Vector2)other).y == y; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return "(" + F(x) + ", " + F(y) + ")"; }
-		internal static string F(float f) { return f.ToString("F1", CultureInfo.InvariantCulture); }
+		public override string ToString() { return "(" + Format(x) + ", " + Format(y) + ")"; }
+		internal static string Format(float f) { return f.ToString("F1", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Vector3
@@ -81,7 +81,7 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Vector3 && ((Vector3)other).x == x && ((Vector3)other).y == y && ((Vector3)other).z == z; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
-		public override string ToString() { return "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ")"; }
+		public override string ToString() { return "(" + Vector2.Format(x) + ", " + Vector2.Format(y) + ", " + Vector2.Format(z) + ")"; }
 	}
 
 	public struct Vector4
@@ -107,7 +107,7 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Vector4 && this == (Vector4)other; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-		public override string ToString() { return "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ", " + Vector2.F(w) + ")"; }
+		public override string ToString() { return "(" + Vector2.Format(x) + ", " + Vector2.Format(y) + ", " + Vector2.Format(z) + ", " + Vector2.Format(w) + ")"; }
 	}
 
 	public struct Color
